@@ -17,5 +17,11 @@ namespace TTF160
         F1LeftBorder = 1, 
         F1BottomBorder = 2, 
         F1RightBorder = 3, 
+        /// <summary>
+        /// The diagonals run through each cell: up from bottom-left to top-right (/), down from
+        /// top-left to bottom-right (\).
+        /// </summary>
+        F1DiagonalUpBorder = 4, 
+        F1DiagonalDownBorder = 5, 
     }
 }

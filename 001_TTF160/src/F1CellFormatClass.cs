@@ -79,5 +79,18 @@ namespace TTF160
         public virtual extern bool get_IsBorderDefined([In] F1BorderConstants Border);
         [SpecialName, DispId(0x1b)]
         public virtual extern void set_IsBorderDefined([In] F1BorderConstants Border, [In] bool pIsBorderDefined);
+        /// <summary>
+        /// The F1CellFormat members; like the ones above, they are served by the component.
+        /// </summary>
+        public virtual extern string FontName { get; set; }
+        public virtual extern short FontSize { get; set; }
+        public virtual extern bool FontBold { get; set; }
+        [ComAliasName("StdType.OLE_COLOR")]
+        public virtual extern uint FontColor { get; set; }
+        public virtual extern bool WordWrap { get; set; }
+        public virtual extern F1HAlignConstants AlignHorizontal { get; set; }
+        public virtual extern F1VAlignConstants AlignVertical { get; set; }
+        public virtual extern bool MergeCells { get; set; }
+        public virtual extern void set_BorderStyle([In] F1BorderConstants WhichBorder, [In] F1BorderStyleConstants pBorderStyle);
     }
 }
