@@ -15,6 +15,7 @@ namespace Garrevex.Common
         DSN_INFORMIX = 9,
         DSN_INGRESS = 10,
         DSN_TEXT = 11,
+        DSN_TRANSADATA = 12,
         DSN_OTHER = 99
     }
     public class CommonChar

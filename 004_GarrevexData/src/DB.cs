@@ -192,24 +192,24 @@ namespace Garrevex.Data
       // actual connection or the cast throws.
       switch(this.Connection.DBType)
       {
-        case DbCatalog.Odbc :					
+        case DbCatalog.ODBC :					
           oda = new System.Data.Odbc.OdbcDataAdapter((OdbcCommand)cmd);
           // Each command builder attaches itself to its adapter, which lets Update generate
           // insert, update and delete statements. The local variable is otherwise unused.
           OdbcCommandBuilder cb_odbc = new OdbcCommandBuilder((OdbcDataAdapter) oda);
           rowsAffected = oda.Fill(ds);
           break;
-        case DbCatalog.OleDb :
+        case DbCatalog.OLEDB :
           oda = new System.Data.OleDb.OleDbDataAdapter((OleDbCommand)cmd);
           OleDbCommandBuilder cb_oledb = new OleDbCommandBuilder((OleDbDataAdapter) oda);
           rowsAffected = oda.Fill(ds);
           break;
-        case DbCatalog.Oracle :
+        case DbCatalog.ORACLE :
           oda = new System.Data.OracleClient.OracleDataAdapter((OracleCommand)cmd);
           OracleCommandBuilder cb_oracle = new OracleCommandBuilder((OracleDataAdapter) oda);
           rowsAffected = oda.Fill(ds);
           break;
-        case DbCatalog.Sybase :
+        case DbCatalog.SYBASE :
           oda = new Sybase.Data.AseClient.AseDataAdapter((Sybase.Data.AseClient.AseCommand)cmd);
           Sybase.Data.AseClient.AseCommandBuilder cb_sybase = new Sybase.Data.AseClient.AseCommandBuilder((Sybase.Data.AseClient.AseDataAdapter) oda);
           rowsAffected = oda.Fill(ds);
@@ -219,12 +219,12 @@ namespace Garrevex.Data
           MySql.Data.MySqlClient.MySqlCommandBuilder cb_mysql = new MySql.Data.MySqlClient.MySqlCommandBuilder((MySql.Data.MySqlClient.MySqlDataAdapter) oda);
           rowsAffected = oda.Fill(ds);
           break;
-        case DbCatalog.SQLServer :
+        case DbCatalog.MSSQL :
           oda = new SqlDataAdapter((SqlCommand)cmd);
           SqlCommandBuilder cb_SQLServer = new SqlCommandBuilder((SqlDataAdapter) oda);
           rowsAffected = oda.Fill(ds);
           break;
-        case DbCatalog.DB2 :
+        case DbCatalog.IBMDB2 :
           oda = new IBM.Data.DB2.DB2DataAdapter((IBM.Data.DB2.DB2Command)cmd);
           IBM.Data.DB2.DB2CommandBuilder cb_DB2 = new IBM.Data.DB2.DB2CommandBuilder((IBM.Data.DB2.DB2DataAdapter) oda);
           rowsAffected = oda.Fill(ds);

@@ -49,7 +49,7 @@ namespace Garrevex.Data
       _connectionString=connectionString;
       OleCSNInfo oleCSNInfo = new OleCSNInfo(connectionString);
 
-      if (dBType != DbCatalog.OleDb)
+      if (dBType != DbCatalog.OLEDB)
       {
         _connectionString = oleCSNInfo.CSNNoProvider;
       }           
@@ -186,7 +186,7 @@ namespace Garrevex.Data
       get
       {
 					
-        if (_dBType == DbCatalog.OleDb)
+        if (_dBType == DbCatalog.OLEDB)
         {
           return CSN;
         }
@@ -236,27 +236,27 @@ namespace Garrevex.Data
     {
       if(connection.GetType()== typeof(OleDbConnection))
       {
-        return DbCatalog.OleDb;
+        return DbCatalog.OLEDB;
       }
 
       if(connection.GetType()== typeof(SqlConnection))
       {
-        return DbCatalog.SQLServer;
+        return DbCatalog.MSSQL;
       }
 
       if(connection.GetType()== typeof(OdbcConnection))
       {
-        return DbCatalog.Odbc;
+        return DbCatalog.ODBC;
       }
 
       if(connection.GetType()== typeof(OracleConnection))
       {
-        return DbCatalog.Oracle;
+        return DbCatalog.ORACLE;
       }
       
       if(connection.GetType()== typeof(AseConnection))
       {
-        return DbCatalog.Sybase;
+        return DbCatalog.SYBASE;
       }
       
       if(connection.GetType()== typeof(MySqlConnection))
@@ -295,25 +295,25 @@ namespace Garrevex.Data
       // DB2 connections are typed as None by GetDBType, so the DB2 case never subscribes them.
       switch(GetDBType(connection))	
       {
-        case DbCatalog.Odbc:
+        case DbCatalog.ODBC:
           ((System.Data.Odbc.OdbcConnection)connection).StateChange +=new StateChangeEventHandler(Connection_StateChanged);
           break;
-        case DbCatalog.OleDb:
+        case DbCatalog.OLEDB:
           ((System.Data.OleDb.OleDbConnection)connection).StateChange +=new StateChangeEventHandler(Connection_StateChanged);
           break;
-        case DbCatalog.Oracle:
+        case DbCatalog.ORACLE:
           ((System.Data.OracleClient.OracleConnection)connection).StateChange +=new StateChangeEventHandler(Connection_StateChanged);
           break;
-        case DbCatalog.SQLServer:
+        case DbCatalog.MSSQL:
           ((System.Data.SqlClient.SqlConnection)connection).StateChange +=new StateChangeEventHandler(Connection_StateChanged);
           break;
-        case DbCatalog.Sybase:
+        case DbCatalog.SYBASE:
           ((Sybase.Data.AseClient.AseConnection)connection).StateChange +=new StateChangeEventHandler(Connection_StateChanged);
           break;
         case DbCatalog.MySQL:
           ((MySql.Data.MySqlClient.MySqlConnection)connection).StateChange +=new StateChangeEventHandler(Connection_StateChanged);
           break;
-        case DbCatalog.DB2:
+        case DbCatalog.IBMDB2:
           ((IBM.Data.DB2.DB2Connection)connection).StateChange +=new StateChangeEventHandler(Connection_StateChanged);
           break;
       }	
@@ -358,28 +358,28 @@ namespace Garrevex.Data
 			
       get
       {
-        if (this.DBType == DbCatalog.Odbc)
+        if (this.DBType == DbCatalog.ODBC)
           return "MSDASQL.1";
 
-        if (this.DBType == DbCatalog.OleDb)
+        if (this.DBType == DbCatalog.OLEDB)
         {
           OleCSNInfo info = new OleCSNInfo(this._connectionString);
           return info.GetProperty("Provider");
         }
 
-        if (this.DBType == DbCatalog.Oracle)
+        if (this.DBType == DbCatalog.ORACLE)
           return "MSDAORA.1";
 			
-        if (this.DBType == DbCatalog.SQLServer)
+        if (this.DBType == DbCatalog.MSSQL)
           return "SQLOLEDB.1";
 
-        if (this.DBType == DbCatalog.Sybase)
+        if (this.DBType == DbCatalog.SYBASE)
           return "Sybase.ASEOLEDBProvider.2";
 
         if (this.DBType == DbCatalog.MySQL)
           return "MySqlProv.3.0";
        
-        if (this.DBType == DbCatalog.DB2)
+        if (this.DBType == DbCatalog.IBMDB2)
           return "IBMDADB2.1";
 
         if (_connectionString != "")
@@ -421,7 +421,7 @@ namespace Garrevex.Data
           OleCSNInfo  info = new OleCSNInfo(_connectionString);
           this._dBType = info.DBType;
           //ODBC CSN不可以 NO PROVIDER 否則 無法呼叫ODBCMessage()
-          if (this._dBType != DbCatalog.Odbc )
+          if (this._dBType != DbCatalog.ODBC )
           {
             _connectionString = info.CSNNoProvider;
           }

@@ -62,7 +62,7 @@ namespace Garrevex.Data
 			
 			switch (dbType)
 			{
-				case DbCatalog.SQLServer:
+				case DbCatalog.MSSQL:
 					string ServerList=string.Empty;
 
 					IntPtr henv = IntPtr.Zero;
@@ -144,7 +144,7 @@ namespace Garrevex.Data
 						cList = ServerList.Split(',');
 					break;
 
-				case DbCatalog.Oracle:
+				case DbCatalog.ORACLE:
 					RegistryKey ALL_HOMES = Registry.LocalMachine;
 					RegistryKey ALL_HOMESKey = ALL_HOMES.OpenSubKey("SOFTWARE\\ORACLE\\ALL_HOMES");
 					if (ALL_HOMESKey != null) 
@@ -222,7 +222,7 @@ namespace Garrevex.Data
 					
 	
 					break;
-				case DbCatalog.Odbc:
+				case DbCatalog.ODBC:
 					#region 修改成 HKEY_LOCAL_MACHINE\SOFTWARE\ODBC\ODBC.INI\ODBC Data Sources 和 HKEY_CURRENT_USER\SOFTWARE\ODBC\ODBC.INI\ODBC Data Sources
 
 					// Despite the variable names, the machine-wide key is read first and the

@@ -26,7 +26,7 @@ namespace Garrevex.Data
         /// </summary>
         public static MethodInfo GetMethod(Type t, string methodName)
         {
-			BindingFlags flags = BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic;
+			BindingFlags flags = BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.IgnoreCase;
 			return t.GetMethod(methodName, flags);
         }
         /// <summary>
@@ -34,7 +34,7 @@ namespace Garrevex.Data
         /// </summary>
         protected MethodInfo GetMethod(string methodName, bool isShortName)
         {
-			BindingFlags flags = BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic;
+			BindingFlags flags = BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.IgnoreCase;
 			OleCSNInfo cSNInfo = _connection.GetOleCSNInfo();
 			// Uses the runtime type, so the lookup finds methods declared on the derived class.
 			Type type = base.GetType();

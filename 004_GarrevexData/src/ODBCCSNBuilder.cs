@@ -70,21 +70,21 @@ namespace Garrevex.Data
 				driver == "Microsoft dBase VFP Driver (*.dbf)" ||
 				driver == "Microsoft dBase-Treiber (*.dbf)")
 			{
-				return Garrevex.Common.TDSN_TYPE.dBase;
+				return Garrevex.Common.TDSN_TYPE.DSN_DBF;
 			}
 
 			if( driver == "Microsoft Access Driver (*.mdb)" ||
 				driver == "Driver do Microsoft Access (*.mdb)" ||
 				driver == "Microsoft Access-Treiber (*.mdb)")
 			{
-				return Garrevex.Common.TDSN_TYPE.Access;
+				return Garrevex.Common.TDSN_TYPE.DSN_MSACCESS;
 			}
 
 			if( driver == "Microsoft Paradox-Treiber (*.db )" ||
 				driver == "Driver do Microsoft Paradox" ||
 				driver == "Microsoft Paradox Driver (*.db )")
 			{
-				return Garrevex.Common.TDSN_TYPE.Paradox;
+				return Garrevex.Common.TDSN_TYPE.DSN_PARADOX;
 			}
 			
 			// IndexOf(...) > 1 only matches when "Oracle" starts at the third character or later,
@@ -93,12 +93,12 @@ namespace Garrevex.Data
 				driver == "Oracle ODBC Driver" ||
 				driver.IndexOf("Oracle")>1 )
 			{
-				return Garrevex.Common.TDSN_TYPE.OracleODBC;
+				return Garrevex.Common.TDSN_TYPE.DSN_ORACLE;
 			}
 
 			if( driver == "SQL Server")
 			{
-				return Garrevex.Common.TDSN_TYPE.MSSQL;
+				return Garrevex.Common.TDSN_TYPE.DSN_MSSQL;
 			}
 
 			if( driver.IndexOf("Sybase ASE")>=0 ||
@@ -106,33 +106,33 @@ namespace Garrevex.Data
 				driver.IndexOf("Sybase SQL Anywhere")==0 ||
 				driver.IndexOf("Adaptive Server Anywhere")==0)
 			{
-				return Garrevex.Common.TDSN_TYPE.Sybase;
+				return Garrevex.Common.TDSN_TYPE.DSN_SYBASE;
 			}
 
 			if( driver.StartsWith("MySQL ODBC"))
 			{
-				return Garrevex.Common.TDSN_TYPE.MySQL;
+				return Garrevex.Common.TDSN_TYPE.DSN_MYSQL;
 			}
 	
 			if( driver=="Microsoft Excel Driver (*.xls)" ||
 				driver=="Driver do Microsoft Excel" ||
 				driver=="Microsoft Excel-Treiber (*.xls)")
 			{
-				return Garrevex.Common.TDSN_TYPE.EXCEL;
+				return Garrevex.Common.TDSN_TYPE.DSN_EXECL;
 			}
 
 			if( driver=="Microsoft Text Driver (*.txt; *.csv)" ||
 				driver=="Microsoft Text-Treiber (*.txt; *.csv)")
 			{
-				return Garrevex.Common.TDSN_TYPE.TEXT;
+				return Garrevex.Common.TDSN_TYPE.DSN_TEXT;
 			}
 
 			if( driver=="IBM DB2 ODBC DRIVER")
 			{
-				return Garrevex.Common.TDSN_TYPE.DB2;
+				return Garrevex.Common.TDSN_TYPE.DSN_DB2;
 			}
 
-			return Garrevex.Common.TDSN_TYPE.OTHER;
+			return Garrevex.Common.TDSN_TYPE.DSN_OTHER;
 
 		}
 

@@ -49,22 +49,22 @@ namespace Garrevex.Data
 					return DbCatalog.ODBC;
 				}
 				// Without a provider or driver match the kind comes from the DSN lookup, and
-				// anything not listed, including an unknown source, falls to Ms_Access.
+				// anything not listed, including an unknown source, falls to OLEDB.
 				TDSN_TYPE ft=DSNType;
 				switch (ft)
 				{
-					case TDSN_TYPE.Ms_SQL:
-						return DbCatalog.Ms_SQL;
-					case TDSN_TYPE.ODBC_Oracle:
-						return DbCatalog.Oracle;
-					case TDSN_TYPE.ODBC_Sybase:
-						return DbCatalog.Sybase;
-					case TDSN_TYPE.MySQL:
+					case TDSN_TYPE.DSN_MSSQL:
+						return DbCatalog.MSSQL;
+					case TDSN_TYPE.DSN_ORACLE:
+						return DbCatalog.ORACLE;
+					case TDSN_TYPE.DSN_SYBASE:
+						return DbCatalog.SYBASE;
+					case TDSN_TYPE.DSN_MYSQL:
 						return DbCatalog.MySQL;
-					case TDSN_TYPE.ODBC_DB2:
-						return DbCatalog.DB2;
+					case TDSN_TYPE.DSN_DB2:
+						return DbCatalog.IBMDB2;
 					default:
-						return DbCatalog.Ms_Access;
+						return DbCatalog.OLEDB;
 				}
 			}
 		}
@@ -153,7 +153,7 @@ namespace Garrevex.Data
 		{
 			get
 			{
-				if(DBType!=DbCatalog.Ms_Access)
+				if(DBType!=DbCatalog.OLEDB)
 				{
                     OleCSNInfo binfo = new OleCSNInfo(_ConnecttionString);					
                     binfo.RemoveItem("Provider");
@@ -213,7 +213,7 @@ namespace Garrevex.Data
 		/// </summary>
 		public void RemoveUserID()
 		{
-			if(DBType!=DbCatalog.Ms_Access)
+			if(DBType!=DbCatalog.OLEDB)
 			{
 				// The tests use "> 0", so a user key at the very start of the string is not
 				// matched and the last branch removes "User ID" instead.
@@ -256,7 +256,7 @@ namespace Garrevex.Data
 		{
 			get
 			{				
-				if(DBType!=DbCatalog.Ms_Access)
+				if(DBType!=DbCatalog.OLEDB)
 				{
 					// As in RemoveUserID, a key at position 0 is skipped; the search is
 					// case-insensitive, so "Uid" and "UID" find the same key.
@@ -285,7 +285,7 @@ namespace Garrevex.Data
 			}
 			set
 			{ 
-				if(DBType!=DbCatalog.Ms_Access)
+				if(DBType!=DbCatalog.OLEDB)
 				{
 					if(this.FindItem("User ID")>0)
 					{				
@@ -328,11 +328,11 @@ namespace Garrevex.Data
 				TDSN_TYPE tt=DSNType;
 				switch(tt)
 				{
-					case TDSN_TYPE.ODBC_DBF:
-					case TDSN_TYPE.ODBC_Execl:
-					case TDSN_TYPE.ODBC_Paradox:
-					case TDSN_TYPE.Ms_Access:
-					case TDSN_TYPE.ODBC_Text:
+					case TDSN_TYPE.DSN_DBF:
+					case TDSN_TYPE.DSN_EXECL:
+					case TDSN_TYPE.DSN_PARADOX:
+					case TDSN_TYPE.DSN_MSACCESS:
+					case TDSN_TYPE.DSN_TEXT:
 						return true;					
 				}
 				return false;					
@@ -383,7 +383,7 @@ namespace Garrevex.Data
 		{
 			get 
 			{
-				if(DBType==DbCatalog.Ms_Access)
+				if(DBType==DbCatalog.OLEDB)
 				{
 					if(this.FindItem("Password")>=0)
 					{
@@ -417,7 +417,7 @@ namespace Garrevex.Data
 				else 
 				{
 					// These kinds take "Password"; other kinds get the ODBC-style "PWD" key.
-					if(this.DBType==DbCatalog.Ms_Access||this.DBType==DbCatalog.Sybase||this.DBType==DbCatalog.MySQL)
+					if(this.DBType==DbCatalog.OLEDB||this.DBType==DbCatalog.SYBASE||this.DBType==DbCatalog.MySQL)
 					{
 						this.UpdateProperty("Password",value);
 					}
@@ -464,7 +464,7 @@ namespace Garrevex.Data
 					}
 					catch
 					{
-						return "ODBC-"+TDSN_TYPE.ODBC_Unknow.ToString();
+						return "ODBC-"+TDSN_TYPE.DSN_OTHER.ToString();
 					}
 					if(temRegKey==null)
 					{
@@ -474,15 +474,15 @@ namespace Garrevex.Data
 					{
 						switch(type)
 						{
-							case TDSN_TYPE.ODBC_DBF:
+							case TDSN_TYPE.DSN_DBF:
 								return temRegKey.GetValue("SourceDB","").ToString();							
-							case TDSN_TYPE.ODBC_Execl:
+							case TDSN_TYPE.DSN_EXECL:
 								return temRegKey.GetValue("DBQ","").ToString();
-							case TDSN_TYPE.Ms_Access:
+							case TDSN_TYPE.DSN_MSACCESS:
 								return temRegKey.GetValue("DBQ","").ToString();
-							case TDSN_TYPE.ODBC_Paradox:
+							case TDSN_TYPE.DSN_PARADOX:
 								return temRegKey.GetValue("DefaultDir","").ToString();
-							case TDSN_TYPE.ODBC_Text:
+							case TDSN_TYPE.DSN_TEXT:
 								return temRegKey.GetValue("DefaultDir","").ToString();
 							default:
 								return "";
@@ -510,7 +510,7 @@ namespace Garrevex.Data
 			// the enum.
 			if(this._ConnecttionString==null||this._ConnecttionString=="")
 			{
-				return TDSN_TYPE.Unknow.ToString();
+				return TDSN_TYPE.DSN_NOTVALID.ToString();
 			}
 			string dsnKey;			
 			RegistryKey temRegKey;
@@ -565,7 +565,7 @@ namespace Garrevex.Data
 			}
 			catch
 			{
-				return "ODBC-"+TDSN_TYPE.ODBC_Unknow.ToString();
+				return "ODBC-"+TDSN_TYPE.DSN_OTHER.ToString();
 			}
 
 			string dsnName=this.ODBCDSN;
@@ -597,33 +597,31 @@ namespace Garrevex.Data
 		{			
 			switch(T)
 			{				
-				case TDSN_TYPE.ODBC_Sybase:
-				case TDSN_TYPE.ODBC_Paradox:
-				case TDSN_TYPE.ODBC_Oracle:
-				case TDSN_TYPE.ODBC_Execl:
-				case TDSN_TYPE.ODBC_MySQL:
-				case TDSN_TYPE.ODBC_Ms_Access:
-				case TDSN_TYPE.ODBC_Text:
-				case TDSN_TYPE.ODBC_Unknow:
+				case TDSN_TYPE.DSN_SYBASE:
+				case TDSN_TYPE.DSN_PARADOX:
+				case TDSN_TYPE.DSN_ORACLE:
+				case TDSN_TYPE.DSN_EXECL:
+				case TDSN_TYPE.DSN_TEXT:
+				case TDSN_TYPE.DSN_OTHER:
 				{
 					// Skips the four-character prefix and lower-cases all but the first letter, so
-					// ODBC_Oracle gives "Oracle".
+					// DSN_ORACLE gives "Oracle".
 					return T.ToString().Substring(4,1)+T.ToString().Substring(5).ToLower();
 				}		
-				case TDSN_TYPE.Ms_Access:
+				case TDSN_TYPE.DSN_MSACCESS:
 				{
 					return "Ms-Access";
 				}
-				case TDSN_TYPE.Ms_SQL:
+				case TDSN_TYPE.DSN_MSSQL:
 				{
 					return "MS-SQL";
 				}	
-				case TDSN_TYPE.MySQL:
+				case TDSN_TYPE.DSN_MYSQL:
 				{
 					return "MySQL";
 				}	
-				case TDSN_TYPE.ODBC_DBF:
-				case TDSN_TYPE.ODBC_DB2:
+				case TDSN_TYPE.DSN_DBF:
+				case TDSN_TYPE.DSN_DB2:
 				{
 					// Skips the four-character prefix and keeps the case.
 					return T.ToString().Substring(4);
@@ -645,47 +643,47 @@ namespace Garrevex.Data
 				// adds.
 				if(types=="ODBC-Oracle"||types=="Oracle")
 				{
-					return TDSN_TYPE.ODBC_Oracle;
+					return TDSN_TYPE.DSN_ORACLE;
 				}
 				else if(types=="ODBC-Sybase"||types=="Sybase")
 				{
-					return TDSN_TYPE.ODBC_Sybase;
+					return TDSN_TYPE.DSN_SYBASE;
 				}
 				else if(types=="ODBC-Ms-SQL"||types=="Ms-SQL")
 				{
-					return TDSN_TYPE.Ms_SQL;
+					return TDSN_TYPE.DSN_MSSQL;
 				}
 				else if(types=="ODBC-DB2"||types=="IBM-DB2")
 				{
-					return TDSN_TYPE.ODBC_DB2;
+					return TDSN_TYPE.DSN_DB2;
 				}
 				else if(types=="Ms-Access"||types =="ODBC-Ms-Access")
 				{
-					return TDSN_TYPE.Ms_Access;
+					return TDSN_TYPE.DSN_MSACCESS;
 				}
 				else if(types=="MySQL"||types=="ODBC-MySQL")
 				{
-					return TDSN_TYPE.MySQL;
+					return TDSN_TYPE.DSN_MYSQL;
 				}
 				else if(types=="ODBC-DBF")
 				{
-					return TDSN_TYPE.ODBC_DBF;
+					return TDSN_TYPE.DSN_DBF;
 				}
 				else if(types=="ODBC-Paradox")
 				{
-					return TDSN_TYPE.ODBC_Paradox;
+					return TDSN_TYPE.DSN_PARADOX;
 				}
 				else if(types=="ODBC-Execl")
 				{
-					return TDSN_TYPE.ODBC_Execl;
+					return TDSN_TYPE.DSN_EXECL;
 				}
 				else if(types=="ODBC-Text")
 				{
-					return TDSN_TYPE.ODBC_Text;
+					return TDSN_TYPE.DSN_TEXT;
 				}				
 				else
 				{
-					return TDSN_TYPE.ODBC_Unknow;
+					return TDSN_TYPE.DSN_OTHER;
 				}
 			}
 		}
@@ -708,7 +706,7 @@ namespace Garrevex.Data
 			{
 				string s_db_identify=this.GetMyDSN();				
 				string ds;
-                if (DSNType == TDSN_TYPE.MySQL)
+                if (DSNType == TDSN_TYPE.DSN_MYSQL)
                 {
                     ds = this.GetProperty("server");
                 }

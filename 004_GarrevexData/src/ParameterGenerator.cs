@@ -23,11 +23,11 @@ namespace Garrevex.Data
 		{
 			switch(_dsn_type)
 			{
-				case TDSN_TYPE.ODBC_Oracle:
+				case TDSN_TYPE.DSN_ORACLE:
 					return GetParameterInOracle(name,dataType);
-				case TDSN_TYPE.Ms_SQL:
+				case TDSN_TYPE.DSN_MSSQL:
 					return GetParameterInMSSQL(name,dataType);
-				case TDSN_TYPE.ODBC_Sybase:
+				case TDSN_TYPE.DSN_SYBASE:
 					return GetParameterInSybase(name,dataType);
 
 				default:

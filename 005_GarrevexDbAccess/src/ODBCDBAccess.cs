@@ -15,10 +15,10 @@ namespace Garrevex.DbAccess
 		private OdbcCommand _command;
 
 		/// <summary>
-		/// Unlike the other engines the prefix is settable; it defaults to '\0' until a caller
-		/// assigns one.
+		/// Unlike the other engines the prefix is settable; it defaults to '?', the ODBC parameter
+		/// marker.
 		/// </summary>
-		private char _preParameter;
+		private char _preParameter = '?';
 		private bool _alwaysOpen;
 		#region 构造函数
 		/// <summary>
@@ -421,8 +421,10 @@ namespace Garrevex.DbAccess
         private void BuildParamName(IDbCommand command)
         {
             // Converts '@' placeholders to the configured prefix, e.g. "@C1" becomes "?C1" when
-            // PreParameter is '?'; text inside single quotes is left as is.
-            command.CommandText = SqlDbAccess.GetSQLString(command.CommandText, '@', this.PreParameter);
+            // PreParameter is '?'; text inside single quotes, and text of a command without
+            // parameters, is left as is.
+            if (command.Parameters.Count > 0)
+                command.CommandText = SqlDbAccess.GetSQLString(command.CommandText, '@', this.PreParameter);
             foreach (OdbcParameter parameter in command.Parameters)
             {
                 // Leading ':' or '@' is stripped from names; an empty name throws

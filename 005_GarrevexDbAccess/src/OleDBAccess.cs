@@ -23,10 +23,10 @@ namespace Garrevex.DbAccess
 		/// </summary>
 		private bool _alwaysOpen = false;
 		/// <summary>
-		/// This marker replaces '@' in command text before it runs; it has no default, so callers
-		/// set it to the marker their provider expects.
+		/// This marker replaces '@' in the text of a command with parameters before it runs; it
+		/// defaults to '?', the OLE DB parameter marker.
 		/// </summary>
-		private char _preParameter;
+		private char _preParameter = '?';
 
 		/// <summary>
 		/// 初始化数据库访问实例
@@ -465,7 +465,8 @@ namespace Garrevex.DbAccess
 		{
 			// '@' outside quoted literals becomes PreParameter. Example with PreParameter '?':
 			// "where a=@x" becomes "where a=?x".
-			command.CommandText = SqlDbAccess.GetSQLString(command.CommandText, '@', PreParameter);
+			if (command.Parameters.Count > 0)
+				command.CommandText = SqlDbAccess.GetSQLString(command.CommandText, '@', PreParameter);
 			foreach (OleDbParameter param in command.Parameters)
 			{
 					// A leading ':' or '@' is removed from each parameter name, so "@id" and ":id"

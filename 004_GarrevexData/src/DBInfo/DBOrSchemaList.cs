@@ -31,7 +31,7 @@ namespace Garrevex.Data.DBInfo
 			OleCSNInfo info;
 			switch (_dSN_TYPE)
 			{
-				case TDSN_TYPE.Oracle:
+				case TDSN_TYPE.DSN_ORACLE:
 				{
 					sql = "select user from dual ";
 					reader = _connection.CEO.GetReader(sql);
@@ -48,14 +48,14 @@ namespace Garrevex.Data.DBInfo
 					}
 					return "";
 				}
-				case TDSN_TYPE.DB2:
+				case TDSN_TYPE.DSN_DB2:
 				{
 					// DB2 is not queried: the current schema is taken to be the connection's user
 					// ID, upper-cased.
 					info = _connection.GetOleCSNInfo();
 					return info.UserID.ToUpper();
 				}
-				case TDSN_TYPE.MySQL:
+				case TDSN_TYPE.DSN_MYSQL:
 				{
 					sql = "SELECT DATABASE()";
 					reader = _connection.CEO.GetReader(sql);
@@ -72,8 +72,7 @@ namespace Garrevex.Data.DBInfo
 					}
 					return "";
 				}
-				case TDSN_TYPE.MSSQL2000:
-				case TDSN_TYPE.MSSQL2005:
+				case TDSN_TYPE.DSN_MSSQL:
 				{
 					sql = "select DB_NAME()";
 					reader = _connection.CEO.GetReader(sql);
@@ -104,19 +103,19 @@ namespace Garrevex.Data.DBInfo
 		/// </summary>
 		public TStringList GetDBOrSchemaList()
 		{
-			if (_dSN_TYPE == TDSN_TYPE.Oracle)
+			if (_dSN_TYPE == TDSN_TYPE.DSN_ORACLE)
 			{
 				return GetSchemaListInOracle();
 			}
-			else if (_dSN_TYPE == TDSN_TYPE.DB2)
+			else if (_dSN_TYPE == TDSN_TYPE.DSN_DB2)
 			{
 				return GetSchemaListInDB2();
 			}
-			else if ((_dSN_TYPE == TDSN_TYPE.MSSQL2000) || (_dSN_TYPE == TDSN_TYPE.MSSQL2005))
+			else if ((_dSN_TYPE == TDSN_TYPE.DSN_MSSQL) || (_dSN_TYPE == TDSN_TYPE.DSN_MSSQL))
 			{
 				return GetDBList();
 			}
-			else if (_dSN_TYPE == TDSN_TYPE.MySQL)
+			else if (_dSN_TYPE == TDSN_TYPE.DSN_MYSQL)
 			{
 				return GetDBListInMySQL();
 			}
@@ -159,8 +158,8 @@ namespace Garrevex.Data.DBInfo
 				TStringList list = new TStringList();
 				foreach (DataRow row in table.Rows)
 				{
-					// Always uses the MSSQL2000 convention, even on a MSSQL2005 connection.
-					NameConvention nameConvention = new NameConvention(TDSN_TYPE.MSSQL2000);
+					// Always uses the DSN_MSSQL naming convention.
+					NameConvention nameConvention = new NameConvention(TDSN_TYPE.DSN_MSSQL);
 					list.Add(nameConvention.GetRealName(row[0].ToString()));
 				}
 				return list;

@@ -135,7 +135,7 @@ namespace Garrevex.Data.DBInfo
 				if (_dbOrSchema != "")
 				{
 					TDSN_TYPE type = Connection.GetOleCSNInfo().DSNType;
-					if (type == TDSN_TYPE.MSSQL2000 || type == TDSN_TYPE.MSSQL2005)
+					if (type == TDSN_TYPE.DSN_MSSQL || type == TDSN_TYPE.DSN_MSSQL)
 					{
 						// On MSSQL a name that already carries an owner, e.g. "dbo.p", becomes
 						// "db.dbo.p"; a bare name "p" becomes "db..p", leaving the default owner
@@ -299,7 +299,7 @@ namespace Garrevex.Data.DBInfo
 					// lands on sheet row m + 2.
 					worksheet.MaxRow = sourceTable.Rows.Count + 1;
 
-					worksheet.ColWidthUnits = TTF160.F1ColWidthUnitsConstants.F1ColWidthTwips;
+					worksheet.ColWidthUnits = TTF160.F1ColWidthUnitsConstants.F1ColWidthUnitsTwips;
 					worksheet.set_ColWidth(1, 6400);
 					worksheet.set_ColWidth(2, 6400);
 					worksheet.set_ColWidth(3, 3840);
@@ -316,12 +316,12 @@ namespace Garrevex.Data.DBInfo
 					currentFormat.WordWrap = true;
 					currentFormat.AlignVertical = TTF160.F1VAlignConstants.F1VAlignTop;
 
-					currentFormat.set_BorderStyle(TTF160.F1BorderConstants.F1BdrDiagonalUp, TTF160.F1BorderStyleConstants.F1BdrStyleSingle);
-					currentFormat.set_BorderStyle(TTF160.F1BorderConstants.F1BdrDiagonalDown, TTF160.F1BorderStyleConstants.F1BdrStyleSingle);
-					currentFormat.set_BorderStyle(TTF160.F1BorderConstants.F1BdrEdgeTop, TTF160.F1BorderStyleConstants.F1BdrStyleSingle);
-					currentFormat.set_BorderStyle(TTF160.F1BorderConstants.F1BdrEdgeBottom, TTF160.F1BorderStyleConstants.F1BdrStyleSingle);
-					currentFormat.set_BorderStyle(TTF160.F1BorderConstants.F1BdrEdgeLeft, TTF160.F1BorderStyleConstants.F1BdrStyleSingle);
-					currentFormat.set_BorderStyle(TTF160.F1BorderConstants.F1BdrEdgeRight, TTF160.F1BorderStyleConstants.F1BdrStyleSingle);
+					currentFormat.set_BorderStyle(TTF160.F1BorderConstants.F1DiagonalUpBorder, TTF160.F1BorderStyleConstants.F1BorderThin);
+					currentFormat.set_BorderStyle(TTF160.F1BorderConstants.F1DiagonalDownBorder, TTF160.F1BorderStyleConstants.F1BorderThin);
+					currentFormat.set_BorderStyle(TTF160.F1BorderConstants.F1TopBorder, TTF160.F1BorderStyleConstants.F1BorderThin);
+					currentFormat.set_BorderStyle(TTF160.F1BorderConstants.F1BottomBorder, TTF160.F1BorderStyleConstants.F1BorderThin);
+					currentFormat.set_BorderStyle(TTF160.F1BorderConstants.F1LeftBorder, TTF160.F1BorderStyleConstants.F1BorderThin);
+					currentFormat.set_BorderStyle(TTF160.F1BorderConstants.F1RightBorder, TTF160.F1BorderStyleConstants.F1BorderThin);
 					worksheet.SetCellFormat(currentFormat);
 
 					worksheet.SetSelection(1, 1, 1, 4);

@@ -308,11 +308,11 @@ namespace Garrevex.Data.DBInfo
 				temp = "";
 				// Oracle and MySQL qualify the name with a single dot. An empty schema leaves the
 				// bare name, so the current user's or database's objects are used.
-				if(tType == TDSN_TYPE.TD_ORACLE || tType == TDSN_TYPE.TD_MYSQL)
+				if(tType == TDSN_TYPE.DSN_ORACLE || tType == TDSN_TYPE.DSN_MYSQL)
 				{
 					temp = (_dbOrSchema == "" ? "":_dbOrSchema + ".") + s;
 				}
-				else if(tType == TDSN_TYPE.TD_SYBASE || tType == TDSN_TYPE.TD_MSS)
+				else if(tType == TDSN_TYPE.DSN_SYBASE || tType == TDSN_TYPE.DSN_MSSQL)
 				{
 					if(_dbOrSchema == "")
 					{
@@ -601,17 +601,17 @@ union select TABLE_NAME,'列名','注释','数据类型',null,'是否允许空',
 					cf.WordWrap = true;
 					cf.AlignVertical = F1VAlignConstants.F1VAlignCenter;
 					//下边框
-					cf.set_BorderStyle(F1BorderConstants.F1BorderBottom, F1BorderStyleConstants.F1BorderStyleThinLine);
+					cf.set_BorderStyle(F1BorderConstants.F1BottomBorder, F1BorderStyleConstants.F1BorderThin);
 					//左边框
-					cf.set_BorderStyle(F1BorderConstants.F1BorderLeft, F1BorderStyleConstants.F1BorderStyleThinLine);
+					cf.set_BorderStyle(F1BorderConstants.F1LeftBorder, F1BorderStyleConstants.F1BorderThin);
 					//右边框
-					cf.set_BorderStyle(F1BorderConstants.F1BorderRight, F1BorderStyleConstants.F1BorderStyleThinLine);
+					cf.set_BorderStyle(F1BorderConstants.F1RightBorder, F1BorderStyleConstants.F1BorderThin);
 					//上边框
-					cf.set_BorderStyle(F1BorderConstants.F1BorderTop, F1BorderStyleConstants.F1BorderStyleThinLine);
+					cf.set_BorderStyle(F1BorderConstants.F1TopBorder, F1BorderStyleConstants.F1BorderThin);
 					//反斜杆
-					cf.set_BorderStyle(F1BorderConstants.F1BorderBackslant, F1BorderStyleConstants.F1BorderStyleThinLine);
+					cf.set_BorderStyle(F1BorderConstants.F1DiagonalDownBorder, F1BorderStyleConstants.F1BorderThin);
 					//反斜杠  /
-					cf.set_BorderStyle(F1BorderConstants.F1BorderSlant, F1BorderStyleConstants.F1BorderStyleThinLine);
+					cf.set_BorderStyle(F1BorderConstants.F1DiagonalUpBorder, F1BorderStyleConstants.F1BorderThin);
 					b.SetCellFormat(cf);
 					// The six title cells are merged into one centred cell.
 					b.SetSelection(1, 1, 1, 6);

@@ -7,8 +7,6 @@ using System.Reflection;
 using System.Text;
 using Garrevex.Common;
 using Garrevex.Common.Resource;
-using Garrevex.DbAccess.bcp;
-using Garrevex.DbAccess.Loader;
 using Garrevex.Data;
 using Garrevex.Data.DDL;
 using Garrevex.DbAccess;
@@ -33,7 +31,7 @@ namespace Garrevex.Data.DBInfo
 				if (value == "")
 				{
 					m = Connection.GetOleCSNInfo();
-					if (m.DSNType == TDSN_TYPE.Oracle || m.DSNType == TDSN_TYPE.DB2)
+					if (m.DSNType == TDSN_TYPE.DSN_ORACLE || m.DSNType == TDSN_TYPE.DSN_DB2)
 						_DBOrSchema = m.UserID;
 					else
 						_DBOrSchema = "";
@@ -43,7 +41,7 @@ namespace Garrevex.Data.DBInfo
 					m = Connection.GetOleCSNInfo();
 					// On MySQL a name equal to the connection's current database is stored as "".
 					// That way the list methods skip the "use" switch and its restore step.
-					if (m.DSNType == TDSN_TYPE.MySQL)
+					if (m.DSNType == TDSN_TYPE.DSN_MYSQL)
 					{
 						if (Connection.Connection.Database == value)
 							_DBOrSchema= "";
@@ -110,36 +108,35 @@ namespace Garrevex.Data.DBInfo
 			// well.
 			if (ot == EnumObjectType.Package || ot == EnumObjectType.Synonym)
 			{
-				if (m.DSNType == TDSN_TYPE.Oracle)
+				if (m.DSNType == TDSN_TYPE.DSN_ORACLE)
 					return true;
 				return false;
 			}
 
 			switch (m.DSNType)
 			{
-				case TDSN_TYPE.MSSQL:
-				case TDSN_TYPE.Sybase:
-				case TDSN_TYPE.Oracle:
+				case TDSN_TYPE.DSN_MSSQL:
+				case TDSN_TYPE.DSN_SYBASE:
+				case TDSN_TYPE.DSN_ORACLE:
 					return true;
-				case TDSN_TYPE.Access:
-				case TDSN_TYPE.DB2:
+				case TDSN_TYPE.DSN_MSACCESS:
+				case TDSN_TYPE.DSN_DB2:
 					if(ot == EnumObjectType.Table || ot == EnumObjectType.View || ot == EnumObjectType.Procedure)
 						return true;
 					return false;
-				case TDSN_TYPE.MySQL:
+				case TDSN_TYPE.DSN_MYSQL:
 					if(ot == EnumObjectType.Table || ot == EnumObjectType.View 
 						|| ot == EnumObjectType.Procedure || ot == EnumObjectType.SelfFunction)
 						return true;
 					return false;
-				case TDSN_TYPE.TransAdata:
-				case TDSN_TYPE.MSOracle:
+				case TDSN_TYPE.DSN_TRANSADATA:
 					if(ot == EnumObjectType.Table)
 						return true;
 					return false;
 				default:
 					// For engines not listed above, only generic ODBC or OLE DB connections report
 					// tables and views; anything else supports nothing.
-					if(m.DBType == DbCatalog.DbCatalogODBC || m.DBType == DbCatalog.DbCalalogOleDB)
+					if(m.DBType == DbCatalog.ODBC || m.DBType == DbCatalog.OLEDB)
 					{
 						if(ot == EnumObjectType.Table || ot == EnumObjectType.View)
 							return true;
@@ -185,13 +182,13 @@ namespace Garrevex.Data.DBInfo
 			OleCSNInfo m = Connection.GetOleCSNInfo();
 			switch (m.DSNType)
 			{
-				case TDSN_TYPE.MSSQL:
+				case TDSN_TYPE.DSN_MSSQL:
 					return this.GetDBObjectListInMSSQL("FN");
-				case TDSN_TYPE.Oracle:
+				case TDSN_TYPE.DSN_ORACLE:
 					return this.GetDBObjectListInOracle("FUNCTION");
-				case TDSN_TYPE.Sybase:
+				case TDSN_TYPE.DSN_SYBASE:
 					return this.GetDBObjectListInSybase("FN");
-				case TDSN_TYPE.MySQL:
+				case TDSN_TYPE.DSN_MYSQL:
 					return this.GetProcedureListInMySQL("FUNCTION");
 				default:
 					return null;
@@ -248,17 +245,17 @@ namespace Garrevex.Data.DBInfo
 			OleCSNInfo m = Connection.GetOleCSNInfo();
 			switch (m.DSNType)
 			{
-				case TDSN_TYPE.MSSQL:
+				case TDSN_TYPE.DSN_MSSQL:
 					return this.GetDBObjectListInMSSQL("P");
-				case TDSN_TYPE.Oracle:
+				case TDSN_TYPE.DSN_ORACLE:
 					return this.GetDBObjectListInOracle("PROCEDURE");
-				case TDSN_TYPE.Sybase:
+				case TDSN_TYPE.DSN_SYBASE:
 					return this.GetDBObjectListInSybase("P");
-				case TDSN_TYPE.DB2:
+				case TDSN_TYPE.DSN_DB2:
 					return GetProcedureListInDB2();
-				case TDSN_TYPE.Access:
+				case TDSN_TYPE.DSN_MSACCESS:
 					return this.GetProcedureListInAccess();
-				case TDSN_TYPE.MySQL:
+				case TDSN_TYPE.DSN_MYSQL:
 					return this.GetProcedureListInMySQL("PROCEDURE");
 				default:
 					return null;
@@ -292,23 +289,23 @@ namespace Garrevex.Data.DBInfo
 			OleCSNInfo m = Connection.GetOleCSNInfo();
 			switch (m.DSNType)
 			{
-				case TDSN_TYPE.MSSQL:
+				case TDSN_TYPE.DSN_MSSQL:
 					return this.GetDBObjectListInMSSQL("U");
-				case TDSN_TYPE.Oracle:
+				case TDSN_TYPE.DSN_ORACLE:
 					return this.GetDBObjectListInOracle("TABLE");
-				case TDSN_TYPE.Sybase:
+				case TDSN_TYPE.DSN_SYBASE:
 					return this.GetDBObjectListInSybase("U");
-				case TDSN_TYPE.DB2:
+				case TDSN_TYPE.DSN_DB2:
 					return GetTableListInDB2();
-				case TDSN_TYPE.MySQL:
+				case TDSN_TYPE.DSN_MYSQL:
 					return this.GetTableListInMySQL();
 				default:
 					{
 						switch (this.Connection.DBType)
 						{
-							case DbCatalog.DbCatalogODBC:
+							case DbCatalog.ODBC:
 							return this.GetTableListInODBC();
-							case DbCatalog.DbCalalogOleDB:
+							case DbCatalog.OLEDB:
 							return this.GetTableListInOleDB();
 						}
 					}
@@ -492,7 +489,7 @@ namespace Garrevex.Data.DBInfo
 
 			switch (info.DSNType)
 			{
-				case TDSN_TYPE.TransAdata:
+				case TDSN_TYPE.DSN_TRANSADATA:
 					tabs = ods.GetDBObject(this.Connection.CSN, "None");
 					for (int i = 0; i < tabs.Count; i++)
 					{
@@ -504,7 +501,7 @@ namespace Garrevex.Data.DBInfo
 				default:
 					tabs = ods.GetDBObject(this.Connection.CSN, "Table");
 					// On Access, synonym entries are appended to the table list.
-					if (info.DSNType == TDSN_TYPE.Access)
+					if (info.DSNType == TDSN_TYPE.DSN_MSACCESS)
 					{
 						TStringList temp = ods.GetDBObject(this.Connection.CSN, "Synonym");
 						tabs.AddRange(temp);
@@ -610,23 +607,23 @@ namespace Garrevex.Data.DBInfo
 			OleCSNInfo m = Connection.GetOleCSNInfo();
 			switch (m.DSNType)
 			{
-				case TDSN_TYPE.MSSQL:
+				case TDSN_TYPE.DSN_MSSQL:
 					return this.GetDBObjectListInMSSQL("V");
-				case TDSN_TYPE.Oracle:
+				case TDSN_TYPE.DSN_ORACLE:
 					return this.GetDBObjectListInOracle("VIEW");
-				case TDSN_TYPE.Sybase:
+				case TDSN_TYPE.DSN_SYBASE:
 					return this.GetDBObjectListInSybase("V");
-				case TDSN_TYPE.DB2:
+				case TDSN_TYPE.DSN_DB2:
 					return GetViewListInDB2();
-				case TDSN_TYPE.MySQL:
+				case TDSN_TYPE.DSN_MYSQL:
 					return GetViewListInMySQL();
 				default:
 				{
 					switch (this.Connection.DBType)
 					{
-						case DbCatalog.DbCatalogODBC:
+						case DbCatalog.ODBC:
 							return GetViewListInODBC();
-						case DbCatalog.DbCalalogOleDB:
+						case DbCatalog.OLEDB:
 							return GetViewListInOleDB();
 					}
 				}
@@ -657,9 +654,9 @@ namespace Garrevex.Data.DBInfo
 			OleCSNInfo m = Connection.GetOleCSNInfo();
 			switch (m.DSNType)
 			{
-				case TDSN_TYPE.MSSQL:
+				case TDSN_TYPE.DSN_MSSQL:
 					return this.GetDBObjectListInMSSQL("S");
-				case TDSN_TYPE.Sybase:
+				case TDSN_TYPE.DSN_SYBASE:
 					return this.GetDBObjectListInSybase("S");
 				default:
 				{

@@ -169,12 +169,12 @@ namespace Garrevex.Data.DBInfo
 		{
 			// Splitting goes through the SQL parser, so dots inside quoted names do not split the
 			// text.
-			TStringList list = Parser.SQLParser.Split(_partName, '.', TDSN_TYPE.Oracle);
+			TStringList list = Parser.SQLParser.Split(_partName, '.', TDSN_TYPE.DSN_ORACLE);
 			string sql;
 
 			if (list.Count == 2)
 			{
-				TStringList list1 = Parser.SQLParser.Split(list[1], '@', TDSN_TYPE.Oracle);
+				TStringList list1 = Parser.SQLParser.Split(list[1], '@', TDSN_TYPE.DSN_ORACLE);
 				// A database link after "@" is not looked up.
 				if (list1.Count >= 2)
 				{
@@ -232,7 +232,7 @@ namespace Garrevex.Data.DBInfo
 					{
 						string objectType = row["OBJECT_TYPE"].ToString();
 
-						EnumObjectType type = Garrevex.Data.DDL.ObjectSchema.GetObjectTypeByName(objectType, TDSN_TYPE.Oracle);
+						EnumObjectType type = Garrevex.Data.DDL.ObjectSchema.GetObjectTypeByName(objectType, TDSN_TYPE.DSN_ORACLE);
 
 						try
 						{
@@ -275,7 +275,7 @@ namespace Garrevex.Data.DBInfo
 		#region GetObjectListInMSSQL
 		private SortedList GetObjectListInMSSQL()
 		{
-			TStringList list = Parser.SQLParser.Split(_partName, '.', TDSN_TYPE.MSSQL);
+			TStringList list = Parser.SQLParser.Split(_partName, '.', TDSN_TYPE.DSN_MSSQL);
 
 			string sql;
 
@@ -353,7 +353,7 @@ namespace Garrevex.Data.DBInfo
 					//MSSQL 里如timestamp则这个长度为9。
 					s = s.TrimEnd();
 
-					EnumObjectType type = Garrevex.Data.DDL.ObjectSchema.GetObjectTypeByName(s, TDSN_TYPE.MSSQL);
+					EnumObjectType type = Garrevex.Data.DDL.ObjectSchema.GetObjectTypeByName(s, TDSN_TYPE.DSN_MSSQL);
 
 					try
 					{
@@ -381,7 +381,7 @@ namespace Garrevex.Data.DBInfo
 		/// </summary>
 		private SortedList GetObjectListInSybase()
 		{
-			TStringList list = Parser.SQLParser.Split(_partName, '.', TDSN_TYPE.Sybase);
+			TStringList list = Parser.SQLParser.Split(_partName, '.', TDSN_TYPE.DSN_SYBASE);
 
 			string sql;
 
@@ -454,7 +454,7 @@ namespace Garrevex.Data.DBInfo
 					//SYBASE 里如timestamp则这个长度为9。
 					s = s.TrimEnd();
 
-					EnumObjectType type = Garrevex.Data.DDL.ObjectSchema.GetObjectTypeByName(s, TDSN_TYPE.Sybase);
+					EnumObjectType type = Garrevex.Data.DDL.ObjectSchema.GetObjectTypeByName(s, TDSN_TYPE.DSN_SYBASE);
 
 					try
 					{
@@ -478,7 +478,7 @@ namespace Garrevex.Data.DBInfo
 		#region GetObjectListInMySQL
 		private SortedList GetObjectListInMySQL()
 		{
-			TStringList list = Parser.SQLParser.Split(_partName, '.', TDSN_TYPE.MYSQL);
+			TStringList list = Parser.SQLParser.Split(_partName, '.', TDSN_TYPE.DSN_MYSQL);
 
 			string sql = "";
 

@@ -61,7 +61,7 @@ namespace Garrevex.Data.DBInfo
 			col.ColumnName = "DefaultValue";
 			col = resTable.Columns.Add();
 			col.ColumnName = "Flag";
-			Garrevex.Data.Factory.ObjectList list = new Garrevex.Data.Factory.ObjectList(this.Connection);
+			Garrevex.Data.DBInfo.ObjectList list = new Garrevex.Data.DBInfo.ObjectList(this.Connection);
 			list.DBOrSchema = this._dbOrSchema;
 			TStringList tsl =list.GetDBObjectList(EnumObjectType.Package);
 			// objectCount is the number of packages listed, passed as the total to both progress
@@ -267,7 +267,7 @@ namespace Garrevex.Data.DBInfo
 				// One sheet row per table row plus the title in row 1; this is reduced after the
 				// loop by the number of flag-4 rows.
 				f1book1.MaxRow=dt.Rows.Count+1;
-				f1book1.ColWidthUnits = TTF160.F1ColWidthUnitsConstants.f1SIChars;
+				f1book1.ColWidthUnits = TTF160.F1ColWidthUnitsConstants.F1ColWidthUnitsCharacters;
 				//设置栏宽度
 				f1book1.set_ColWidth(1,6400);
 				f1book1.set_ColWidth(2,6400);
@@ -281,7 +281,7 @@ namespace Garrevex.Data.DBInfo
 
 				TTF160.F1CellFormat cf = f1book1.GetCellFormat();
 				cf.MergeCells = true;
-				cf.AlignHorizontal = TTF160.F1HAlignConstants.f1CenterAcrossSelection;
+				cf.AlignHorizontal = TTF160.F1HAlignConstants.F1HAlignCenterAcrossCells;
 				cf.FontBold = true;
 				cf.FontSize=24;
 				f1book1.SetCellFormat(cf);
@@ -292,7 +292,7 @@ namespace Garrevex.Data.DBInfo
 					f1book1.SetSelection(2,1,2,f1book1.MaxCol);
 					cf = f1book1.GetCellFormat();
 					cf.MergeCells = true;
-					cf.AlignHorizontal = TTF160.F1HAlignConstants.f1CenterAcrossSelection;
+					cf.AlignHorizontal = TTF160.F1HAlignConstants.F1HAlignCenterAcrossCells;
 					cf.FontBold = true;
 					cf.FontSize=24;
 					cf.FontColor=0xFF;//red
@@ -389,19 +389,19 @@ namespace Garrevex.Data.DBInfo
 				cf.FontName = res.GetString(1);
 				cf.FontSize=10;
 				cf.WordWrap = true;
-				cf.AlignVertical=TTF160.F1VAlignConstants.f1Bottom;
-				cf.set_BorderStyle(TTF160.F1BorderConstants.f1TopBorder,
-					TTF160.F1BorderStyleConstants.f1FineSolidBorder);
-				cf.set_BorderStyle(TTF160.F1BorderConstants.f1RightBorder,
-					TTF160.F1BorderStyleConstants.f1FineSolidBorder);
-				cf.set_BorderStyle(TTF160.F1BorderConstants.f1BottomBorder,
-					TTF160.F1BorderStyleConstants.f1FineSolidBorder);
-				cf.set_BorderStyle(TTF160.F1BorderConstants.f1LeftBorder,
-					TTF160.F1BorderStyleConstants.f1FineSolidBorder);
-				cf.set_BorderStyle(TTF160.F1BorderConstants.f1HorizInsideBorder,
-					TTF160.F1BorderStyleConstants.f1FineSolidBorder);
-				cf.set_BorderStyle(TTF160.F1BorderConstants.f1VertInsideBorder,
-					TTF160.F1BorderStyleConstants.f1FineSolidBorder);
+				cf.AlignVertical=TTF160.F1VAlignConstants.F1VAlignBottom;
+				cf.set_BorderStyle(TTF160.F1BorderConstants.F1TopBorder,
+					TTF160.F1BorderStyleConstants.F1BorderThin);
+				cf.set_BorderStyle(TTF160.F1BorderConstants.F1RightBorder,
+					TTF160.F1BorderStyleConstants.F1BorderThin);
+				cf.set_BorderStyle(TTF160.F1BorderConstants.F1BottomBorder,
+					TTF160.F1BorderStyleConstants.F1BorderThin);
+				cf.set_BorderStyle(TTF160.F1BorderConstants.F1LeftBorder,
+					TTF160.F1BorderStyleConstants.F1BorderThin);
+				cf.set_BorderStyle(TTF160.F1BorderConstants.F1HInsideBorder,
+					TTF160.F1BorderStyleConstants.F1BorderThin);
+				cf.set_BorderStyle(TTF160.F1BorderConstants.F1VInsideBorder,
+					TTF160.F1BorderStyleConstants.F1BorderThin);
 				f1book1.SetCellFormat(cf);
 				//导出到指定的Excel文件
 				f1book1.Write(fileName,11);

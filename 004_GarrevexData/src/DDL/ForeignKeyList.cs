@@ -109,7 +109,7 @@ namespace Garrevex.Data.DDL
 			string csn = ODBCCSNBuilder.GetCSN(info.GetDBFullFileName()) + ";UID=" +info.UserID+";PWD="+info.Password;
 			// The table name passed to the driver is mapped back through NameConvention with no
 			// DSN type.
-			ArrayList fkList = odbcDriver.GetFKList(csn,new NameConvention(TDSN_TYPE.None).GetOriginalName(SchemaInfo.ObjectName));
+			ArrayList fkList = odbcDriver.GetFKList(csn,new NameConvention(TDSN_TYPE.DSN_NOTVALID).GetOriginalName(SchemaInfo.ObjectName));
 			return fkList;
 		}
 

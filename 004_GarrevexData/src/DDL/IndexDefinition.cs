@@ -42,8 +42,8 @@ namespace Garrevex.Data.DDL
 		public string ToDDL(TDSN_TYPE dsnType, string objectName)
 		{
 			// The method name is "ToDDLIn" plus the enum name with its first four characters
-			// dropped, so an enum value named like XSSOracle resolves to ToDDLInOracle; a name
-			// shorter than four characters throws.
+			// dropped, so DSN_ORACLE resolves to ToDDLInORACLE, which finds ToDDLInOracle because
+			// the lookup ignores case; a name shorter than four characters throws.
 			string methodName = "ToDDLIn" + (dsnType.ToString()).Substring(4);
 			MethodInfo method = MethodFactory.GetMethod(this.GetType(), methodName);
 			

@@ -87,7 +87,7 @@ namespace Garrevex.Data.DDL
 						{
 							if (result != "")
 							{
-								result = result + "\n" + StatementSeperator.GetSeperator(TDSN_TYPE.XSSOracle) + "\n";
+								result = result + "\n" + StatementSeperator.GetSeperator(TDSN_TYPE.DSN_ORACLE) + "\n";
 							}
 							result += "CREATE OR REPLACE ";
 						}

@@ -2,8 +2,6 @@ using System;
 using System.Reflection;
 using System.Data;
 using Garrevex.Common;
-using Garrevex.Data.Manager;
-using Garrevex.Data.DataHelper;
 
 namespace Garrevex.Data.DDL
 {

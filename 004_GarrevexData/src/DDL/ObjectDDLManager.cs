@@ -2,10 +2,7 @@ using System;
 using System.Data;
 using Garrevex.Common;
 using Garrevex.Common.Resource;
-using Garrevex.Common.Serialization;
 using Garrevex.Data.Parser;
-using Garrevex.Data.Manager;
-using Garrevex.Data.DataHelper;
 
 namespace Garrevex.Data.DDL
 {

@@ -24,7 +24,7 @@ namespace Garrevex.Data.DDL
 			// for its current database, MySQL asks database(), and Oracle gets an empty string.
 			if(this._db.Trim() != "")
 				return this._db;
-			if(_dSN_Type == TDSN_TYPE.TDSN_TYPE_MSSQL || _dSN_Type == TDSN_TYPE.TDSN_TYPE_SYBASE)
+			if(_dSN_Type == TDSN_TYPE.DSN_MSSQL || _dSN_Type == TDSN_TYPE.DSN_SYBASE)
 			{
 				string sql = "select DB_NAME()";
 				NameConvention convention = new NameConvention(_dSN_Type);
@@ -32,7 +32,7 @@ namespace Garrevex.Data.DDL
 				// MySQL result is returned as the server gives it.
 				return convention.GetRealName(Connection.CEO.GetValue(sql).ToString());
 			}
-			else if(_dSN_Type == TDSN_TYPE.TDSN_TYPE_MYSQL)
+			else if(_dSN_Type == TDSN_TYPE.DSN_MYSQL)
 			{
 				string sql = "select database() ";
 				return Connection.CEO.GetValue(sql).ToString();
@@ -47,12 +47,12 @@ namespace Garrevex.Data.DDL
 			// name leaves the owner empty.
 			if(this._owner.Trim() != "")
 				return _owner;
-			if(_dSN_Type == TDSN_TYPE.TDSN_TYPE_MSSQL || _dSN_Type == TDSN_TYPE.TDSN_TYPE_SYBASE)
+			if(_dSN_Type == TDSN_TYPE.DSN_MSSQL || _dSN_Type == TDSN_TYPE.DSN_SYBASE)
 			{
 				string sql = "select user_name()";
 				return Connection.CEO.GetValue(sql).ToString();
 			}				
-			else if(_dSN_Type == TDSN_TYPE.TDSN_TYPE_ORACLE)
+			else if(_dSN_Type == TDSN_TYPE.DSN_ORACLE)
 			{
 				string sql = "select user from dual";
 				return Connection.CEO.GetValue(sql).ToString();
@@ -80,7 +80,7 @@ namespace Garrevex.Data.DDL
 		/// <param name="objectName"></param>
 		/// <param name="connection"></param>
 		/// <param name="objectType"></param>
-		public void BuildSchemaInfo(string objectName, DataStructure.DBConnection connection,EnumObjectType objectType)
+		public void BuildSchemaInfo(string objectName, DBConnection connection,EnumObjectType objectType)
 		{
 			res = new MyResourceManager(typeof(ObjectSchema));
 			this._objectName = objectName;
@@ -111,11 +111,11 @@ namespace Garrevex.Data.DDL
 		{
 			switch(_dSN_Type)
 			{
-				case TDSN_TYPE.TDSN_TYPE_MSSQL:
+				case TDSN_TYPE.DSN_MSSQL:
 					return GetObjectTypeInMsSQL();
-				case TDSN_TYPE.TDSN_TYPE_SYBASE:
+				case TDSN_TYPE.DSN_SYBASE:
 					return GetObjectTypeInSybase();
-				case TDSN_TYPE.TDSN_TYPE_ORACLE:
+				case TDSN_TYPE.DSN_ORACLE:
 					return GetObjectTypeInOracle();
 			}
 			// MySQL and any other type are assumed to be tables without querying.
@@ -164,7 +164,7 @@ namespace Garrevex.Data.DDL
 					// before matching "U", "FN" and the like.
 					string _objectTypeName =reader.GetString(0).Trim() ;
 					_objectTypeName = _objectTypeName.Trim();
-					EnumObjectType type = ObjectSchema.GetObjectTypeByName(_objectTypeName,TDSN_TYPE.TDSN_TYPE_MSSQL);
+					EnumObjectType type = ObjectSchema.GetObjectTypeByName(_objectTypeName,TDSN_TYPE.DSN_MSSQL);
 					if(type == EnumObjectType.None)
 					{
 						// A known xtype that has no mapping, such as a constraint or default, is
@@ -200,7 +200,7 @@ namespace Garrevex.Data.DDL
 				{
 					string _objectTypeName =reader.GetString(0) ;
 					_objectTypeName = _objectTypeName.Trim();
-					EnumObjectType type = ObjectSchema.GetObjectTypeByName(_objectTypeName,TDSN_TYPE.TDSN_TYPE_SYBASE);
+					EnumObjectType type = ObjectSchema.GetObjectTypeByName(_objectTypeName,TDSN_TYPE.DSN_SYBASE);
 					if(type == EnumObjectType.None)
 					{
 						throw new Exception("Can't get ddl for a "+_objectTypeName);
@@ -219,15 +219,15 @@ namespace Garrevex.Data.DDL
 		}
 		public static EnumObjectType GetObjectTypeByName(string objectTypeName,TDSN_TYPE dsntyppe)
 		{			
-			if(dsntyppe == TDSN_TYPE.TDSN_TYPE_ORACLE)
+			if(dsntyppe == TDSN_TYPE.DSN_ORACLE)
 			{
 				return GetObjectTypeInOracleByName(objectTypeName);
 			}		
-			if(dsntyppe == TDSN_TYPE.TDSN_TYPE_MSSQL)
+			if(dsntyppe == TDSN_TYPE.DSN_MSSQL)
 			{
 				return GetObjectTypeInMsSQLByName(objectTypeName);
 			}	
-			if(dsntyppe == TDSN_TYPE.TDSN_TYPE_SYBASE)
+			if(dsntyppe == TDSN_TYPE.DSN_SYBASE)
 			{
 				return GetObjectTypeInSybaseByName(objectTypeName);
 			}	
@@ -323,7 +323,7 @@ namespace Garrevex.Data.DDL
 				if(reader.Read())
 				{
 					string _objectTypeName =reader.GetString(0) ;
-					EnumObjectType type = ObjectSchema.GetObjectTypeByName(_objectTypeName,TDSN_TYPE.TDSN_TYPE_ORACLE);
+					EnumObjectType type = ObjectSchema.GetObjectTypeByName(_objectTypeName,TDSN_TYPE.DSN_ORACLE);
 					if(type == EnumObjectType.None)
 					{
 						throw new Exception("Can't get ddl for a "+_objectTypeName);
@@ -346,8 +346,8 @@ namespace Garrevex.Data.DDL
 		/// <summary>
 		/// 对象的Connection
 		/// </summary>
-		public DataStructure.DBConnection Connection{get{return _connection;}set{_connection=value;}}
-		private DataStructure.DBConnection _connection;
+		public DBConnection Connection{get{return _connection;}set{_connection=value;}}
+		private DBConnection _connection;
 
 		private string _objectName;
 		/// <summary>
@@ -377,7 +377,7 @@ namespace Garrevex.Data.DDL
 			DB = "";owner ="";
 			realObjectName = objectName;
 			TStringList list = Garrevex.Data.Parser.SQLParser.Split(objectName,'.',dsn_type);
-			if(dsn_type == TDSN_TYPE.TDSN_TYPE_ORACLE)
+			if(dsn_type == TDSN_TYPE.DSN_ORACLE)
 			{
 				// Only owner.object, optionally with @link, is split; a single part or three or
 				// more parts keep the whole input as the object name.
@@ -406,7 +406,7 @@ namespace Garrevex.Data.DDL
 				DB = GetTrueNameInOracle(DB);
 				return ;
 			}
-			else if(dsn_type == TDSN_TYPE.TDSN_TYPE_MSSQL || dsn_type == TDSN_TYPE.TDSN_TYPE_SYBASE)
+			else if(dsn_type == TDSN_TYPE.DSN_MSSQL || dsn_type == TDSN_TYPE.DSN_SYBASE)
 			{
 				if(list.Count == 1)
 				{
@@ -429,7 +429,7 @@ namespace Garrevex.Data.DDL
 				// Four or more parts fall back to the unsplit name, leaving DB and owner empty.
 				realObjectName = objectName;
 			}
-			else if(dsn_type == TDSN_TYPE.TDSN_TYPE_MYSQL)
+			else if(dsn_type == TDSN_TYPE.DSN_MYSQL)
 			{
 				if(list.Count ==1)
 				{

@@ -5,7 +5,7 @@ using System.Data.Common;
 using System.Data.SqlClient;
 using System.Data.OracleClient;
 using System.Data.Odbc;
-using Garrevex.Data.DataStructure;
+using Garrevex.Common;
 
 namespace Garrevex.Data.DDL
 {
@@ -159,7 +159,7 @@ namespace Garrevex.Data.DDL
 		/// <returns></returns>
 		private ArrayList GetParametersInMSSQL()
 		{
-			NameConvention convention = new NameConvention(TDSN_TYPE.TDSN_TYPE_MSSQL);
+			NameConvention convention = new NameConvention(TDSN_TYPE.DSN_MSSQL);
 			// Runs inside the target database, so a three-part name is resolved there and not in
 			// the connection's current database.
 			string sql = "exec "+QuoteIdentifier(SchemaInfo.DBNotEmply)+".dbo.sp_sproc_columns  N'"+ObjectSchema.EscapeLiteral(convention.GetOriginalName(SchemaInfo.RealObjectName))+"', N'"+ObjectSchema.EscapeLiteral(SchemaInfo.OwnerNotEmpty)+"', N'"+ObjectSchema.EscapeLiteral(SchemaInfo.DBNotEmply)+"',NULL, @ODBCVer = 3";

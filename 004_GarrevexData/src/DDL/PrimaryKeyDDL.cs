@@ -43,13 +43,13 @@ namespace Garrevex.Data.DDL
 			bool isClustered;
 			switch(this.Connection.GetOleCSNInfo().DSNType)
 			{ 
-				case(Garrevex.Common.TDSN_TYPE.TDSN_SQLSERVER):
+				case(Garrevex.Common.TDSN_TYPE.DSN_MSSQL):
 					obj=GetPKInMSSQL(out pkName,out isClustered);
 					break;
-				case(Garrevex.Common.TDSN_TYPE.TDSN_ASE):
+				case(Garrevex.Common.TDSN_TYPE.DSN_SYBASE):
 					obj=GetPKInSybase(out pkName,out isClustered);
 					break;
-				case(Garrevex.Common.TDSN_TYPE.TDSN_ORACLE):
+				case(Garrevex.Common.TDSN_TYPE.DSN_ORACLE):
 					obj=GetPKInOracle(out pkName);
 					break;
 			

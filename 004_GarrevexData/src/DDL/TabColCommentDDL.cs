@@ -31,7 +31,7 @@ namespace Garrevex.Data.DDL
 				foreach(System.Data.DataRow dr in dt.Rows)
 				{
                     DDLString = DDLString+"comment on column "+SchemaInfo.ObjectName+"."+dr[0].ToString()+
-                        " is '"+QuoteString(dr[1].ToString())+"'\n"+StatementSeperator.GetSeperator(TDSN_TYPE.TDSN_ORACLE)+"\n";
+                        " is '"+QuoteString(dr[1].ToString())+"'\n"+StatementSeperator.GetSeperator(TDSN_TYPE.DSN_ORACLE)+"\n";
 				}
 				return DDLString;
 			}
@@ -53,7 +53,7 @@ namespace Garrevex.Data.DDL
 SET @v = N'"+QuoteString(dr[1].ToString())+@"'
 EXECUTE sp_addextendedproperty N'MS_Description', @v, N'user', N'"+SchemaInfo.OwnerNotEmpty+"', N'"+
 						SchemaInfo.ObjectType.ToString()+"', N'"+dr[0].ToString()+"', N'column', N'"+SchemaInfo.RealObjectName+"'";
-					DDLString=DDLString+"\n"+StatementSeperator.GetSeperator(TDSN_TYPE.TDSN_SQLSERVER)+"\n";
+					DDLString=DDLString+"\n"+StatementSeperator.GetSeperator(TDSN_TYPE.DSN_MSSQL)+"\n";
 
 				}
 				return DDLString;
@@ -69,10 +69,10 @@ EXECUTE sp_addextendedproperty N'MS_Description', @v, N'user', N'"+SchemaInfo.Ow
 			DataTable dt=null;
 			switch(SchemaInfo.DSN_TYPE)
 			{
-				case(Garrevex.Common.TDSN_TYPE.TDSN_SQLSERVER):
+				case(Garrevex.Common.TDSN_TYPE.DSN_MSSQL):
 					dt=GetColumnCommentInMSSQL();
 					break;
-				case	(Garrevex.Common.TDSN_TYPE.TDSN_ORACLE):
+				case	(Garrevex.Common.TDSN_TYPE.DSN_ORACLE):
 					dt=GetColumnCommentInOracle();
 					break;
 			}

@@ -561,7 +561,7 @@ namespace Garrevex.Data.DDL
 				";UID="+csn.UserID+
 				";PWD="+csn.Password;
 			
-			NameConvention nameConvention = new NameConvention(Common.TDSN_TYPE.Native);
+			NameConvention nameConvention = new NameConvention(Common.TDSN_TYPE.DSN_MSACCESS);
 			return driver.GetColumns(connString,
 				nameConvention.GetOriginalName(SchemaInfo.ObjectName),
 				_isGetComment);

@@ -3,18 +3,13 @@ using System.Text;
 using System.Data;
 using System.Data.OracleClient;
 using System.Collections;
-using Garrevex.Data.DDL.Parser;
 
 using System.Xml.Schema;
 using System.Xml.Serialization;
 
 using Garrevex.Common;
-using Garrevex.Common.Configure;
 using Garrevex.Data;
 
-using Garrevex.Data.GarrevexException;
-using Garrevex.Common.UdtApi;
-using Garrevex.Common.AdoNetApi;
 using Garrevex.Data.Parser;
 using Garrevex.DbAccess;
 
@@ -104,7 +99,7 @@ namespace Garrevex.Data.DDL
 			else
 				ddl=ddl.Substring(0,ddl.Length-"\n".Length-1);
 			
-			ddl=ddl+"\n)"+StatementSeperator.GetSeperator(TDSN_TYPE.MYSQL_DSN);
+			ddl=ddl+"\n)"+StatementSeperator.GetSeperator(TDSN_TYPE.DSN_MYSQL);
 
 
 			reader.Close();
@@ -125,7 +120,7 @@ namespace Garrevex.Data.DDL
 				{
 					buf.Append(col+",");
 				}
-				ddl=ddl+buf.ToString().TrimEnd(",".ToCharArray())+")"+StatementSeperator.GetSeperator(TDSN_TYPE.MYSQL_DSN);
+				ddl=ddl+buf.ToString().TrimEnd(",".ToCharArray())+")"+StatementSeperator.GetSeperator(TDSN_TYPE.DSN_MYSQL);
 			
 			}
 			return ddl;
@@ -850,7 +845,7 @@ namespace Garrevex.Data.DDL
 			// The statement separator after Create Table is written only when the storage query
 			// did not throw.
 			if (storageRead)
-				ddl=ddl+StatementSeperator.GetSeperator(TDSN_TYPE.ORACLE_DSN)+"\n";
+				ddl=ddl+StatementSeperator.GetSeperator(TDSN_TYPE.DSN_ORACLE)+"\n";
 		
 
 #region 表注解
@@ -859,7 +854,7 @@ namespace Garrevex.Data.DDL
 				string strComment=this.GetCommentDDL(colList);
 				if (  strComment!="")
 					ddl=ddl+strComment+"\n"+
-						StatementSeperator.GetSeperator(TDSN_TYPE.ORACLE_DSN)+"\n";
+						StatementSeperator.GetSeperator(TDSN_TYPE.DSN_ORACLE)+"\n";
 			}
 #endregion
 			
@@ -981,7 +976,7 @@ namespace Garrevex.Data.DDL
 						if (myR["INDEX_TYPE"].ToString()=="NORMAL/REV")
 							ddl=ddl+" Reverse ";
 					
-						ddl=ddl+"\n"+StatementSeperator.GetSeperator(TDSN_TYPE.ORACLE_DSN)+"\n";
+						ddl=ddl+"\n"+StatementSeperator.GetSeperator(TDSN_TYPE.DSN_ORACLE)+"\n";
 					}
 				}
 			}
@@ -1022,7 +1017,7 @@ namespace Garrevex.Data.DDL
 						// owner-qualified name built above.
 						TriggerDDL trigDDL=new TriggerDDL(My["OWNER"].ToString()+"."+My["TRIGGER_NAME"].ToString(),this.SchemaInfo.Connection,EnumObjectType.Trigger);
 						ddl=ddl+trigDDL.GetDDL();
-						ddl=ddl+"\n"+StatementSeperator.GetSeperator(TDSN_TYPE.ORACLE_DSN)+"\n";
+						ddl=ddl+"\n"+StatementSeperator.GetSeperator(TDSN_TYPE.DSN_ORACLE)+"\n";
 					}
 				}
 			}
@@ -1056,16 +1051,16 @@ namespace Garrevex.Data.DDL
 				// Only Oracle and SQL Server get column comment statements. Column comments for
 				// other database types are dropped.
 				if (def.Comment!="")
-					if (this.SchemaInfo.DSN_TYPE==TDSN_TYPE.ORACLE_DSN)
+					if (this.SchemaInfo.DSN_TYPE==TDSN_TYPE.DSN_ORACLE)
 					{
 						if (ddl!="")
-							ddl=ddl+"\n"+StatementSeperator.GetSeperator(TDSN_TYPE.ORACLE_DSN)+"\n";
+							ddl=ddl+"\n"+StatementSeperator.GetSeperator(TDSN_TYPE.DSN_ORACLE)+"\n";
 						ddl=ddl+"Comment On Column "+this.SchemaInfo.ObjectName+"."+def.Name+" Is '"+def.Comment.Replace("'","''")+"'";
 					}
-					else if (this.SchemaInfo.DSN_TYPE==TDSN_TYPE.MSSQL_SERVER_DSN)
+					else if (this.SchemaInfo.DSN_TYPE==TDSN_TYPE.DSN_MSSQL)
 					{
 						if (ddl!="")
-							ddl=ddl+"\n"+StatementSeperator.GetSeperator(TDSN_TYPE.MSSQL_SERVER_DSN)+"\n";
+							ddl=ddl+"\n"+StatementSeperator.GetSeperator(TDSN_TYPE.DSN_MSSQL)+"\n";
 						// SQL Server keeps column descriptions as the MS_Description extended
 						// property on user, table and column.
 						ddl=ddl+"Execute sp_addextendedproperty N'MS_Description',N'"+EscapeSqlString(def.Comment)+"',"+
@@ -1120,7 +1115,7 @@ namespace Garrevex.Data.DDL
 				if (pkeyList.Count>0)
 				{
 					// The primary key is added by a separate Alter Table after its own separator.
-					ddl=ddl+"\n"+StatementSeperator.GetSeperator(TDSN_TYPE.MSACCESS_DB);
+					ddl=ddl+"\n"+StatementSeperator.GetSeperator(TDSN_TYPE.DSN_MSACCESS);
 					ddl=ddl+"\n";
 					ddl=ddl+"Alter Table "+SchemaInfo.ObjectName+" Add Primary Key(";
 					foreach (string name in pkeyList)
@@ -1132,7 +1127,7 @@ namespace Garrevex.Data.DDL
 			}
 			// A separator follows the table even when no key is written, so each foreign key
 			// starts a new statement.
-			ddl=ddl+"\n"+StatementSeperator.GetSeperator(TDSN_TYPE.MSACCESS_DB);
+			ddl=ddl+"\n"+StatementSeperator.GetSeperator(TDSN_TYPE.DSN_MSACCESS);
 			ForeignKeyList keyList=new ForeignKeyList(SchemaInfo);
 			
 			if (keyList.IsValid())
@@ -1140,7 +1135,7 @@ namespace Garrevex.Data.DDL
 				ArrayList refList=keyList.GetFKList();
 				foreach (ForeignKeyDefinition def in refList)
 				{
-					ddl=ddl+def.ToDDL()+"\n"+StatementSeperator.GetSeperator(TDSN_TYPE.MSACCESS_DB);
+					ddl=ddl+def.ToDDL()+"\n"+StatementSeperator.GetSeperator(TDSN_TYPE.DSN_MSACCESS);
 				}
 			}
 			return ddl;
@@ -1222,7 +1217,7 @@ namespace Garrevex.Data.DDL
 					pos=Garrevex.Data.Parser.SQLParser.IsBeginWith("Create Default",col.DefaultValue,out pos1);
 					if (pos>=0)
 					{
-						after=after+col.DefaultValue+"\n"+StatementSeperator.GetSeperator(TDSN_TYPE.MSSQL_SERVER_DSN)+"\n";
+						after=after+col.DefaultValue+"\n"+StatementSeperator.GetSeperator(TDSN_TYPE.DSN_MSSQL)+"\n";
 						// The object name is the text between "Create Default" and the next "as".
 						// For example, "Create Default d1 as 0" gives d1.
 						string sname=col.DefaultValue.Substring(pos1);
@@ -1230,7 +1225,7 @@ namespace Garrevex.Data.DDL
 						string objName=sname.Substring(0,pos);
 						objName=Garrevex.Data.Parser.SQLParser.TrimSQLElement(objName);
 						after=after+"SP_BindDefault "+objName+",'"+SchemaInfo.ObjectName+"."+col.Name+"'";
-						after=after+"\n"+StatementSeperator.GetSeperator(TDSN_TYPE.MSSQL_SERVER_DSN)+"\n";
+						after=after+"\n"+StatementSeperator.GetSeperator(TDSN_TYPE.DSN_MSSQL)+"\n";
 					}
 					else
 						ddl=ddl+" default "+col.DefaultValue;
@@ -1245,13 +1240,13 @@ namespace Garrevex.Data.DDL
 					pos=Garrevex.Data.Parser.SQLParser.IsBeginWith("create rule",col.RuleValue,out pos1);
 					if (pos>=0)
 					{
-						after=after+col.RuleValue+"\n"+StatementSeperator.GetSeperator(TDSN_TYPE.MSSQL_SERVER_DSN)+"\n";
+						after=after+col.RuleValue+"\n"+StatementSeperator.GetSeperator(TDSN_TYPE.DSN_MSSQL)+"\n";
 						string sname=col.RuleValue.Substring(pos1);
 						pos=Garrevex.Data.Parser.SQLParser.FindKeyWord(sname ,"as",2);
 						string objName=sname.Substring(0,pos);
 						objName=Garrevex.Data.Parser.SQLParser.TrimSQLElement(objName);
 						after=after+"SP_BindRule "+objName+",'"+SchemaInfo.ObjectName+"."+col.Name+"'";
-						after=after+"\n"+StatementSeperator.GetSeperator(TDSN_TYPE.MSSQL_SERVER_DSN)+"\n";
+						after=after+"\n"+StatementSeperator.GetSeperator(TDSN_TYPE.DSN_MSSQL)+"\n";
 					}
 				}
 			}
@@ -1261,13 +1256,13 @@ namespace Garrevex.Data.DDL
 				ddl=ddl.Substring(0,ddl.Length-",\n".Length)+"\n";
 			#endregion
 
-			ddl=ddl+")\n"+StatementSeperator.GetSeperator(TDSN_TYPE.MSSQL_SERVER_DSN)+"\n";
+			ddl=ddl+")\n"+StatementSeperator.GetSeperator(TDSN_TYPE.DSN_MSSQL)+"\n";
 
 			if (scriptOption.IsGetComment)
 			{
 				string strComment=this.GetCommentDDL(colList);
 				if (  strComment!="")
-					ddl=ddl+strComment+"\n"+StatementSeperator.GetSeperator(TDSN_TYPE.MSSQL_SERVER_DSN)+"\n";
+					ddl=ddl+strComment+"\n"+StatementSeperator.GetSeperator(TDSN_TYPE.DSN_MSSQL)+"\n";
 			
 			}
 
@@ -1420,7 +1415,7 @@ namespace Garrevex.Data.DDL
 					}
 					if (sub.EndsWith(","))
 						sub=sub.Substring(0,sub.Length-1);
-					sub=sub+")\n"+StatementSeperator.GetSeperator(TDSN_TYPE.MSSQL_SERVER_DSN);
+					sub=sub+")\n"+StatementSeperator.GetSeperator(TDSN_TYPE.DSN_MSSQL);
 					// Each foreign key statement starts on its own line.
 					if (!ddl.EndsWith("\n")) ddl+="\n";
 					ddl+=sub;
@@ -1449,7 +1444,7 @@ namespace Garrevex.Data.DDL
 						DataRow myRow=db.GetDataRow("select Text from "+this.SchemaInfo.DBNotEmply+".dbo.syscomments where id = "+My[0].ToString());
 						if (myRow!=null)
 						{
-							ddl=ddl+myRow[0].ToString()+"\n"+StatementSeperator.GetSeperator(TDSN_TYPE.MSSQL_SERVER_DSN)+"\n";
+							ddl=ddl+myRow[0].ToString()+"\n"+StatementSeperator.GetSeperator(TDSN_TYPE.DSN_MSSQL)+"\n";
 						}
 					}
 				}
@@ -1526,7 +1521,7 @@ namespace Garrevex.Data.DDL
 				}
 				ddl=ddl+"\n";
 			}
-			ddl=ddl+")\n"+StatementSeperator.GetSeperator(TDSN_TYPE.SYBASE_DSN);
+			ddl=ddl+")\n"+StatementSeperator.GetSeperator(TDSN_TYPE.DSN_SYBASE);
 
 			#endregion
 
@@ -1562,7 +1557,7 @@ namespace Garrevex.Data.DDL
 					idx=idx.TrimEnd(",".ToCharArray());
 					idx=idx+")";
 					
-					ddl=ddl+"\n"+idx+"\n"+StatementSeperator.GetSeperator(TDSN_TYPE.SYBASE_DSN);
+					ddl=ddl+"\n"+idx+"\n"+StatementSeperator.GetSeperator(TDSN_TYPE.DSN_SYBASE);
 				}
 
 			}
@@ -1579,7 +1574,7 @@ namespace Garrevex.Data.DDL
 				for (int i=0;i<aFK.Count;i++)
 				{
 					ForeignKeyDefinition FKDef=(ForeignKeyDefinition)aFK[i];
-					ddl=ddl+"\n"+FKDef.ToDDL()+"\n"+StatementSeperator.GetSeperator(TDSN_TYPE.SYBASE_DSN);					
+					ddl=ddl+"\n"+FKDef.ToDDL()+"\n"+StatementSeperator.GetSeperator(TDSN_TYPE.DSN_SYBASE);					
 				}
 			}
 		#endregion
@@ -1596,7 +1591,7 @@ namespace Garrevex.Data.DDL
 					foreach (string tig in (ArrayList)triggerList)
 					{
 						TriggerDDL trigDDL=new TriggerDDL(tig,this.Connection,EnumObjectType.Trigger);
-						ddl=ddl+"\n"+trigDDL.GetDDL()+"\n"+StatementSeperator.GetSeperator(TDSN_TYPE.SYBASE_DSN);					
+						ddl=ddl+"\n"+trigDDL.GetDDL()+"\n"+StatementSeperator.GetSeperator(TDSN_TYPE.DSN_SYBASE);					
 					}
 				}
 			}

@@ -486,7 +486,7 @@ namespace Garrevex.Data.Parser
 						i--;
 						continue;
 					case 'R':
-						if(DSN_TYPE!=TDSN_TYPE.DSN_ACCESS ||
+						if(DSN_TYPE!=TDSN_TYPE.DSN_MSACCESS ||
 							sCharStack.Count != 0 && sCharStack.Peek()!='(' ||
 							(exp.Substring(i+1,2).ToLower()!="em" || 
 							exp[i+3]!=0 && exp[i+3]!='\n' && exp[i+3]!='\r' && exp[i+3]!=' ')
@@ -616,11 +616,14 @@ namespace Garrevex.Data.Parser
 			string pattern = "'|\"|(--)|(/\\*)|(\\*/)";
 			if(dsn_type==TDSN_TYPE.DSN_MSSQL || dsn_type==TDSN_TYPE.DSN_SYBASE)
 				pattern += "|(\\[)|(\\])";
-			else if(dsn_type==TDSN_TYPE.DSN_ACCESS)
+			else if(dsn_type==TDSN_TYPE.DSN_MSACCESS)
 				pattern += "|(remark)|(rem)";
 			pattern += "|(\n)";
 			Regex r = new Regex(pattern,RegexOptions.IgnoreCase|RegexOptions.Multiline|RegexOptions.ExplicitCapture);
 			Match sM = r.Match(sql);
+			// Match indexes refer to the original text; removed counts the characters already
+			// cut out in front of them.
+			int removed = 0;
 			while(sM!=null && sM.Success)
 			{
 				if(sM.Value=="\n")
@@ -646,7 +649,7 @@ namespace Garrevex.Data.Parser
 						if(isReplaceWithSpace)
 							sql = ReplaceWithSpace(sql,start,sM.Index+sM.Length-start);
 						else
-							sql = sql.Remove(start,sM.Index+sM.Length-start);
+							{ sql = sql.Remove(start-removed,sM.Index+sM.Length-start); removed += sM.Index+sM.Length-start; }
 					}
 					sM = sM==null?null:sM.NextMatch();
 				}
@@ -659,13 +662,13 @@ namespace Garrevex.Data.Parser
 						if(isReplaceWithSpace)
 							sql = ReplaceWithSpace(sql,start,sM.Index+sM.Length-start);
 						else
-							sql = sql.Remove(start,sM.Index+sM.Length-start);
+							{ sql = sql.Remove(start-removed,sM.Index+sM.Length-start); removed += sM.Index+sM.Length-start; }
 					}
 					sM = sM==null?null:sM.NextMatch();
 				}
 				else if(sM.Value.ToLower()=="rem" || sM.Value.ToLower() == "remark")
 				{
-					char ch1 = sql[sM.Index-1], ch2 = sql[sM.Index+sM.Length];
+					char ch1 = sql[sM.Index-1-removed], ch2 = sql[sM.Index+sM.Length-removed];
 					if(IsSpaceChar(ch1) && IsSpaceChar(ch2))
 					{
 						int start = sM.Index;
@@ -675,7 +678,7 @@ namespace Garrevex.Data.Parser
 							if(isReplaceWithSpace)
 								sql = ReplaceWithSpace(sql,start,sM.Index+sM.Length-start);
 							else
-								sql = sql.Remove(start,sM.Index+sM.Length-start);
+								{ sql = sql.Remove(start-removed,sM.Index+sM.Length-start); removed += sM.Index+sM.Length-start; }
 						}
 						sM = sM==null?null:sM.NextMatch();
 					}
@@ -789,7 +792,7 @@ namespace Garrevex.Data.Parser
 						i--;
 						break;
 					case 'R':
-						if(DSN_TYPE!=TDSN_TYPE.DSN_ACCESS  || 
+						if(DSN_TYPE!=TDSN_TYPE.DSN_MSACCESS  || 
 							sCharStack.Count != 0 && sCharStack.Peek()!='(')
 						{
 							break;
@@ -934,7 +937,7 @@ namespace Garrevex.Data.Parser
 						break;
 					case 'R':
 						lastCharIsSpace = false;
-						if(DSN_TYPE!=TDSN_TYPE.DSN_ACCESS  || 
+						if(DSN_TYPE!=TDSN_TYPE.DSN_MSACCESS  || 
 							sCharStack.Count != 0 && sCharStack.Peek()!='(')
 						{
 							break;
@@ -1302,14 +1305,14 @@ namespace Garrevex.Data.Parser
 			string result="";
 			switch(Language)
 			{
-				case TProgLanguage.plVisualCPP:
+				case TProgLanguage.CC2Plus:
 					SQL = SQL.Replace("\"","\\\"");
 					result = "\"";
 					result += SQL.Replace("\r\n","\\r\\n+\r\n");
 					result+= "\"";
 					break;
 
-				case TProgLanguage.plVisualBasic:
+				case TProgLanguage.VisualBasic:
 					result = SQL.Replace("'","''");
 					result = "'"+result;
 					result = result.Replace("\r\n","'+#13#10+\r\n'");
@@ -1734,7 +1737,7 @@ namespace Garrevex.Data.Parser
 			stack.Add('\'','\'');
 
 			NameConventionReader reader = NameConventionReader.GetInstance();
-			NameConventionReader.NameRule nameRule = reader.GetNameRule(TDSN_TYPE.DSN_ALL);
+			NameConventionReader.NameRule nameRule = reader.GetNameRule(TDSN_TYPE.DSN_NOTVALID);
 
 			string statementPattern = StatementSeperator.GetPattern(dsnType);
 			string statement = StatementSeperator.GetSeperator(dsnType);
@@ -2926,7 +2929,7 @@ namespace Garrevex.Data.Parser
 						{
 							string paras = DDL.Substring(0,M.Index);
 
-							string[] parameters = paras.Split(',');
+							string[] parameters = Regex.Split(paras, ",(?![^(]*\\))");
 							ArrayList paramList = new ArrayList();
 							foreach(string parameter in parameters)
 							{
@@ -2944,7 +2947,7 @@ namespace Garrevex.Data.Parser
 									else
 										para.ParameterType = System.Data.ParameterDirection.InputOutput;
 								}
-								regEx = new Regex("(`[^`]+`)|([a-zA-Z][a-zA-Z0-9]*)");
+								regEx = new Regex("(`[^`]+`)|([a-zA-Z_][a-zA-Z0-9_$]*)");
 								M2 = regEx.Match(parameter,M2.Index+M2.Length);
 								if(M2!=null && M2.Success)
 								{
