@@ -8,6 +8,7 @@ using System.Windows.Forms;
 
 namespace Garrevex.Windows.UI
 {
+#if TSYNEDIT
     /// <summary>
     /// Pascal编辑器
     /// </summary>
@@ -121,6 +122,7 @@ namespace Garrevex.Windows.UI
         }
 
     }
+#endif
     /// <summary>
     /// 分隔符和转义字符
     /// </summary>
@@ -514,7 +516,7 @@ namespace Garrevex.Windows.UI
                 al.Add(this.GetType().FullName);
                 al.Add(TempDataSource);
                 // Passing true keeps the data on the clipboard after the application exits.
-                System.Windows.Forms.Clipboard.SetDataObject(al, true);
+                System.Windows.Forms.Clipboard.SetDataObject(new System.Windows.Forms.DataObject(al), true);
             }
         }
 
@@ -564,7 +566,7 @@ namespace Garrevex.Windows.UI
                 System.Collections.ArrayList al = new System.Collections.ArrayList(2);
                 al.Add(this.GetType().FullName);
                 al.Add(TempDataSource);
-                System.Windows.Forms.Clipboard.SetDataObject(al, true);
+                System.Windows.Forms.Clipboard.SetDataObject(new System.Windows.Forms.DataObject(al), true);
             }
             else
             {

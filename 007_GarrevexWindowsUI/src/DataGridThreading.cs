@@ -488,6 +488,9 @@ namespace Garrevex.Windows.UI
 			Grid.TableStyles.Clear();
 			Grid.TableStyles.Add(new DataGridTableStyle(
 				(CurrencyManager)this.BindingContext[this.getResult.DS.Tables[this.currentDataTableIndex]]));
+			// Mono builds the column styles only when the grid binds to a table of the style's name.
+			Grid.TableStyles[0].MappingName = this.getResult.DS.Tables[currentDataTableIndex].TableName;
+			Grid.DataSource =this.getResult.DS.Tables[currentDataTableIndex];
 			
 			System.Data.DataColumn dc;
 			for(int i = 0;i < this.getResult.DS.Tables[currentDataTableIndex].Columns.Count;i++)
@@ -502,7 +505,6 @@ namespace Garrevex.Windows.UI
 				}
 			}
 			
-			Grid.DataSource =this.getResult.DS.Tables[currentDataTableIndex];
 					
 			for(int i = 0;i < this.getResult.DS.Tables[this.currentDataTableIndex].Columns.Count;i++)
 			{
@@ -649,7 +651,7 @@ namespace Garrevex.Windows.UI
 			{
 				try
 				{
-					DB.Update(oda,Grid.DataSource);
+					DB.Update(oda,(DataTable)Grid.DataSource);
 					// The row count is taken from the table at currentDataTableIndex, which is the
 					// one bound to the grid, since paging always rebinds through SetDataSource.
 					lblStatus.Text = res.GetString(2)+String.Format(res.GetString("timer_Tick.M1"),getResult.DS.Tables[currentDataTableIndex].Rows.Count);
@@ -692,9 +694,7 @@ namespace Garrevex.Windows.UI
 		}
 		private void TextBox_DoubleClick(object sender, EventArgs e)
 		{
-			WinAPI.POINT p;
-			WinAPI.GetCursorPos(out p);
-			Point pos2 = this.PointToClient(new System.Drawing.Point(p.X,p.Y));
+			Point pos2 = this.PointToClient(Control.MousePosition);
 			DataGrid.HitTestInfo hi = Grid.HitTest(pos2);
 			if(hi.Type == DataGrid.HitTestType.Cell && hi.Column >=0 && hi.Row >= 0)
 			{

@@ -10,7 +10,7 @@ namespace Garrevex.Windows.UI
     /// <summary>
     /// RadioButton的排列方向
     /// </summary>
-    public enum enumAlign { HAlign, VAlign };
+    public enum enumAlign { HAlign, VAlign, Horizontal = HAlign, Vertical = VAlign, enumAlignWidth = HAlign };
 
 	/// <summary>
 	/// RadioGroup 的摘要说明。

@@ -157,6 +157,20 @@ namespace Garrevex.Windows.UI.SQLEditor
 			return al;
 		}
 
+		/// <summary>
+		/// The catalog's functions as a list of names (with their comments when nameOnly is false);
+		/// null for a catalog this database type does not have.
+		/// </summary>
+		public TStringList GetFunctionList(string catalog, bool nameOnly)
+		{
+			ArrayList al = GetFunctionList(catalog);
+			if (al == null) return null;
+			TStringList list = new TStringList();
+			foreach (FunctionInfo info in al)
+				list.Add(nameOnly ? info.Name : info.ToString());
+			return list;
+		}
+
 		public ArrayList GetFunctionList()
 		{
 			TStringList ts = GetCatalogList();

@@ -9,7 +9,7 @@ namespace Garrevex.Windows.UI.SQLEditor
 	public class SQLCompletionData : ICompletionData, IComparable
 	{
         private DataCatalog _catalog;
-        private EnumObjectType _objectType = EnumObjectType.Unknown;
+        private EnumObjectType _objectType = EnumObjectType.None;
 		private object _word;
         /// <summary>
         /// Indexes into the Object.bmp strip; keywords and functions get fixed icons, objects one
@@ -33,19 +33,17 @@ namespace Garrevex.Windows.UI.SQLEditor
                         return 4;
                     else if (ObjectType == EnumObjectType.Procedure)
                         return 6;
-                    else if (ObjectType == EnumObjectType.ProcedurePacket)
-                        return 12;
-                    else if (ObjectType == EnumObjectType.Function)
+                    else if (ObjectType == EnumObjectType.SelfFunction)
                         return 7;
-                    else if (ObjectType == EnumObjectType.Packet)
+                    else if (ObjectType == EnumObjectType.Package)
                         return 17;
-                    else if (ObjectType == EnumObjectType.TableSynonym)
+                    else if (ObjectType == EnumObjectType.Synonym)
                         return 22;
-                    else if (ObjectType == EnumObjectType.ViewSynonym)
+                    else if (ObjectType == EnumObjectType.Synonym)
                         return 21;
                     else if (ObjectType == EnumObjectType.Sequence)
                         return 23;
-                    else if (ObjectType == EnumObjectType.Unknown && _word is ColDefinition)
+                    else if (ObjectType == EnumObjectType.None && _word is ColDefinition)
                     {
                         return 3;
                     }
@@ -67,7 +65,7 @@ namespace Garrevex.Windows.UI.SQLEditor
             _word = word;
             this._catalog = catalog;
             _comment = comment;
-            _objectType = EnumObjectType.Unknown;
+            _objectType = EnumObjectType.None;
 		}
 		
 		public void InsertAction(ICSharpCode.TextEditor.TextEditorControl control) 

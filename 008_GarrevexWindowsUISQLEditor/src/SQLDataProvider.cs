@@ -49,7 +49,7 @@ namespace Garrevex.Windows.UI.SQLEditor
         
 
         public SQLDataProvider()
-            : this(Garrevex.Common.TDSN_TYPE.Unknown)
+            : this(Garrevex.Common.TDSN_TYPE.DSN_OTHER)
         {
             
         }
@@ -86,7 +86,7 @@ namespace Garrevex.Windows.UI.SQLEditor
             if ((_dataCatalog & DataCatalog.Function) == DataCatalog.Function)
             {
                 al = fh.GetFunctionList();
-                foreach (Garrevex.Data.FunctionHelp.FunctionInfo fi in al)
+                foreach (FunctionHelp.FunctionInfo fi in al)
                 {
                     l.Add(new SQLCompletionData(fi.Name, fi.Comment, DataCatalog.Function));
                 }
@@ -96,7 +96,7 @@ namespace Garrevex.Windows.UI.SQLEditor
             {
                 // After a dot, the SQL around the caret is parsed so that an alias or table named
                 // in its FROM clause can be resolved to its columns.
-                if (_beforeWord.EndsWith(".") && SQLParser.FindSQLNearlyPosNew(textArea.Document.TextContent, textArea.Caret.Offset-1, this._DSN_TYPE, ref currentSQL))
+                if (_beforeWord.EndsWith(".") && SQLParser.FindSQLNearlyPosNew(textArea.Document.TextContent, textArea.Caret.Offset-1, this._DSN_TYPE, out currentSQL))
                 {
                     ArrayList tableInfo = new ArrayList();
                     TStringList ts=new TStringList();

@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
 using System.Xml.XPath;
-using Garrevex.Common.Data;
 using Crownwood.Magic.Menus;
 using Garrevex.Windows.UI;
 using Msfm = Microsoft.VisualBasic.FileIO.FileSystem;

@@ -81,7 +81,7 @@ namespace Garrevex.Windows.UI.SQLEditor
 
                     // The type string must name a TDSN_TYPE member; matching ignores case here.
                     if (_DSN_TYPE == "")
-                        _dataProvider.DSN_TYPE = TDSN_TYPE.UnKnow;
+                        _dataProvider.DSN_TYPE = TDSN_TYPE.DSN_OTHER;
                     else
                         _dataProvider.DSN_TYPE =
                             (TDSN_TYPE) Enum.Parse(typeof (TDSN_TYPE), _DSN_TYPE, true);
@@ -258,7 +258,7 @@ namespace Garrevex.Windows.UI.SQLEditor
                     mi.MenuCommands.Add(mic);
 
                     mic = new MenuCommand("C/C++");
-                    mic.Tag = TProgLanguage.Csharp;
+                    mic.Tag = TProgLanguage.C4Plus;
                     mic.Click += new EventHandler(SynEditCopyAsString);
                     mi.MenuCommands.Add(mic);
 
@@ -268,7 +268,7 @@ namespace Garrevex.Windows.UI.SQLEditor
                     mi.MenuCommands.Add(mic);
 
                     mic = new MenuCommand("Basic");
-                    mic.Tag = TProgLanguage.Basic;
+                    mic.Tag = TProgLanguage.VisualBasic;
                     mic.Click += new EventHandler(SynEditCopyAsString);
                     mi.MenuCommands.Add(mic);
 
@@ -278,12 +278,12 @@ namespace Garrevex.Windows.UI.SQLEditor
                     mi.MenuCommands.Add(mic);
 
                     mic = new MenuCommand("PL/SQL");
-                    mic.Tag = TProgLanguage.SQL;
+                    mic.Tag = TProgLanguage.PL_SQL;
                     mic.Click += new EventHandler(SynEditCopyAsString);
                     mi.MenuCommands.Add(mic);
 
                     mic = new MenuCommand("T-SQL");
-                    mic.Tag = TProgLanguage.SQL;
+                    mic.Tag = TProgLanguage.TSQL;
                     mic.Click += new EventHandler(SynEditCopyAsString);
                     mi.MenuCommands.Add(mic);
 

@@ -89,6 +89,11 @@ namespace Garrevex.Common.Resource
 		{ 
 		}
  
+		// A resource set named by its base name, in the assembly of the caller
+		public MyResourceManager(string baseName) : base(baseName, Assembly.GetCallingAssembly())
+		{
+		}
+ 
 		public MyResourceManager(Type type, bool IsExtend) :
 			base((IsExtend?type.FullName+".ext":type.FullName), type.Assembly)
 		{ 

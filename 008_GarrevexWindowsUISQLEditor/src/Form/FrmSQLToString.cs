@@ -60,27 +60,26 @@ namespace Garrevex.Windows.UI.SQLEditor.Form
             set
             {
                 _Language = value;
-                // Only MString's highlighting follows the language; MSQL keeps its own. JAVA,
-                // OTHER and any unlisted value all fall back to "DEFAULT".
+                // Only MString's highlighting follows the language; MSQL keeps its own. Java
+                // and any unlisted value fall back to "DEFAULT".
                 switch (_Language)
                 {
-                    case TProgLanguage.CS:
+                    case TProgLanguage.C4Plus:
                         this.MString.SetHighlighting("C#");
                         break;
-                    case TProgLanguage.CPP:
+                    case TProgLanguage.CC2Plus:
                         this.MString.SetHighlighting("C++.NET");
                         break;
-                    case TProgLanguage.ORACLE:
+                    case TProgLanguage.PL_SQL:
                         this.MString.SetHighlighting("SQL:DSN_ORACLE");
                         break;
-                    case TProgLanguage.VBNET:
+                    case TProgLanguage.VisualBasic:
                         this.MString.SetHighlighting("VBNET");
                         break;
-                    case TProgLanguage.JAVA:
-                    case TProgLanguage.OTHER:
+                    case TProgLanguage.Java:
                         this.MString.SetHighlighting("DEFAULT");
                         break;
-                    case TProgLanguage.MSSQL:
+                    case TProgLanguage.TSQL:
                         this.MString.SetHighlighting("SQL:DSN_MSSQL");
                         break;
 
@@ -132,14 +131,14 @@ namespace Garrevex.Windows.UI.SQLEditor.Form
             System.Resources.ResourceManager resources = new System.Resources.ResourceManager(typeof(FrmSQLToString));
             this.TabToolBox = new Crownwood.Magic.Controls.TabControl();
             this.TabOrder = new Crownwood.Magic.Controls.TabPage();
-            this.flatControl1 = new Garrevex.Windows.UI.SQLEditor.FlatControl();
+            this.flatControl1 = new Garrevex.Windows.UI.FlatControl();
             this.MSQL = new Garrevex.Windows.UI.SQLEditor.TextEditorSQL();
-            this.LineOrder = new Garrevex.Windows.UI.SQLEditor.TPanel();
+            this.LineOrder = new Garrevex.Windows.UI.TPanel();
             this.TabResult = new Crownwood.Magic.Controls.TabPage();
-            this.btnCopy = new Garrevex.Windows.UI.SQLEditor.FlatButton();
+            this.btnCopy = new Garrevex.Windows.UI.FlatButton();
             this.chkMultiLine = new System.Windows.Forms.CheckBox();
             this.chkWithCR = new System.Windows.Forms.CheckBox();
-            this.flatControl2 = new Garrevex.Windows.UI.SQLEditor.FlatControl();
+            this.flatControl2 = new Garrevex.Windows.UI.FlatControl();
             this.MString = new ICSharpCode.TextEditor.TextEditorControl();
             this.TabOrder.SuspendLayout();
             this.flatControl1.SuspendLayout();

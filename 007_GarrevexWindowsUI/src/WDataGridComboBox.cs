@@ -1,7 +1,7 @@
 using System.ComponentModel;
 using System.Windows.Forms;
 
-namespace Garrevex.Tool.SQLBuilder.Control
+namespace Garrevex.Windows.UI
 {
 	/// <summary>
 	/// Text column whose cell text box gets an empty context menu, which replaces the system edit
