@@ -29,7 +29,7 @@ namespace Garrevex.Tool.SQLBuilder
 			Con.top = formTopLeftPoint.Y;
 			Con.right = Con.left + c.Width;
 			Con.bottom = Con.top + c.Height;
-			WinAPI.ClipCursor (ref Con);
+			Cursor.Clip = Rectangle.FromLTRB(Con.left, Con.top, Con.right, Con.bottom);
 		}
 
 		/// <summary>
@@ -42,7 +42,7 @@ namespace Garrevex.Tool.SQLBuilder
 			Con.top = 0;
 			Con.right = Screen.PrimaryScreen.Bounds.Width;
 			Con.bottom = Screen.PrimaryScreen.Bounds.Height;
-			WinAPI.ClipCursor (ref Con);
+			Cursor.Clip = Rectangle.FromLTRB(Con.left, Con.top, Con.right, Con.bottom);
 		}
 		#endregion Clip Cursor And Restore It
 

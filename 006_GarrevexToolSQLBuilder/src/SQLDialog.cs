@@ -48,6 +48,16 @@ namespace Garrevex.Tool.SQLBuilder
 
 		public event DialogTextChangeHandler DialogTextChanged;
 
+		public TSQLDialog()
+		{
+			_operateOption = new TOperateOption();
+			_scriptOption = new TScriptOption();
+			res = new MyResourceManager(typeof(TSQLDialog));
+			_SQL = "";
+			_toolBoxIndex = 2;
+			_formSize = new Size(800, 600);
+		}
+
 		#region Property : IsChange
 		public bool SQLChanged
 		{
@@ -371,6 +381,7 @@ namespace Garrevex.Tool.SQLBuilder
 			this._formSize.Width = FormMain.Size.Width;
 			
 			FormMain.Dispose();
+			FormMain = null;
 
 			return result;
 		}

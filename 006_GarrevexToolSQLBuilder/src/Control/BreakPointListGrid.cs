@@ -1,6 +1,7 @@
 using System.ComponentModel;
 using System.Windows.Forms;
 using System.Data;
+using Garrevex.Windows.UI;
 
 namespace Garrevex.Tool.SQLBuilder.Control
 {

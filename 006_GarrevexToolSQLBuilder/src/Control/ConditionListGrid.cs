@@ -8,7 +8,7 @@ using Garrevex.Windows.UI;
 using Garrevex.Common.Resource;
 using Garrevex.Common;
 using System.Resources;
-using DataGridTextBoxColumn = Garrevex.Tool.SQLBuilder.Control.DataGridTextBoxColumnExt;
+using DataGridTextBoxColumn = Garrevex.Windows.UI.DataGridTextBoxColumnExt;
 
 using Garrevex.Data.Parser;
 

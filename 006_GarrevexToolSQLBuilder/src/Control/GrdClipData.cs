@@ -3,6 +3,7 @@ using System.Windows.Forms;
 using System.Data;
 using System.Collections;
 using Garrevex.Common;
+using Garrevex.Windows.UI;
 
 namespace Garrevex.Tool.SQLBuilder.Control
 {

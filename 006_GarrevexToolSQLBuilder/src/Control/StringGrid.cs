@@ -7,6 +7,7 @@ using System.Data;
 using Garrevex.Common;
 using Garrevex.Common.Resource;
 using Garrevex.Data.Parser;
+using Garrevex.Windows.UI;
 
 namespace Garrevex.Tool.SQLBuilder.Control
 {

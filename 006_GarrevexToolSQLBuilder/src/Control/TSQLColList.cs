@@ -3,6 +3,7 @@ using System.Collections;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
+using Garrevex.Common;
 
 namespace Garrevex.Tool.SQLBuilder.Control
 {
@@ -176,6 +177,8 @@ namespace Garrevex.Tool.SQLBuilder.Control
 			{
 				e.Graphics.DrawString(s, f, Brushes.Black, e.Bounds.X + ListBoxX, e.Bounds.Y + 1);
 			}
+			// Mono draws every item with the same Graphics, so the clip must not reach the next item's check box.
+			e.Graphics.ResetClip();
 		}
 
 		/// <summary>

@@ -142,7 +142,7 @@ namespace Garrevex.Tool.SQLBuilder.Control {
         /// 取得连接表达式
         /// </summary>
         public string GetLinkExpr() {
-            return GetLinkExpr(false, false, TDSN_TYPE.Other);
+            return GetLinkExpr(false, false, TDSN_TYPE.DSN_OTHER);
         }
 
         /// <summary>
@@ -158,12 +158,6 @@ namespace Garrevex.Tool.SQLBuilder.Control {
             // gives "A.x*=B.y" on SQL Server and "A.x=B.y(+)" on Oracle.
             string str = "";
 
-            // Standard is written with the SQL Server markers, so it reaches the same branches as
-            // SqlServer.
-            if(dSNType == TDSN_TYPE.Standard) {
-                dSNType = TDSN_TYPE.SqlServer;
-            }
-
 
             // When reversed, column 2 comes first, so the Left and Right markers swap sides to
             // keep the same meaning. Example: Left reversed gives "B.y=*A.x" on SQL Server and
@@ -173,15 +167,15 @@ namespace Garrevex.Tool.SQLBuilder.Control {
 
                 // For Inner and for All only the operator is written. Neither dialect branch adds
                 // a marker for All, so a full join gets no marker in this notation.
-                if(isSpecial && m_LinkType != EnumLinkType.Inner) {
+                if(isSpecial && m_LinkType != EnumLinkType.InnerJoin) {
                     switch(dSNType) {
-                        case TDSN_TYPE.SqlServer:
-                            if(m_LinkType == EnumLinkType.Right) {
+                        case TDSN_TYPE.DSN_MSSQL:
+                            if(m_LinkType == EnumLinkType.RightJoin) {
                                 str += "*";
                             }
                             break;
-                        case TDSN_TYPE.Oracle:
-                            if(m_LinkType == EnumLinkType.Left) {
+                        case TDSN_TYPE.DSN_ORACLE:
+                            if(m_LinkType == EnumLinkType.LeftJoin) {
                                 str += "(+)";
                             }
                             break;
@@ -189,7 +183,7 @@ namespace Garrevex.Tool.SQLBuilder.Control {
 
                     str += this.Operator;
 
-                    if(dSNType == TDSN_TYPE.SqlServer && m_LinkType == EnumLinkType.Left) {
+                    if(dSNType == TDSN_TYPE.DSN_MSSQL && m_LinkType == EnumLinkType.LeftJoin) {
                         str += "*";
                     }
                 }
@@ -200,15 +194,15 @@ namespace Garrevex.Tool.SQLBuilder.Control {
             else {
                 str = FullColumnName1;
 
-                if(isSpecial && m_LinkType != EnumLinkType.Inner) {
+                if(isSpecial && m_LinkType != EnumLinkType.InnerJoin) {
                     switch(dSNType) {
-                        case TDSN_TYPE.SqlServer:
-                            if(m_LinkType == EnumLinkType.Left) {
+                        case TDSN_TYPE.DSN_MSSQL:
+                            if(m_LinkType == EnumLinkType.LeftJoin) {
                                 str += "*";
                             }
                             break;
-                        case TDSN_TYPE.Oracle:
-                            if(m_LinkType == EnumLinkType.Right) {
+                        case TDSN_TYPE.DSN_ORACLE:
+                            if(m_LinkType == EnumLinkType.RightJoin) {
                                 str += "(+)";
                             }
                             break;
@@ -216,7 +210,7 @@ namespace Garrevex.Tool.SQLBuilder.Control {
 
                     str += this.Operator;
 
-                    if(dSNType == TDSN_TYPE.SqlServer && m_LinkType == EnumLinkType.Right) {
+                    if(dSNType == TDSN_TYPE.DSN_MSSQL && m_LinkType == EnumLinkType.RightJoin) {
                         str += "*";
                     }
                 }
@@ -232,14 +226,14 @@ namespace Garrevex.Tool.SQLBuilder.Control {
             if(isReverse) {
                 str += FullColumnName1;
 
-                if(isSpecial && m_LinkType == EnumLinkType.Right && dSNType == TDSN_TYPE.Oracle) {
+                if(isSpecial && m_LinkType == EnumLinkType.RightJoin && dSNType == TDSN_TYPE.DSN_ORACLE) {
                     str += "(+)";
                 }
             }
             else {
                 str += FullColumnName2;
 
-                if(isSpecial && m_LinkType == EnumLinkType.Left && dSNType == TDSN_TYPE.Oracle) {
+                if(isSpecial && m_LinkType == EnumLinkType.LeftJoin && dSNType == TDSN_TYPE.DSN_ORACLE) {
                     str += "(+)";
                 }
             }
@@ -266,7 +260,7 @@ namespace Garrevex.Tool.SQLBuilder.Control {
             }
         }
 
-        EnumLinkType m_LinkType = EnumLinkType.Inner;
+        EnumLinkType m_LinkType = EnumLinkType.InnerJoin;
         /// <summary>
         /// 连接类型
         /// </summary>
@@ -444,7 +438,7 @@ namespace Garrevex.Tool.SQLBuilder.Control {
             if(!IsAnalysis) {
                 newLinkType = GetOtherLinkType();
 
-                if(newLinkType != EnumLinkType.Inner) {
+                if(newLinkType != EnumLinkType.InnerJoin) {
                     m_LinkType = newLinkType;
                 }
                 else {
@@ -496,11 +490,11 @@ namespace Garrevex.Tool.SQLBuilder.Control {
             // Inner into Right, and turning it off does the reverse. The new kind is then passed
             // to the other links between these tables.
             if(!this.PopMenu.MenuCommands[3].Checked) {
-                if(m_LinkType == EnumLinkType.Left) {
-                    m_LinkType = EnumLinkType.All;
+                if(m_LinkType == EnumLinkType.LeftJoin) {
+                    m_LinkType = EnumLinkType.FullJoin;
                 }
-                else if(m_LinkType == EnumLinkType.Inner) {
-                    m_LinkType = EnumLinkType.Right;
+                else if(m_LinkType == EnumLinkType.InnerJoin) {
+                    m_LinkType = EnumLinkType.RightJoin;
                 }
                 UpdateOtherLinkType(m_LinkType);
 
@@ -509,11 +503,11 @@ namespace Garrevex.Tool.SQLBuilder.Control {
                 }
             }
             else {
-                if(m_LinkType == EnumLinkType.Right) {
-                    m_LinkType = EnumLinkType.Inner;
+                if(m_LinkType == EnumLinkType.RightJoin) {
+                    m_LinkType = EnumLinkType.InnerJoin;
                 }
-                else if(m_LinkType == EnumLinkType.All) {
-                    m_LinkType = EnumLinkType.Left;
+                else if(m_LinkType == EnumLinkType.FullJoin) {
+                    m_LinkType = EnumLinkType.LeftJoin;
                 }
                 UpdateOtherLinkType(m_LinkType);
 
@@ -529,11 +523,11 @@ namespace Garrevex.Tool.SQLBuilder.Control {
             // This mirrors AllB_Click for table 1: Right becomes All and Inner becomes Left, and
             // turning it off does the reverse.
             if(!this.PopMenu.MenuCommands[2].Checked) {
-                if(m_LinkType == EnumLinkType.Right) {
-                    m_LinkType = EnumLinkType.All;
+                if(m_LinkType == EnumLinkType.RightJoin) {
+                    m_LinkType = EnumLinkType.FullJoin;
                 }
-                else if(m_LinkType == EnumLinkType.Inner) {
-                    m_LinkType = EnumLinkType.Left;
+                else if(m_LinkType == EnumLinkType.InnerJoin) {
+                    m_LinkType = EnumLinkType.LeftJoin;
                 }
                 UpdateOtherLinkType(m_LinkType);
 
@@ -542,11 +536,11 @@ namespace Garrevex.Tool.SQLBuilder.Control {
                 }
             }
             else {
-                if(m_LinkType == EnumLinkType.Left) {
-                    m_LinkType = EnumLinkType.Inner;
+                if(m_LinkType == EnumLinkType.LeftJoin) {
+                    m_LinkType = EnumLinkType.InnerJoin;
                 }
-                else if(m_LinkType == EnumLinkType.All) {
-                    m_LinkType = EnumLinkType.Right;
+                else if(m_LinkType == EnumLinkType.FullJoin) {
+                    m_LinkType = EnumLinkType.RightJoin;
                 }
                 UpdateOtherLinkType(m_LinkType);
 
@@ -564,8 +558,8 @@ namespace Garrevex.Tool.SQLBuilder.Control {
                 // the current kind and the current table names.
                 this.PopMenu.MenuCommands[2].Text = String.Format(res.GetString("This_MouseDown.M1"), m_TB1.FullName);
                 this.PopMenu.MenuCommands[3].Text = String.Format(res.GetString("This_MouseDown.M1"), m_TB2.FullName);
-                this.PopMenu.MenuCommands[2].Checked = (m_LinkType == EnumLinkType.All) || (m_LinkType == EnumLinkType.Left);
-                this.PopMenu.MenuCommands[3].Checked = (m_LinkType == EnumLinkType.All) || (m_LinkType == EnumLinkType.Right);
+                this.PopMenu.MenuCommands[2].Checked = (m_LinkType == EnumLinkType.FullJoin) || (m_LinkType == EnumLinkType.LeftJoin);
+                this.PopMenu.MenuCommands[3].Checked = (m_LinkType == EnumLinkType.FullJoin) || (m_LinkType == EnumLinkType.RightJoin);
                 this.PopMenu.TrackPopup(this.PointToScreen(new Point(e.X, e.Y)));
             }
         }
@@ -610,35 +604,35 @@ namespace Garrevex.Tool.SQLBuilder.Control {
                     }
                     else if(t.TB1 == this.m_TB2 &&
                         t.TB2 == this.m_TB1) {
-                        if(t.LinkType == EnumLinkType.Inner && newLinkType != EnumLinkType.Inner) {
-                            if(newLinkType == EnumLinkType.Left) {
-                                t.LinkType = EnumLinkType.Right;
+                        if(t.LinkType == EnumLinkType.InnerJoin && newLinkType != EnumLinkType.InnerJoin) {
+                            if(newLinkType == EnumLinkType.LeftJoin) {
+                                t.LinkType = EnumLinkType.RightJoin;
                             }
-                            else if(newLinkType == EnumLinkType.Right) {
-                                t.LinkType = EnumLinkType.Left;
+                            else if(newLinkType == EnumLinkType.RightJoin) {
+                                t.LinkType = EnumLinkType.LeftJoin;
                             }
                             else {
-                                t.LinkType = EnumLinkType.All;
+                                t.LinkType = EnumLinkType.FullJoin;
                             }
                         }
 
                         // These checks run one after another, so an earlier step can change
                         // t.LinkType and a later check then sees the new value.
-                        if(t.LinkType == EnumLinkType.Left && newLinkType != EnumLinkType.Left) {
-                            if(newLinkType == EnumLinkType.Inner || newLinkType == EnumLinkType.All) {
+                        if(t.LinkType == EnumLinkType.LeftJoin && newLinkType != EnumLinkType.LeftJoin) {
+                            if(newLinkType == EnumLinkType.InnerJoin || newLinkType == EnumLinkType.FullJoin) {
                                 t.LinkType = newLinkType;
                             }
-                            else if(newLinkType == EnumLinkType.Right) {
-                                t.LinkType = EnumLinkType.Left;
+                            else if(newLinkType == EnumLinkType.RightJoin) {
+                                t.LinkType = EnumLinkType.LeftJoin;
                             }
                         }
 
-                        if(t.LinkType == EnumLinkType.Right && newLinkType != EnumLinkType.Right) {
-                            if(newLinkType == EnumLinkType.Inner || newLinkType == EnumLinkType.All) {
+                        if(t.LinkType == EnumLinkType.RightJoin && newLinkType != EnumLinkType.RightJoin) {
+                            if(newLinkType == EnumLinkType.InnerJoin || newLinkType == EnumLinkType.FullJoin) {
                                 t.LinkType = newLinkType;
                             }
-                            else if(newLinkType == EnumLinkType.Left) {
-                                t.LinkType = EnumLinkType.Right;
+                            else if(newLinkType == EnumLinkType.LeftJoin) {
+                                t.LinkType = EnumLinkType.RightJoin;
                             }
                         }
                     }
@@ -664,19 +658,19 @@ namespace Garrevex.Tool.SQLBuilder.Control {
                     else if(t.TB1 == this.m_TB2 &&
                         t.TB2 == this.m_TB1) {
                         IsFind = true;
-                        if(t.LinkType == EnumLinkType.Inner || t.LinkType == EnumLinkType.All) {
+                        if(t.LinkType == EnumLinkType.InnerJoin || t.LinkType == EnumLinkType.FullJoin) {
                             return t.LinkType;
                         }
-                        else if(t.LinkType == EnumLinkType.Left) {
-                            return EnumLinkType.Right;
+                        else if(t.LinkType == EnumLinkType.LeftJoin) {
+                            return EnumLinkType.RightJoin;
                         }
-                        else if(t.LinkType == EnumLinkType.Right) {
-                            return EnumLinkType.Left;
+                        else if(t.LinkType == EnumLinkType.RightJoin) {
+                            return EnumLinkType.LeftJoin;
                         }
                     }
                 }
             }
-            return EnumLinkType.Inner;
+            return EnumLinkType.InnerJoin;
         }
 
         public EnumLinkType GetOtherLinkType() {
@@ -744,10 +738,10 @@ namespace Garrevex.Tool.SQLBuilder.Control {
             frmLink.cmbCol2.Text = ColumnName2;
             frmLink.cmbOperator.Text = m_Operator;
 
-            if(m_LinkType == EnumLinkType.Left || m_LinkType == EnumLinkType.All) {
+            if(m_LinkType == EnumLinkType.LeftJoin || m_LinkType == EnumLinkType.FullJoin) {
                 frmLink.chkT1.Checked = true;
             }
-            if(m_LinkType == EnumLinkType.Right || m_LinkType == EnumLinkType.All) {
+            if(m_LinkType == EnumLinkType.RightJoin || m_LinkType == EnumLinkType.FullJoin) {
                 frmLink.chkT2.Checked = true;
             }
 
@@ -816,16 +810,16 @@ namespace Garrevex.Tool.SQLBuilder.Control {
                 // Two check boxes cover four kinds: none gives Inner, only table 1 gives Left,
                 // only table 2 gives Right, and both give All.
                 if(!frmLink.chkT1.Checked && !frmLink.chkT2.Checked) {
-                    newLinkType = EnumLinkType.Inner;
+                    newLinkType = EnumLinkType.InnerJoin;
                 }
                 else if(frmLink.chkT1.Checked && !frmLink.chkT2.Checked) {
-                    newLinkType = EnumLinkType.Left;
+                    newLinkType = EnumLinkType.LeftJoin;
                 }
                 else if(frmLink.chkT2.Checked && !frmLink.chkT1.Checked) {
-                    newLinkType = EnumLinkType.Right;
+                    newLinkType = EnumLinkType.RightJoin;
                 }
                 else {
-                    newLinkType = EnumLinkType.All;
+                    newLinkType = EnumLinkType.FullJoin;
                 }
 
                 if(newLinkType != m_LinkType) {
@@ -1093,7 +1087,7 @@ namespace Garrevex.Tool.SQLBuilder.Control {
             // The arrowhead is a triangle with sides of 5 pixels, drawn at the preserved end and
             // pointing into the line. PT[0] is then moved to the arrow's base so the region
             // follows it.
-            if(m_LinkType == EnumLinkType.All || Is_Right && m_LinkType == EnumLinkType.Right || !Is_Right && m_LinkType == EnumLinkType.Left) {
+            if(m_LinkType == EnumLinkType.FullJoin || Is_Right && m_LinkType == EnumLinkType.RightJoin || !Is_Right && m_LinkType == EnumLinkType.LeftJoin) {
                 if(PT[0].X > PT[1].X) {
                     a = -a;
                 }
@@ -1109,7 +1103,7 @@ namespace Garrevex.Tool.SQLBuilder.Control {
                 gp.AddPolygon(PT1);
             }
             a = 5;
-            if(m_LinkType == EnumLinkType.All || (!Is_Right && m_LinkType == EnumLinkType.Right || Is_Right && m_LinkType == EnumLinkType.Left)) {
+            if(m_LinkType == EnumLinkType.FullJoin || (!Is_Right && m_LinkType == EnumLinkType.RightJoin || Is_Right && m_LinkType == EnumLinkType.LeftJoin)) {
                 if(PT[3].X > PT[2].X) {
                     a = -a;
                 }
@@ -1153,13 +1147,13 @@ namespace Garrevex.Tool.SQLBuilder.Control {
         public static EnumLinkType Parse(int linkType) {
             switch(linkType) {
                 case 0:
-                    return EnumLinkType.Inner;
+                    return EnumLinkType.InnerJoin;
                 case 1:
-                    return EnumLinkType.Left;
+                    return EnumLinkType.LeftJoin;
                 case 2:
-                    return EnumLinkType.Right;
+                    return EnumLinkType.RightJoin;
                 case 3:
-                    return EnumLinkType.All;
+                    return EnumLinkType.FullJoin;
                 default:
                     // Values outside 0–3 are cast as they are, without any check.
                     return (EnumLinkType)linkType;

@@ -5,7 +5,6 @@ using Garrevex.Common.Resource;
 using Garrevex.Data;
 using Garrevex.Tool.SQLBuilder.Control;
 using Garrevex.Tool.SQLBuilder.Form;
-using Garrevex.Tool.SQLBuilder.Menu;
 
 namespace Garrevex.Tool.SQLBuilder.Control
 {

@@ -379,7 +379,7 @@ namespace Garrevex.Tool.SQLBuilder.Control
 			mc1.Click+=new EventHandler(AddComputeColumn);
 			mc.MenuCommands.Add(mc1);
 			PopMenu.MenuCommands.Add(mc);
-            if(m_ObjectType==EnumObjectType.SynonymTable||m_ObjectType==EnumObjectType.Table||m_ObjectType==EnumObjectType.View)
+            if(m_ObjectType==EnumObjectType.Synonym||m_ObjectType==EnumObjectType.Table||m_ObjectType==EnumObjectType.View)
             {
                 mc=new MenuCommand(res.GetString(20),new System.EventHandler(CopyObjectNameToClipord));
                 PopMenu.MenuCommands.Add(mc);	
@@ -444,9 +444,9 @@ namespace Garrevex.Tool.SQLBuilder.Control
                 // Row preview is built per dialect: "top n" on SQL Server, "RowNum <= n" on
                 // Oracle, and the dialog's TopCount on Access. Other database types only get a
                 // message.
-                case TDSN_TYPE.TDSNT_MsSqlServer:
-                case TDSN_TYPE.TDSNT_Oracle:
-                case TDSN_TYPE.TDSNT_MicroSoftAccess:
+                case TDSN_TYPE.DSN_MSSQL:
+                case TDSN_TYPE.DSN_ORACLE:
+                case TDSN_TYPE.DSN_MSACCESS:
 		            #region 
 		            // 100 rows is the preset limit offered in the prompt. Cancelling the prompt
 		            // opens nothing.
@@ -460,20 +460,20 @@ namespace Garrevex.Tool.SQLBuilder.Control
 					sqlDlg.OperateOption.HaveMainMenu=false;
 					if(ot==EnumObjectType.SubQuery)
 					{
-						if (dsnType==TDSN_TYPE.TDSNT_MsSqlServer)
+						if (dsnType==TDSN_TYPE.DSN_MSSQL)
 							sqlDlg.SQL="select top "+aValue.ToString()+" * from ("+objectName+") SubQuery";
-						else if (dsnType==TDSN_TYPE.TDSNT_Oracle)
+						else if (dsnType==TDSN_TYPE.DSN_ORACLE)
 							sqlDlg.SQL="select * from ("+objectName+") SubQuery where RowNum<="+aValue;
-						else if (dsnType==TDSN_TYPE.TDSNT_MicroSoftAccess)
+						else if (dsnType==TDSN_TYPE.DSN_MSACCESS)
 						{	sqlDlg.SQL=objectName;sqlDlg.ScriptOption.TopCount=(int)aValue;}
 					}
 					else
 					{
-						if (dsnType==TDSN_TYPE.TDSNT_MsSqlServer)
+						if (dsnType==TDSN_TYPE.DSN_MSSQL)
 							sqlDlg.SQL="select top "+aValue.ToString()+" * from "+ objectName;
-						else if (dsnType==TDSN_TYPE.TDSNT_Oracle)
+						else if (dsnType==TDSN_TYPE.DSN_ORACLE)
 							sqlDlg.SQL="select * from "+objectName+" where RowNum<="+aValue;
-						else if (dsnType==TDSN_TYPE.TDSNT_MicroSoftAccess)
+						else if (dsnType==TDSN_TYPE.DSN_MSACCESS)
 						{	sqlDlg.SQL="select * from "+objectName;sqlDlg.ScriptOption.TopCount=(int)aValue;}
 					}
 					sqlDlg.Show();
@@ -588,25 +588,21 @@ namespace Garrevex.Tool.SQLBuilder.Control
 					// SQL Server alters the view in place, Access drops and recreates it, and
 					// Oracle uses create or replace. DB2 shows a message, and the remaining types
 					// return without executing anything.
-					case Garrevex.Common.TDSN_TYPE.TDSNT_MsSqlServer:	//sql server 必须
+					case Garrevex.Common.TDSN_TYPE.DSN_MSSQL:	//sql server 必须
 						strExecSQL= strComment+"\nAlter View "+viewName+" as \n"+strNewSQL;
 						break;
-					case Garrevex.Common.TDSN_TYPE.TDSNT_MicroSoftAccess:	//必须
+					case Garrevex.Common.TDSN_TYPE.DSN_MSACCESS:	//必须
 						strExecSQL="Drop View "+viewName;
 						strExecSQL=strExecSQL+"\n"+strComment+"\nCreate View "+viewName+" as \n"+strNewSQL;
 						break;
-					case Garrevex.Common.TDSN_TYPE.TDSNT_Oracle: //可以
+					case Garrevex.Common.TDSN_TYPE.DSN_ORACLE: //可以
 						strExecSQL=strComment+"\nCreate Or Replace View "+viewName+" as \n"+strNewSQL;
 						break;
-					case Garrevex.Common.TDSN_TYPE.TDSNT_Db2_3_2:	//不可用，但不排除有Alter  View 语句
-					case Garrevex.Common.TDSN_TYPE.TDSNT_Db2_7:	//不可用，但不排除有Alter  View 语句
-					case Garrevex.Common.TDSN_TYPE.TDSNT_Db2_8:	//不可用，但不排除有Alter  View 语句
-					case Garrevex.Common.TDSN_TYPE.TDSNT_Db2_9:	//不可用，但不排除有Alter  View 语句
+					case Garrevex.Common.TDSN_TYPE.DSN_DB2:	//不可用，但不排除有Alter  View 语句
 						MessageBox.Show(rmStr.GetString("RebuildView.M1"),MessageboxTitle.Title.Information);
 						return;
-					case Garrevex.Common.TDSN_TYPE.TDSNT_Sybase_Asa_7:
-					case Garrevex.Common.TDSN_TYPE.TDSNT_Sybase_Ase_12:
-					case Garrevex.Common.TDSN_TYPE.TDSNT_Informix:
+					case Garrevex.Common.TDSN_TYPE.DSN_SYBASE:
+					case Garrevex.Common.TDSN_TYPE.DSN_INFORMIX:
 						return;
 					default:
 						return;
@@ -633,6 +629,7 @@ namespace Garrevex.Tool.SQLBuilder.Control
 			//打开一个编辑视图窗口。
 			TSQLDialog sqlDlg=new TSQLDialog();
 			sqlDlg.Connection=this.Connection;
+			sqlDlg.ShowWhichObjects=new WillShowObject(this.Connection.GetOleCSNInfo().DSNType);
 			sqlDlg.SQL=this.SQL;
 			sqlDlg.Caption="SQL Builder & Parser C#";
 			sqlDlg.OperateOption.IsAllowExcuteSQL=false;
@@ -789,12 +786,12 @@ namespace Garrevex.Tool.SQLBuilder.Control
 			if (Connection==null || Connection.State != System.Data.ConnectionState.Open )
 				return false;
 			//根据此类型创建SQL语句
-			if (m_ObjectType==Garrevex.Data.EnumObjectType.UnKnown)
+			if (m_ObjectType==Garrevex.Data.EnumObjectType.None)
 				return false;
 			string strSQL;
 			if  (m_ObjectType==Garrevex.Data.EnumObjectType.Table || 
 				m_ObjectType==Garrevex.Data.EnumObjectType.View || 
-				m_ObjectType==EnumObjectType.SynonymTable)
+				m_ObjectType==EnumObjectType.Synonym)
 			{
 				if (m_ObjectName=="")
 					return false;
@@ -1067,7 +1064,7 @@ namespace Garrevex.Tool.SQLBuilder.Control
 			m_AllColumns=new TStringList();
 			this.SetStyle(ControlStyles.ResizeRedraw,true);
 			ColList.CheckOnClick=true;
-			m_ObjectType=EnumObjectType.UnKnown;
+			m_ObjectType=EnumObjectType.None;
 			// A new control has no object, alias, SQL or connection. Activate must run before it
 			// shows columns.
 			SQL="";
@@ -1797,7 +1794,7 @@ namespace Garrevex.Tool.SQLBuilder.Control
 					at=this.ColList.Items.Count-1;
 				// The new link joins the column selected in the dragged table to the dropped row
 				// here, counting from the visible top. It defaults to an inner join.
-				TSQLLink newLineJoin=new TSQLLink(table1,this,EnumLinkType.leInner,table1.ColList.SelectedIndex,ColList.TopIndex+at);
+				TSQLLink newLineJoin=new TSQLLink(table1,this,EnumLinkType.InnerJoin,table1.ColList.SelectedIndex,ColList.TopIndex+at);
 				base.Parent.Controls.Add(newLineJoin);
 				newLineJoin.Refresh();
 			}else

@@ -9,6 +9,7 @@ using Garrevex.Common;
 using Garrevex.Data.Parser;
 
 using Garrevex.Data;
+using Garrevex.Windows.UI;
 
 #endregion
 

@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using System.Data;
 
 using Garrevex.Data.Parser;
+using Garrevex.Windows.UI;
 
 #endregion
 

@@ -540,7 +540,7 @@ namespace Garrevex.Tool.SQLBuilder.Form
 			// 
 			this.rdgDBType.AccessibleDescription = resources.GetString("rdgDBType.AccessibleDescription");
 			this.rdgDBType.AccessibleName = resources.GetString("rdgDBType.AccessibleName");
-			this.rdgDBType.Align = Garrevex.Windows.UI.enumAlign.Horizontal;
+			this.rdgDBType.Align = Garrevex.Windows.UI.enumAlign.HAlign;
 			this.rdgDBType.Anchor = ((System.Windows.Forms.AnchorStyles)(resources.GetObject("rdgDBType.Anchor")));
 			this.rdgDBType.BackgroundImage = ((System.Drawing.Image)(resources.GetObject("rdgDBType.BackgroundImage")));
 			this.rdgDBType.Dock = ((System.Windows.Forms.DockStyle)(resources.GetObject("rdgDBType.Dock")));
@@ -660,7 +660,7 @@ namespace Garrevex.Tool.SQLBuilder.Form
 					ExceptionDialog.Show(res.GetString("GetSourceConnectionString.M1"),MessageboxTitle.Title.Information,"");
 					blnResult = false;
 					break;
-				case DbCatalog.SMSql:
+				case DbCatalog.MSSQL:
 					_sourceCONNString = "Data Source=" + cmbSourceDataBase.Text.Trim();
 					// A value such as "C:\data\app.mdf" (letter, then ":\") becomes
 					// AttachDbFilename. Anything of three characters or fewer, or not shaped like
@@ -696,7 +696,7 @@ namespace Garrevex.Tool.SQLBuilder.Form
 					}
 					blnResult = true;
 					break;
-				case DbCatalog.Oracle:
+				case DbCatalog.ORACLE:
 					if(chkSourceVerifyType.Checked)
 					{
 						_sourceCONNString = "Data Source="+ cmbSourceDataBase.Text.Trim() + ";Integrated Security=yes";
@@ -707,7 +707,7 @@ namespace Garrevex.Tool.SQLBuilder.Form
 					}
 					blnResult = true;
 					break;
-				case DbCatalog.Ole:
+				case DbCatalog.OLEDB:
 					// ClearSourceInfo sets this to null, so null here means no string has come
 					// back from the OLE DB builder since the last type change or refresh.
 					if(_sourceCONNString==null)
@@ -720,7 +720,7 @@ namespace Garrevex.Tool.SQLBuilder.Form
 						blnResult = true;
 					}
 					break;
-				case DbCatalog.Sybase:
+				case DbCatalog.SYBASE:
 					_sourceCONNString = "Data Source="+ cmbSourceDataBase.Text.Trim() + ";Database=" + txtSourceDataBase.Text;
 					if(chkSourceVerifyType.Checked)
 					{
@@ -737,7 +737,7 @@ namespace Garrevex.Tool.SQLBuilder.Form
 
 					blnResult = true;
 					break;
-				case DbCatalog.Db2:
+				case DbCatalog.IBMDB2:
 					_sourceCONNString = ";Database=" + txtSourceDataBase.Text;
 					if(chkSourceVerifyType.Checked)
 					{
@@ -749,7 +749,7 @@ namespace Garrevex.Tool.SQLBuilder.Form
 					}
 					blnResult = true;
 					break;
-				case DbCatalog.MySql:
+				case DbCatalog.MySQL:
 					_sourceCONNString = "server="+ cmbSourceDataBase.Text.Trim() + ";database=" + txtSourceDataBase.Text;
 					if(chkSourceVerifyType.Checked)
 					{
@@ -765,7 +765,7 @@ namespace Garrevex.Tool.SQLBuilder.Form
 					}
 					blnResult = true;
 					break;
-				case DbCatalog.Odbc:
+				case DbCatalog.ODBC:
 					if(chkSourceVerifyType.Checked)
 					{
 						_sourceCONNString = "DSN=" + cmbSourceDataBase.Text.Trim() + ";Trusted_Connection=yes";
@@ -796,7 +796,7 @@ namespace Garrevex.Tool.SQLBuilder.Form
 			// Unchecking fires chkSourceVerifyType_CheckedChanged, which re-enables the user and
 			// password fields; the OLE DB branch below then disables them again.
 			chkSourceVerifyType.Checked = false;//作验证方式改变时，恢复验证方式为数据库验证方式
-			if(_databaseSourceType != DbCatalog.Ole)
+			if(_databaseSourceType != DbCatalog.OLEDB)
 			{
 				cmbSourceDataBase.Enabled = true;
 				txtSourceUser.Enabled = true;
@@ -819,7 +819,7 @@ namespace Garrevex.Tool.SQLBuilder.Form
 
 			// The port box is shown only for Sybase, MySQL and DB2, which are the types whose
 			// strings carry or restore a port.
-			if(_databaseSourceType == DbCatalog.Sybase || _databaseSourceType == DbCatalog.MySql || _databaseSourceType==DbCatalog.Db2)
+			if(_databaseSourceType == DbCatalog.SYBASE || _databaseSourceType == DbCatalog.MySQL || _databaseSourceType==DbCatalog.IBMDB2)
 			{
 				lblPort.Visible = true;
 				txtPort.Visible = true;
@@ -830,8 +830,8 @@ namespace Garrevex.Tool.SQLBuilder.Form
 				txtPort.Visible = false;
 			}
 
-			if(_databaseSourceType == DbCatalog.SMSql || _databaseSourceType == DbCatalog.Sybase || 
-				_databaseSourceType==DbCatalog.Db2 || _databaseSourceType==DbCatalog.MySql)
+			if(_databaseSourceType == DbCatalog.MSSQL || _databaseSourceType == DbCatalog.SYBASE || 
+				_databaseSourceType==DbCatalog.IBMDB2 || _databaseSourceType==DbCatalog.MySQL)
 			{
 				lblDataBase.Enabled = true;
 				txtSourceDataBase.Enabled = true;
@@ -842,7 +842,7 @@ namespace Garrevex.Tool.SQLBuilder.Form
 				txtSourceDataBase.Enabled = false;
 			}
 
-			if(_databaseSourceType == DbCatalog.Odbc)
+			if(_databaseSourceType == DbCatalog.ODBC)
 			{
 				btnSourceNewODBC.Visible = true;
 			}
@@ -873,19 +873,19 @@ namespace Garrevex.Tool.SQLBuilder.Form
 			// InitializeComponent; -1 leaves no item selected.
 			switch (dbType)
 			{
-				case DbCatalog.Oracle:
+				case DbCatalog.ORACLE:
 					return 0;		// Oracle
-				case DbCatalog.SMSql:
+				case DbCatalog.MSSQL:
 					return 1;		// SQL Server
-				case DbCatalog.Sybase:
+				case DbCatalog.SYBASE:
 					return 2;		// Sybase
-				case DbCatalog.Db2:
+				case DbCatalog.IBMDB2:
 					return 3;		// DB2
-				case DbCatalog.MySql:
+				case DbCatalog.MySQL:
 					return 4;		// MySQL
-				case DbCatalog.Ole:
+				case DbCatalog.OLEDB:
 					return 5;		// OLE
-				case DbCatalog.Odbc:
+				case DbCatalog.ODBC:
 					return 6;		// ODBC
 			}
 			return -1;
@@ -903,19 +903,19 @@ namespace Garrevex.Tool.SQLBuilder.Form
 			switch (index)
 			{
 				case 0:
-					return DbCatalog.Oracle;
+					return DbCatalog.ORACLE;
 				case 1:
-					return DbCatalog.SMSql;
+					return DbCatalog.MSSQL;
 				case 2:
-					return DbCatalog.Sybase;
+					return DbCatalog.SYBASE;
 				case 3:
-					return DbCatalog.Db2;
+					return DbCatalog.IBMDB2;
 				case 4:
-					return DbCatalog.MySql;
+					return DbCatalog.MySQL;
 				case 5:
-					return DbCatalog.Ole;
+					return DbCatalog.OLEDB;
 				case 6:
-					return DbCatalog.Odbc;
+					return DbCatalog.ODBC;
 			}
 			return DbCatalog.None;
 		}
@@ -939,22 +939,22 @@ namespace Garrevex.Tool.SQLBuilder.Form
 				OleCSNInfo  info = new OleCSNInfo(databaseSourceType,_sourceCONNString);
 				switch(_databaseSourceType)
 				{
-					case DbCatalog.Odbc:
+					case DbCatalog.ODBC:
 						cmbSourceDataBase.Text = info.ODBCDSN;
 						break;
-					case DbCatalog.Ole:
+					case DbCatalog.OLEDB:
 						cmbSourceDataBase.Text = info.DataSourceName;
 						break;
-					case DbCatalog.Oracle:
+					case DbCatalog.ORACLE:
 						cmbSourceDataBase.Text = info.GetProperty("Data Source");
 						break;
-					case DbCatalog.MySql:
+					case DbCatalog.MySQL:
 						cmbSourceDataBase.Text = info.GetProperty("server");
 						txtSourceDataBase.Text = info.GetProperty("database");
 						txtPort.Text = info.GetProperty("port");
 						break;
-					case DbCatalog.SMSql:
-					case DbCatalog.Sybase:
+					case DbCatalog.MSSQL:
+					case DbCatalog.SYBASE:
 					{
 						cmbSourceDataBase.Text = info.GetProperty("Data Source");
 						txtSourceDataBase.Text = info.GetProperty("database");
@@ -964,7 +964,7 @@ namespace Garrevex.Tool.SQLBuilder.Form
 						}
 						break;
 					}
-					case DbCatalog.Db2:
+					case DbCatalog.IBMDB2:
 					{
 						string server = info.GetProperty("Server");
 						// A DB2 Server value of the form "db01:50000" is split into "db01" and
@@ -984,12 +984,12 @@ namespace Garrevex.Tool.SQLBuilder.Form
 			
 				// Sybase's port is read here, outside the switch, because the switch arm is shared
 				// with SQL Server.
-				if(_databaseSourceType == DbCatalog.Sybase)
+				if(_databaseSourceType == DbCatalog.SYBASE)
 				{
 					txtPort.Text = info.GetProperty("Port");
 				}
 				
-				if(_databaseSourceType != DbCatalog.Ole)
+				if(_databaseSourceType != DbCatalog.OLEDB)
 				{
 					txtSourceUser.Text= info.UserID;
 					txtSourcePassword.Text= info.Password;
@@ -1082,25 +1082,25 @@ namespace Garrevex.Tool.SQLBuilder.Form
 			ChangeSourceControlState();
 			switch(i)
 			{
-				case DbCatalog.SMSql:
+				case DbCatalog.MSSQL:
 					lblDataServer.Text  = res.GetString(1);
 					break;
-				case DbCatalog.Oracle:
+				case DbCatalog.ORACLE:
 					lblDataServer.Text  = res.GetString(2);
 					break;
-				case DbCatalog.Sybase:
+				case DbCatalog.SYBASE:
 					lblDataServer.Text  = res.GetString(1);
 					txtPort.Text =  "5000";//Sybase默认服务端口
 					break;
-				case DbCatalog.MySql:
+				case DbCatalog.MySQL:
 					lblDataServer.Text = res.GetString(1);
 					txtPort.Text =  "3306";//MySql默认服务端口
 					break;
-				case DbCatalog.Db2:
+				case DbCatalog.IBMDB2:
 					lblDataServer.Text  = res.GetString(1);
 					txtPort.Text =  "50000";//DB2默认服务端口
 					break;
-				case DbCatalog.Odbc:
+				case DbCatalog.ODBC:
 					lblDataServer.Text  = res.GetString(3);
 					break;
 			}
@@ -1110,7 +1110,7 @@ namespace Garrevex.Tool.SQLBuilder.Form
 		{
 			// Only these types fill the server list automatically, and only when it is empty. For
 			// other types the list is kept empty so that free text is used.
-			if(this._databaseSourceType==DbCatalog.SMSql || this._databaseSourceType==DbCatalog.Oracle || this._databaseSourceType==DbCatalog.Odbc )
+			if(this._databaseSourceType==DbCatalog.MSSQL || this._databaseSourceType==DbCatalog.ORACLE || this._databaseSourceType==DbCatalog.ODBC )
 			{
 				if(cmbSourceDataBase.Items.Count==0)
 				{
@@ -1126,16 +1126,16 @@ namespace Garrevex.Tool.SQLBuilder.Form
 		private void rdgDBType_ItemClick(Garrevex.Windows.UI.RadioGroup sender, int index)
 		{
 			DbCatalog type = GetDBTypeByRdgIndex(index);
-			if(type == DbCatalog.Ole)
+			if(type == DbCatalog.OLEDB)
 			{
 				cmbSourceDataBase.Text="";
 				cmbSourceDataBase.Items.Clear();
 				DbCatalog oldDBType = _databaseSourceType;
-				_databaseSourceType = DbCatalog.Ole;
+				_databaseSourceType = DbCatalog.OLEDB;
 				ADOCSNBuilder builder = new ADOCSNBuilder();
 				// An existing string is handed to the builder only when the previous type was
 				// already OLE DB, so strings for other providers are not offered to it.
-				if(_sourceCONNString != "" && _sourceCONNString!=null && oldDBType == DbCatalog.Ole)
+				if(_sourceCONNString != "" && _sourceCONNString!=null && oldDBType == DbCatalog.OLEDB)
 				{
 					OleCSNInfo info = new OleCSNInfo(_sourceCONNString);
 					builder.ConnectionString = _sourceCONNString;
@@ -1161,7 +1161,7 @@ namespace Garrevex.Tool.SQLBuilder.Form
 					conn.Open();
 					// MySQL is listed with the MySql type; every other database type is listed as
 					// Sybase.
-					DBInfo.DBOrSchemaList list = new DBInfo.DBOrSchemaList(conn,conn.DBType ==DbCatalog.MySql? TDSN_TYPE.MySql: TDSN_TYPE.Sybase);
+					Garrevex.Data.DBInfo.DBOrSchemaList list = new Garrevex.Data.DBInfo.DBOrSchemaList(conn,conn.DBType ==DbCatalog.MySQL? TDSN_TYPE.DSN_MYSQL: TDSN_TYPE.DSN_SYBASE);
 					txtSourceDataBase.Items.Clear();
 					txtSourceDataBase.Items.AddRange(list.GetDBOrSchemaList().ToArray());
 				}

@@ -6,12 +6,10 @@ using System.Drawing.Drawing2D;
 using System.Windows.Forms;
 using ICSharpCode.TextEditor;
 using ICSharpCode.TextEditor.Document;
-using ICSharpCode.TextEditor.Actions;
 
 using Garrevex.Common;
 using Garrevex.Common.Resource;
 using Garrevex.Windows.UI;
-using Garrevex.Windows.UI.CrystalReports;
 using Garrevex.Windows.UI.SQLEditor;
 using Garrevex.Data;
 using Garrevex.DbAccess;

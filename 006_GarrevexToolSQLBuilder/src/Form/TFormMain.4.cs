@@ -166,7 +166,7 @@ namespace Garrevex.Tool.SQLBuilder.Form
             RelaExp[2] = Garrevex.Data.Parser.SQLParser.TrimSQLElement(RelaExp[2]);
             // Only mssql and sybase accept the old outer-join operators *= and =*. For a WHERE
             // clause, any other operator means the condition is a filter rather than a join.
-            if (DSN == Garrevex.Common.TDSN_TYPE.mssql || DSN == Garrevex.Common.TDSN_TYPE.sybase)
+            if (DSN == Garrevex.Common.TDSN_TYPE.DSN_MSSQL || DSN == Garrevex.Common.TDSN_TYPE.DSN_SYBASE)
             {
                 if (RelaExp[2] != "=" && RelaExp[2] != "*=" && RelaExp[2] != "=*")
                 {
@@ -187,7 +187,7 @@ namespace Garrevex.Tool.SQLBuilder.Form
             // An Oracle "(+)" suffix marks the optional side. It is removed before the column
             // lookup, and OutEqualWay records the side: 2 when it is on the left, 1 when it is on
             // the right.
-            if (DSN == Garrevex.Common.TDSN_TYPE.oracle)
+            if (DSN == Garrevex.Common.TDSN_TYPE.DSN_ORACLE)
             {
                 // The length must be greater than 3, so a bare "(+)" with no column name is
                 // treated as a plain expression.
@@ -390,7 +390,7 @@ namespace Garrevex.Tool.SQLBuilder.Form
 
                 Garrevex.Tool.SQLBuilder.Control.TSQLTableA SourceTabA = (Garrevex.Tool.SQLBuilder.Control.TSQLTableA)this.tPArea.Controls[SourceOrder1];
                 Garrevex.Tool.SQLBuilder.Control.TSQLTableA DestinyTabA = (Garrevex.Tool.SQLBuilder.Control.TSQLTableA)this.tPArea.Controls[DestinyOrder1];
-                ret = new Garrevex.Tool.SQLBuilder.Control.TSQLLink(SourceTabA, DestinyTabA, Garrevex.Data.EnumLinkType.Inner, SourceOrder, DestinyOrder, "=", true);
+                ret = new Garrevex.Tool.SQLBuilder.Control.TSQLLink(SourceTabA, DestinyTabA, Garrevex.Data.EnumLinkType.InnerJoin, SourceOrder, DestinyOrder, "=", true);
                 ret.LinkType = Garrevex.Tool.SQLBuilder.Control.TSQLLink.Parse(LinkType);
                 bool PCol;
                 Garrevex.Data.EnumLinkType Reallyendway = ret.GetOtherLinkType(out PCol);
@@ -402,13 +402,13 @@ namespace Garrevex.Tool.SQLBuilder.Form
                 }
                 else if (IsOtherManner == true)
                 {
-                    if (ret.LinkType == Garrevex.Data.EnumLinkType.Left)
+                    if (ret.LinkType == Garrevex.Data.EnumLinkType.LeftJoin)
                     {
-                        ret.LinkType = Garrevex.Data.EnumLinkType.Right;
+                        ret.LinkType = Garrevex.Data.EnumLinkType.RightJoin;
                     }
-                    else if (ret.LinkType == Garrevex.Data.EnumLinkType.Right)
+                    else if (ret.LinkType == Garrevex.Data.EnumLinkType.RightJoin)
                     {
-                        ret.LinkType = Garrevex.Data.EnumLinkType.Left;
+                        ret.LinkType = Garrevex.Data.EnumLinkType.LeftJoin;
                     }
                 }
 
@@ -476,7 +476,7 @@ namespace Garrevex.Tool.SQLBuilder.Form
                     {
                         Garrevex.Tool.SQLBuilder.Control.TSQLTableA SourceTabA = (Garrevex.Tool.SQLBuilder.Control.TSQLTableA)this.tPArea.Controls[SourceOrder1];
                         Garrevex.Tool.SQLBuilder.Control.TSQLTableA DestinyTabA = (Garrevex.Tool.SQLBuilder.Control.TSQLTableA)this.tPArea.Controls[DestinyOrder1];
-                        ret = new Garrevex.Tool.SQLBuilder.Control.TSQLLink(SourceTabA, DestinyTabA, Garrevex.Data.EnumLinkType.Inner, SourceOrder, DestinyOrder, "=", true);
+                        ret = new Garrevex.Tool.SQLBuilder.Control.TSQLLink(SourceTabA, DestinyTabA, Garrevex.Data.EnumLinkType.InnerJoin, SourceOrder, DestinyOrder, "=", true);
                         if (LinkTabS != null)
                         {
                             // If the source table comes after the destination in the listed
@@ -506,7 +506,7 @@ namespace Garrevex.Tool.SQLBuilder.Form
                             SourceOrder = 0;
                             Garrevex.Tool.SQLBuilder.Control.TSQLTableA SourceTabA = Garrevex.Tool.SQLBuilder.Control.TSQLTableA.FindByTableName(tmplst[1 - Destiny], this.tPArea, DSN);
                             Garrevex.Tool.SQLBuilder.Control.TSQLTableA DestinyTabA = (Garrevex.Tool.SQLBuilder.Control.TSQLTableA)this.tPArea.Controls[DestinyOrder1];
-                            ret = new Garrevex.Tool.SQLBuilder.Control.TSQLLink(SourceTabA, DestinyTabA, Garrevex.Data.EnumLinkType.Inner, SourceOrder, DestinyOrder, "=", true);
+                            ret = new Garrevex.Tool.SQLBuilder.Control.TSQLLink(SourceTabA, DestinyTabA, Garrevex.Data.EnumLinkType.InnerJoin, SourceOrder, DestinyOrder, "=", true);
                             if (LinkType == 1 || LinkType == 2)
                             {
                                 if (Destiny == 0)
@@ -521,7 +521,7 @@ namespace Garrevex.Tool.SQLBuilder.Form
                             DestinyOrder = 0;
                             Garrevex.Tool.SQLBuilder.Control.TSQLTableA SourceTabA = (Garrevex.Tool.SQLBuilder.Control.TSQLTableA)this.tPArea.Controls[SourceOrder1];
                             Garrevex.Tool.SQLBuilder.Control.TSQLTableA DestinyTabA = Garrevex.Tool.SQLBuilder.Control.TSQLTableA.FindByTableName(tmplst[1 - Source], this.tPArea, DSN);
-                            ret = new Garrevex.Tool.SQLBuilder.Control.TSQLLink(SourceTabA, DestinyTabA, Garrevex.Data.EnumLinkType.Inner, SourceOrder, DestinyOrder, "=", true);
+                            ret = new Garrevex.Tool.SQLBuilder.Control.TSQLLink(SourceTabA, DestinyTabA, Garrevex.Data.EnumLinkType.InnerJoin, SourceOrder, DestinyOrder, "=", true);
                             ret.ColumnName2 = RelaExp[3];
                             if ((LinkType == 1 || LinkType == 2) && Source == 1)
                             {
@@ -550,35 +550,35 @@ namespace Garrevex.Tool.SQLBuilder.Form
 
                     // With no caller type, the old-style operator sets the outer side. The stored
                     // operator then becomes "=".
-                    if (DSN == Garrevex.Common.TDSN_TYPE.mssql || DSN == Garrevex.Common.TDSN_TYPE.sybase)
+                    if (DSN == Garrevex.Common.TDSN_TYPE.DSN_MSSQL || DSN == Garrevex.Common.TDSN_TYPE.DSN_SYBASE)
                     {
                         if (RelaExp[2] == "*=")
                         {
-                            ret.LinkType = Garrevex.Data.EnumLinkType.Left;
+                            ret.LinkType = Garrevex.Data.EnumLinkType.LeftJoin;
                             ret.Operator = "=";
                             OutEqualWay = 1;
                         }
                         else if (RelaExp[2] == "=*")
                         {
-                            ret.LinkType = Garrevex.Data.EnumLinkType.Right;
+                            ret.LinkType = Garrevex.Data.EnumLinkType.RightJoin;
                             ret.Operator = "=";
                             OutEqualWay = 2;
                         }
                         else
                         {
-                            ret.LinkType = Garrevex.Data.EnumLinkType.Inner;
+                            ret.LinkType = Garrevex.Data.EnumLinkType.InnerJoin;
                             ret.Operator = RelaExp[2];
                             OutEqualWay = 0;
                         }
                     }
-                    else if (DSN == Garrevex.Common.TDSN_TYPE.oracle)
+                    else if (DSN == Garrevex.Common.TDSN_TYPE.DSN_ORACLE)
                     {
                         // For Oracle, the "(+)" side found earlier decides the join type.
                         ret.LinkType = Garrevex.Tool.SQLBuilder.Control.TSQLLink.Parse(OutEqualWay);
                     }
                     else
                     {
-                        ret.LinkType = Garrevex.Data.EnumLinkType.Inner;
+                        ret.LinkType = Garrevex.Data.EnumLinkType.InnerJoin;
                         ret.Operator = RelaExp[2];
                         OutEqualWay = 0;
                     }

@@ -39,7 +39,7 @@ namespace Garrevex.Tool.SQLBuilder.Form
 			// Comment, so both show the leading text cut from the statement.
 			SQLParser.LTrimExp(_SQL, DSN_TYPE, out sRemark);
 			
-			if (DSN_TYPE == TDSN_TYPE.dnMySql)
+			if (DSN_TYPE == TDSN_TYPE.DSN_MYSQL)
 			{
 				int i = SQLParser.FindKeyWord(_SQL, "limit");
 				// The keyword must sit past position 6 so a match inside the leading "select" is
@@ -222,7 +222,7 @@ namespace Garrevex.Tool.SQLBuilder.Form
 				// Access writes a group option as a single "option(...)" item; when the text
 				// starts with a cmbGroup entry and is wrapped in parentheses, the inner list is
 				// re-parsed as the real GROUP BY columns and that option is preselected.
-				if ((Group.Count == 1) && (DSN_TYPE == TDSN_TYPE.dnMsAccess))
+				if ((Group.Count == 1) && (DSN_TYPE == TDSN_TYPE.DSN_MSACCESS))
 				{
 					string S = Group[0];
 					S = S.Trim();
@@ -262,7 +262,7 @@ namespace Garrevex.Tool.SQLBuilder.Form
 
 				// SQL Server puts its group option after WITH on the last GROUP BY item; a match
 				// against a cmbGroup entry selects it and trims "with ..." from that item.
-				if ((DSN_TYPE == TDSN_TYPE.dnMsSql) && (Group.Count > 1))
+				if ((DSN_TYPE == TDSN_TYPE.DSN_MSSQL) && (Group.Count > 1))
 				{
 					string Remark1 = Group[Group.Count - 1];
 					int iRemarkIndex = SQLParser.FindKeyWord(Remark1, "with");
@@ -343,7 +343,7 @@ namespace Garrevex.Tool.SQLBuilder.Form
 							// the substring drops "distinct" and leaves the column text.
 							selectList[i] = selectList[i].Substring(GroupIndex);
 						}
-						if (DSN_TYPE == TDSN_TYPE.dnMsSql)
+						if (DSN_TYPE == TDSN_TYPE.DSN_MSSQL)
 						{
 							fround = SQLParser.IsBeginWith("top", selectList[i], out GroupIndex);
 							if (fround >= 0)
@@ -416,7 +416,7 @@ namespace Garrevex.Tool.SQLBuilder.Form
 					GroupIndex = SQLParser.IsBeginWith("select", ss2, out now);
 
 					TSQLTableA sqlTable = TSQLTableA.Create(ss2, ss3, 0, 0,
-						Connection, GroupIndex >= 0 ? EnumObjectType.CustomSQL : EnumObjectType.Table, tPArea);
+						Connection, GroupIndex >= 0 ? EnumObjectType.SubQuery : EnumObjectType.Table, tPArea);
 
 					if (sqlTable != null)
 					{

@@ -8,9 +8,7 @@ using ADODB;
 using Garrevex.Common;
 using Garrevex.Common.Resource;
 using Garrevex.Data;
-using Garrevex.Data.DataProvider;
 using Garrevex.Data.DDL;
-using Garrevex.Data.Smo;
 using Garrevex.Tool.SQLBuilder.Control;
 using Garrevex.DbAccess;
 using Garrevex.Windows.UI;
@@ -46,7 +44,7 @@ namespace Garrevex.Tool.SQLBuilder.Form
 		{
 			// For Access data sources the whole connection tree is re-expanded instead of
 			// refreshing per node.
-			if (DSN_TYPE == TDSN_TYPE.MsaccessDAO || DSN_TYPE == TDSN_TYPE.MsaccessADO || DSN_TYPE == TDSN_TYPE.MsaccessJet || DSN_TYPE == TDSN_TYPE.MsaccessODBC) {
+			if (DSN_TYPE == TDSN_TYPE.DSN_MSACCESS || DSN_TYPE == TDSN_TYPE.DSN_MSACCESS || DSN_TYPE == TDSN_TYPE.DSN_MSACCESS || DSN_TYPE == TDSN_TYPE.DSN_MSACCESS) {
 				ExpandConnection();
 				return;
 			}
@@ -305,7 +303,7 @@ namespace Garrevex.Tool.SQLBuilder.Form
                     // A derived table is written as its subquery in parentheses followed by its
                     // name. Its SQL is used only when it is non-empty, otherwise just the name is
                     // written.
-                    if (((TSQLTableA)tPArea.Controls[i]).SQL != "" && ((TSQLTableA)tPArea.Controls[i]).ObjectType == EnumObjectType.DerivedTable) {
+                    if (((TSQLTableA)tPArea.Controls[i]).SQL != "" && ((TSQLTableA)tPArea.Controls[i]).ObjectType == EnumObjectType.SubQuery) {
                         tableOfFrom += " (" + ((TSQLTableA)tPArea.Controls[i]).SQL + ") " + ((TSQLTableA)tPArea.Controls[i]).TName + " ";
                     } else {
                         tableOfFrom += " " + ((TSQLTableA)tPArea.Controls[i]).TName + " ";
@@ -326,7 +324,7 @@ namespace Garrevex.Tool.SQLBuilder.Form
                     // Only equality links can become where terms. A single link of any other type
                     // aborts the whole build with a message, and the editor text is left as it
                     // was.
-                    if (link.LinkType != EnumLinkType.EQUAL) {
+                    if (link.LinkType != EnumLinkType.InnerJoin) {
                         MessageBox.Show(res.GetString(5), MessageboxTitle.Title.Information, MessageBoxButtons.OK, MessageBoxIcon.Information);
                         return;
                     }
@@ -429,7 +427,7 @@ namespace Garrevex.Tool.SQLBuilder.Form
                     } else {
                         tableOfFrom += ",";
                     }
-                    if (((TSQLTableA)tPArea.Controls[i]).SQL != "" && ((TSQLTableA)tPArea.Controls[i]).ObjectType == EnumObjectType.DerivedTable) {
+                    if (((TSQLTableA)tPArea.Controls[i]).SQL != "" && ((TSQLTableA)tPArea.Controls[i]).ObjectType == EnumObjectType.SubQuery) {
                         tableOfFrom += " (" + ((TSQLTableA)tPArea.Controls[i]).SQL + ") " + ((TSQLTableA)tPArea.Controls[i]).TName + " ";
                     } else {
                         tableOfFrom += " " + ((TSQLTableA)tPArea.Controls[i]).TName + " ";
@@ -447,7 +445,7 @@ namespace Garrevex.Tool.SQLBuilder.Form
             for (i = 0; i <= tPArea.Controls.Count - 1; i++) {
                 if (tPArea.Controls[i] is TSQLLink) {
                     TSQLLink link = (TSQLLink)tPArea.Controls[i];
-                    if (link.LinkType != EnumLinkType.EQUAL) {
+                    if (link.LinkType != EnumLinkType.InnerJoin) {
                         MessageBox.Show(res.GetString(5), MessageboxTitle.Title.Information, MessageBoxButtons.OK, MessageBoxIcon.Information);
                         return;
                     }

@@ -7,19 +7,14 @@ using ICSharpCode.TextEditor.Document;
 using Crownwood.Magic.Controls;
 using Crownwood.Magic.Menus;
 using Garrevex.Common;
-using Garrevex.Common.IO;
 using Garrevex.DbAccess;
 using Garrevex.Data;
-using Garrevex.Data.SchemaObject;
 using Garrevex.Data.Parser;
 using Garrevex.Windows.UI;
 using Garrevex.Windows.UI.SQLEditor;
 using Garrevex.Tool.SQLBuilder.Control;
 using Garrevex.Common.Resource;
-using Garrevex.Data.Parser.Common;
 using System.Text;
-using Garrevex.Common.Data;
-using Garrevex.Data.Parser.Visitor;
 
 
 namespace Garrevex.Tool.SQLBuilder.Form {
@@ -230,7 +225,7 @@ namespace Garrevex.Tool.SQLBuilder.Form {
 						case EnumNodeType.UserOrDB: {
 								// On a PUBLIC DSN, the node named PUBLIC is passed the extra flag
 								// to AddAllObjectCatalog.
-								if (DSN_TYPE == TDSN_TYPE.PUBLIC
+								if (DSN_TYPE == TDSN_TYPE.DSN_ORACLE
 									&& e.Node.Text == "PUBLIC") {
 									AddAllObjectCatalog(e.Node.Nodes, true);
 								} else {
@@ -489,7 +484,7 @@ namespace Garrevex.Tool.SQLBuilder.Form {
 					if (c.GetType() == typeof(TSQLLink)) {
 						TSQLLink Link = (TSQLLink)c;
 						LinkList.Add(new LinkRec(Link));
-						if (Link.LinkType == EnumLinkType.Inner) {
+						if (Link.LinkType == EnumLinkType.InnerJoin) {
 							InnerJoinNum++;
 						}
 					}
@@ -611,7 +606,7 @@ namespace Garrevex.Tool.SQLBuilder.Form {
 				string TmpRes = Res;
 				// A sub-select source is written inline in parentheses, with its inner lines
 				// indented to match the current level.
-				if (tmp.TB1.ObjectType == EnumObjectType.SubSelect) {
+				if (tmp.TB1.ObjectType == EnumObjectType.SubQuery) {
 					Res = Res
 						+ "(" + SQLParser.ReplaceAllInSQL(tmp.TB1.SQL
 						, "\n"
@@ -646,7 +641,7 @@ namespace Garrevex.Tool.SQLBuilder.Form {
 					Res += TmpStr;
 				}
 				int p2 = Res.Length;
-				if (tmp.TB2.ObjectType == EnumObjectType.SubSelect) {
+				if (tmp.TB2.ObjectType == EnumObjectType.SubQuery) {
 					Res = Res + "(" + SQLParser.ReplaceAllInSQL(tmp.TB2.SQL
 						, "\n"
 						, "\n" + TmpStr + " ")
@@ -688,10 +683,10 @@ namespace Garrevex.Tool.SQLBuilder.Form {
 							return "-1";
 						}
 					} else if (tmp1.TB1.Equals(tmp.TB2) && tmp1.TB2.Equals(tmp.TB1)) {
-						if (tmp.LinkType == EnumLinkType.Inner && tmp1.LinkType == EnumLinkType.Inner
-							|| tmp.LinkType == EnumLinkType.Left && tmp1.LinkType == EnumLinkType.Right
-							|| tmp.LinkType == EnumLinkType.Right && tmp1.LinkType == EnumLinkType.Left
-							|| tmp.LinkType == EnumLinkType.Full && tmp1.LinkType == EnumLinkType.Full) {
+						if (tmp.LinkType == EnumLinkType.InnerJoin && tmp1.LinkType == EnumLinkType.InnerJoin
+							|| tmp.LinkType == EnumLinkType.LeftJoin && tmp1.LinkType == EnumLinkType.RightJoin
+							|| tmp.LinkType == EnumLinkType.RightJoin && tmp1.LinkType == EnumLinkType.LeftJoin
+							|| tmp.LinkType == EnumLinkType.FullJoin && tmp1.LinkType == EnumLinkType.FullJoin) {
 							Res = Res + " and " + tmp1.GetLinkExpr();
 							LinkList.RemoveAt(i);
 							i--;

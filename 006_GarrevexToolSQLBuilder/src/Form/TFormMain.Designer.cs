@@ -253,7 +253,6 @@ namespace Garrevex.Tool.SQLBuilder.Form
             // 
             resources.ApplyResources(mHelpIndex, "mHelpIndex");
             mHelpIndex.Shortcut = System.Windows.Forms.Shortcut.F1;
-            mHelpIndex.Click += new System.EventHandler(mHelpIndex_Click);
             // 
             // mLiveUpdate
             // 
@@ -424,6 +423,7 @@ namespace Garrevex.Tool.SQLBuilder.Form
             TabToolBox.SelectedIndex = 0;
             TabToolBox.SelectedTab = TabOrder;
             TabToolBox.ClosePressed += TabToolBox_ClosePressed;
+            TabToolBox.SelectionChanged += TabToolBox_SelectionChanged;
             // 
             // TabGroup
             // 
@@ -456,9 +456,13 @@ namespace Garrevex.Tool.SQLBuilder.Form
             GroupColumn.Name = "GroupColumn";
             GroupColumn.SelectionMode = System.Windows.Forms.SelectionMode.None;
             GroupColumn.Sorted = true;
-            GroupColumn.DoubleClick += GroupColumn_DoubleClick;
-            GroupColumn.MouseUp += GroupColumn_MouseUp;
-            GroupColumn.MouseDown += GroupColumn_MouseDown;
+            GroupColumn.DoubleClick += OrderList_DoubleClick;
+            GroupColumn.MouseUp += OrderList_MouseUp;
+            GroupColumn.MouseDown += OrderColumn_MouseDown;
+            GroupColumn.AllowDrop = true;
+            GroupColumn.DragOver += OrderColumn_DragOver;
+            GroupColumn.DragDrop += OrderColumn_DragDrop;
+            GroupColumn.MouseMove += OrderColumn_MouseMove;
             // 
             // lblGroupRight
             // 
@@ -485,6 +489,7 @@ namespace Garrevex.Tool.SQLBuilder.Form
             cmbGroup.BackColor = System.Drawing.SystemColors.Control;
             cmbGroup.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             cmbGroup.Name = "cmbGroup";
+            cmbGroup.Items.AddRange(new object[] { resources.GetString("cmbGroup.Items"), resources.GetString("cmbGroup.Items1"), resources.GetString("cmbGroup.Items2") });
             // 
             // flatGroupList
             // 
@@ -499,10 +504,13 @@ namespace Garrevex.Tool.SQLBuilder.Form
             GroupList.BorderStyle = System.Windows.Forms.BorderStyle.None;
             GroupList.Name = "GroupList";
             GroupList.SelectionMode = System.Windows.Forms.SelectionMode.MultiExtended;
-            GroupList.KeyPress += GroupList_KeyPress;
-            GroupList.DoubleClick += GroupList_DoubleClick;
-            GroupList.MouseUp += GroupList_MouseUp;
-            GroupList.MouseDown += GroupList_MouseDown;
+            GroupList.DoubleClick += OrderList_DoubleClick;
+            GroupList.MouseUp += OrderList_MouseUp;
+            GroupList.MouseDown += OrderColumn_MouseDown;
+            GroupList.AllowDrop = true;
+            GroupList.DragOver += GroupList_DragOver;
+            GroupList.DragDrop += OrderList_DragDrop;
+            GroupList.MouseMove += OrderColumn_MouseMove;
             // 
             // lblGroupLeft
             // 
@@ -523,6 +531,7 @@ namespace Garrevex.Tool.SQLBuilder.Form
             btnGroupUp.DialogResult = System.Windows.Forms.DialogResult.Cancel;
             btnGroupUp.BorderColor = System.Drawing.Color.Gray;
             btnGroupUp.Name = "btnGroupUp";
+            btnGroupUp.Click += btnGroupUp_Click;
             // 
             // btnGroupDown
             // 
@@ -531,6 +540,7 @@ namespace Garrevex.Tool.SQLBuilder.Form
             btnGroupDown.DialogResult = System.Windows.Forms.DialogResult.Cancel;
             btnGroupDown.BorderColor = System.Drawing.Color.Gray;
             btnGroupDown.Name = "btnGroupDown";
+            btnGroupDown.Click += btnGroupDown_Click;
             // 
             // lineGroup
             // 
@@ -567,11 +577,13 @@ namespace Garrevex.Tool.SQLBuilder.Form
             OrderColumn.CheckOnClick = true;
             OrderColumn.BorderStyle = System.Windows.Forms.BorderStyle.None;
             OrderColumn.Name = "OrderColumn";
-            OrderColumn.DoubleClick += OrderColumn_DoubleClick;
-            OrderColumn.KeyPress += OrderColumn_KeyPress;
-            OrderColumn.SelectedIndexChanged += OrderColumn_SelectedIndexChanged;
-            OrderColumn.MouseUp += OrderColumn_MouseUp;
+            OrderColumn.DoubleClick += OrderList_DoubleClick;
+            OrderColumn.MouseUp += OrderList_MouseUp;
             OrderColumn.MouseDown += OrderColumn_MouseDown;
+            OrderColumn.AllowDrop = true;
+            OrderColumn.DragOver += OrderColumn_DragOver;
+            OrderColumn.DragDrop += OrderColumn_DragDrop;
+            OrderColumn.MouseMove += OrderColumn_MouseMove;
             // 
             // lblOrderRight
             // 
@@ -592,6 +604,7 @@ namespace Garrevex.Tool.SQLBuilder.Form
             btnOrderUp.DialogResult = System.Windows.Forms.DialogResult.Cancel;
             btnOrderUp.BorderColor = System.Drawing.Color.Gray;
             btnOrderUp.Name = "btnOrderUp";
+            btnOrderUp.Click += btnOrderUp_Click;
             // 
             // btnOrderDown
             // 
@@ -600,6 +613,7 @@ namespace Garrevex.Tool.SQLBuilder.Form
             btnOrderDown.DialogResult = System.Windows.Forms.DialogResult.Cancel;
             btnOrderDown.BorderColor = System.Drawing.Color.Gray;
             btnOrderDown.Name = "btnOrderDown";
+            btnOrderDown.Click += btnOrderDown_Click;
             // 
             // spOrder
             // 
@@ -629,11 +643,12 @@ namespace Garrevex.Tool.SQLBuilder.Form
             OrderList.Name = "OrderList";
             OrderList.SelectionMode = System.Windows.Forms.SelectionMode.MultiExtended;
             OrderList.Sorted = true;
-            OrderList.KeyPress += OrderList_KeyPress;
             OrderList.DoubleClick += OrderList_DoubleClick;
             OrderList.MouseUp += OrderList_MouseUp;
-            OrderList.DragOver += OrderList_DragOver;
-            OrderList.MouseDown += OrderList_MouseDown;
+            OrderList.DragOver += GroupList_DragOver;
+            OrderList.MouseDown += OrderColumn_MouseDown;
+            OrderList.DragDrop += OrderList_DragDrop;
+            OrderList.MouseMove += OrderColumn_MouseMove;
             // 
             // lblOrderLeft
             // 
@@ -662,16 +677,9 @@ namespace Garrevex.Tool.SQLBuilder.Form
             // ConditionList
             // 
             resources.ApplyResources(ConditionList, "ConditionList");
-            ConditionList.AllowUserToAddRows = false;
-            ConditionList.AllowUserToDeleteRows = false;
-            ConditionList.AllowUserToOrderColumns = true;
-            ConditionList.AllowUserToResizeRows = false;
-            ConditionList.ColumnHeadersHeightSizeMode = System.Windows.Forms.DataGridViewColumnHeadersHeightSizeMode.AutoSize;
-            ConditionList.GroupType = Control.ConditionGroupType.Condition;
-            ConditionList.MultiSelect = false;
             ConditionList.Name = "ConditionList";
-            ConditionList.SelectionMode = System.Windows.Forms.DataGridViewSelectionMode.RowHeaderSelect;
-            ConditionList.SortStatus = System.Windows.Forms.DataGridViewColumnSortMode.Automatic;
+            ConditionList.KeyUp += ConditionList_KeyUp;
+            ConditionList.KeyPress += ConditionList_KeyPress;
             // 
             // PConditionRight
             // 
@@ -687,6 +695,7 @@ namespace Garrevex.Tool.SQLBuilder.Form
             btnConditionUp.Cursor = System.Windows.Forms.Cursors.Arrow;
             btnConditionUp.DialogResult = System.Windows.Forms.DialogResult.Cancel;
             btnConditionUp.Name = "btnConditionUp";
+            btnConditionUp.Click += btnConditionUp_Click;
             // 
             // btnConditionDown
             // 
@@ -694,6 +703,7 @@ namespace Garrevex.Tool.SQLBuilder.Form
             btnConditionDown.Cursor = System.Windows.Forms.Cursors.Arrow;
             btnConditionDown.DialogResult = System.Windows.Forms.DialogResult.Cancel;
             btnConditionDown.Name = "btnConditionDown";
+            btnConditionDown.Click += btnConditionDown_Click;
             // 
             // TabConditionGroup
             // 
@@ -713,16 +723,7 @@ namespace Garrevex.Tool.SQLBuilder.Form
             // ConditionGroupList
             // 
             resources.ApplyResources(ConditionGroupList, "ConditionGroupList");
-            ConditionGroupList.AllowUserToAddRows = false;
-            ConditionGroupList.AllowUserToDeleteRows = false;
-            ConditionGroupList.AllowUserToOrderColumns = true;
-            ConditionGroupList.AllowUserToResizeRows = false;
-            ConditionGroupList.ColumnHeadersHeightSizeMode = System.Windows.Forms.DataGridViewColumnHeadersHeightSizeMode.AutoSize;
-            ConditionGroupList.GroupType = Control.ConditionGroupType.Group;
-            ConditionGroupList.MultiSelect = false;
             ConditionGroupList.Name = "ConditionGroupList";
-            ConditionGroupList.SelectionMode = System.Windows.Forms.DataGridViewSelectionMode.RowHeaderSelect;
-            ConditionGroupList.SortStatus = System.Windows.Forms.DataGridViewColumnSortMode.Automatic;
             // 
             // PConditionGroupRight
             // 
@@ -737,12 +738,14 @@ namespace Garrevex.Tool.SQLBuilder.Form
             resources.ApplyResources(btnConditionGroupUp, "btnConditionGroupUp");
             btnConditionGroupUp.Cursor = System.Windows.Forms.Cursors.Arrow;
             btnConditionGroupUp.Name = "btnConditionGroupUp";
+            btnConditionGroupUp.Click += btnConditionGroupUp_Click;
             // 
             // btnConditionGroupDown
             // 
             resources.ApplyResources(btnConditionGroupDown, "btnConditionGroupDown");
             btnConditionGroupDown.Cursor = System.Windows.Forms.Cursors.Arrow;
             btnConditionGroupDown.Name = "btnConditionGroupDown";
+            btnConditionGroupDown.Click += btnConditionGroupDown_Click;
             // 
             // TabDisplayList
             // 
@@ -761,14 +764,7 @@ namespace Garrevex.Tool.SQLBuilder.Form
             // DisplayList
             // 
             resources.ApplyResources(DisplayList, "DisplayList");
-            DisplayList.AllowUserToAddRows = false;
-            DisplayList.AllowUserToDeleteRows = false;
-            DisplayList.AllowUserToResizeRows = false;
-            DisplayList.ColumnHeadersHeightSizeMode = System.Windows.Forms.DataGridViewColumnHeadersHeightSizeMode.AutoSize;
-            DisplayList.MultiSelect = false;
             DisplayList.Name = "DisplayList";
-            DisplayList.SelectionMode = System.Windows.Forms.DataGridViewSelectionMode.RowHeaderSelect;
-            DisplayList.CurrentCellChanged += DisplayList_CurrentCellChanged;
             // 
             // PDisplayListRight
             // 
@@ -784,12 +780,14 @@ namespace Garrevex.Tool.SQLBuilder.Form
             resources.ApplyResources(btnDisplayUp, "btnDisplayUp");
             btnDisplayUp.Cursor = System.Windows.Forms.Cursors.Arrow;
             btnDisplayUp.Name = "btnDisplayUp";
+            btnDisplayUp.Click += btnDisplayUp_Click;
             // 
             // btnDisplayDown
             // 
             resources.ApplyResources(btnDisplayDown, "btnDisplayDown");
             btnDisplayDown.Cursor = System.Windows.Forms.Cursors.Arrow;
             btnDisplayDown.Name = "btnDisplayDown";
+            btnDisplayDown.Click += btnDisplayDown_Click;
             // 
             // btnValid
             // 
@@ -818,18 +816,17 @@ namespace Garrevex.Tool.SQLBuilder.Form
             // MSQL
             // 
             resources.ApplyResources(MSQL, "MSQL");
-            MSQL.Action = null;
             MSQL.ActiveTextAreaControl.Caret.Position = new System.Drawing.Point(3, 3);
             MSQL.Cursor = System.Windows.Forms.Cursors.IBeam;
             MSQL.IsReadOnly = false;
             MSQL.IsIconBarVisible = false;
             MSQL.Name = "MSQL";
-            MSQL.NeedSave = false;
             MSQL.ShowInvalidLines = false;
             MSQL.ShowEOLMarkers = false;
             MSQL.ShowSpaces = false;
             MSQL.ShowTabs = false;
             MSQL.ShowMatchingBracket = false;
+            MSQL.BeforePopupMenu += MSQL_BeforePopupMenu;
             // 
             // PSQLRight
             // 
@@ -870,16 +867,9 @@ namespace Garrevex.Tool.SQLBuilder.Form
             // DGResult
             // 
             resources.ApplyResources(DGResult, "DGResult");
-            DGResult.BackgroundColor = System.Drawing.Color.White;
             DGResult.BorderStyle = System.Windows.Forms.BorderStyle.None;
-            DGResult.CaptionVisible = false;
-            DGResult.CellAlternatingBackColor = System.Drawing.Color.FromArgb(((int)(((byte)(242)))), ((int)(((byte)(242)))), ((int)(((byte)(255)))));
-            DGResult.ColumnHeadersHeightSizeMode = System.Windows.Forms.DataGridViewColumnHeadersHeightSizeMode.AutoSize;
-            DGResult.DataMember = "";
-            DGResult.HeaderForeColor = System.Drawing.SystemColors.ControlText;
             DGResult.Name = "DGResult";
-            DGResult.ReadOnly = true;
-            DGResult.RowHeadersWidthSizeMode = System.Windows.Forms.DataGridViewRowHeadersWidthSizeMode.AutoSizeToAllHeaders;
+            DGResult.BeforeRefreshResult += DGResult_BeforeRefreshResult;
             // 
             // PStatus1
             // 
@@ -907,6 +897,8 @@ namespace Garrevex.Tool.SQLBuilder.Form
             Controls.Add(PTop);
             Controls.Add(MainMenu);
             Name = "TFormMain";
+            Resize += TFormMain_Resize;
+            Load += TFormMain_Load;
             PTop.ResumeLayout(false);
             tPAreaBack.ResumeLayout(false);
             tPArea.ResumeLayout(false);

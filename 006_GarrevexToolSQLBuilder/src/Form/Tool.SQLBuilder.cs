@@ -12,7 +12,6 @@ using Garrevex.Common;
 using Garrevex.DbAccess;
 using Garrevex.Data;
 using Garrevex.Data.Parser;
-using Garrevex.Data.TransitionBlock;
 using Garrevex.Data.DBInfo;
 using Garrevex.Data.DDL;
 using Garrevex.Windows.UI.SQLEditor;
@@ -112,7 +111,7 @@ namespace Garrevex.Tool.SQLBuilder.Form
 			}
 			
 			//Oracle 固定架構
-			if (DSN_TYPE==TDSN_TYPE.Oracle)
+			if (DSN_TYPE==TDSN_TYPE.DSN_ORACLE)
 			{
 				AddObjectCatalogNode(ObjectList.Nodes,EnumNodeType.FixedTable);					
 			}
@@ -132,14 +131,14 @@ namespace Garrevex.Tool.SQLBuilder.Form
 			{
 				//Public下只有同義字
 				//SQL server 沒有同義字
-				if (DSN_TYPE==TDSN_TYPE.Oracle)
+				if (DSN_TYPE==TDSN_TYPE.DSN_ORACLE)
 				{
 					AddObjectCatalogNode(parentNode,EnumNodeType.Synonym);					
 				}
 			}
 			else
 			{
-				ObjectList objectList=new ObjectList(Connection);
+				Garrevex.Data.DBInfo.ObjectList objectList=new Garrevex.Data.DBInfo.ObjectList(Connection);
 				//資料表[table]
 				AddObjectCatalogNode(parentNode,EnumNodeType.Table);
 				//系統表[System Table]
@@ -156,7 +155,7 @@ namespace Garrevex.Tool.SQLBuilder.Form
 			
 				//同義字
 				//SQL server 沒有同義字
-				if (DSN_TYPE==TDSN_TYPE.Oracle)
+				if (DSN_TYPE==TDSN_TYPE.DSN_ORACLE)
 				{
 					AddObjectCatalogNode(parentNode,EnumNodeType.Synonym);					
 				}
@@ -244,7 +243,7 @@ namespace Garrevex.Tool.SQLBuilder.Form
 			}
 			#endregion
 			
-			ObjectList ol=new ObjectList(Connection);			
+			Garrevex.Data.DBInfo.ObjectList ol=new Garrevex.Data.DBInfo.ObjectList(Connection);			
 			TStringList DBObjectList;					
 			switch(OT)
 			{
@@ -272,7 +271,7 @@ namespace Garrevex.Tool.SQLBuilder.Form
 					}
 					else
 					{
-						DBObjectList=ol.GetDBObjectList(OT);
+						DBObjectList=ol.GetDBObjectList(GetObjectType(OT));
 					}
 					break;
 				default:
@@ -441,7 +440,7 @@ namespace Garrevex.Tool.SQLBuilder.Form
 			
 			// TOP and PERCENT are emitted only for SQL Server; for other providers TopCount is
 			// ignored here.
-			if (OwnerDialog.ScriptOption.TopCount>0 && DSN_TYPE==TDSN_TYPE.SQLServer)
+			if (OwnerDialog.ScriptOption.TopCount>0 && DSN_TYPE==TDSN_TYPE.DSN_MSSQL)
 			{
 				SQL=SQL +"top "+OwnerDialog.ScriptOption.TopCount.ToString()+" ";
 				if (OwnerDialog.ScriptOption.Percent)
@@ -482,7 +481,7 @@ namespace Garrevex.Tool.SQLBuilder.Form
 						{
 							fieldName=fieldName + " ";
 							//使用 "as" 表示
-							if (DSN_TYPE==TDSN_TYPE.SQLServer || DSN_TYPE==TDSN_TYPE.Oracle || DSN_TYPE==TDSN_TYPE.OleDB)
+							if (DSN_TYPE==TDSN_TYPE.DSN_MSSQL || DSN_TYPE==TDSN_TYPE.DSN_ORACLE || Connection.DBType==DbCatalog.OLEDB)
 							{
 								//空白表示
 								fieldName=fieldName + desc;									
@@ -516,9 +515,9 @@ namespace Garrevex.Tool.SQLBuilder.Form
 			int ver=this.Connection.Version.GetMajorVersion();
 			//Oracle 8 以前版本或未使用標準 Join 語法、SQL Server 未使用標準 Join 語法、OleDB，以 Where 語法作串聯
 			if ( 
-				(DSN_TYPE==TDSN_TYPE.Oracle && (ver<=8 || !OwnerDialog.ScriptOption.IsStandardJoinSyntax)) ||
-				(DSN_TYPE==TDSN_TYPE.SQLServer && !OwnerDialog.ScriptOption.IsStandardJoinSyntax) ||
-				(DSN_TYPE==TDSN_TYPE.OleDB)
+				(DSN_TYPE==TDSN_TYPE.DSN_ORACLE && (ver<=8 || !OwnerDialog.ScriptOption.IsStandardJoinSyntax)) ||
+				(DSN_TYPE==TDSN_TYPE.DSN_MSSQL && !OwnerDialog.ScriptOption.IsStandardJoinSyntax) ||
+				(Connection.DBType==DbCatalog.OLEDB)
 				)
 			{		
 				LinkClause lc=new LinkClause(tPArea,
@@ -607,7 +606,7 @@ namespace Garrevex.Tool.SQLBuilder.Form
 			{
 				switch (DSN_TYPE)
 				{
-					case TDSN_TYPE.Oracle:					
+					case TDSN_TYPE.DSN_ORACLE:					
 						//Oracle 使用 GROUP BY { ROLLUP | CUBE }(<expression-list>)
 						tempList[0]=cmbGroup.Text + "(" + tempList[0];
 						tempList[tempList.Count-1]=tempList[tempList.Count-1] + ")";
@@ -833,7 +832,7 @@ namespace Garrevex.Tool.SQLBuilder.Form
 					OT=EnumNodeType.Table;			
 				}
 				Garrevex.Tool.SQLBuilder.Control.TSQLTableA.Create(
-					prefix + ObjectList.SelectedNode.Text,"",0,0,Connection,OT,tPArea);						
+					prefix + ObjectList.SelectedNode.Text,"",0,0,Connection,GetObjectType(OT),tPArea);						
 			}
 		}
 
@@ -849,7 +848,7 @@ namespace Garrevex.Tool.SQLBuilder.Form
 			//非 PUBLIC 使用者
 			if (prefix!="")
 			{
-				if ( (DSN_TYPE==TDSN_TYPE.SQLServer) || (DSN_TYPE==TDSN_TYPE.OleDB))
+				if ( (DSN_TYPE==TDSN_TYPE.DSN_MSSQL) || (Connection.DBType==DbCatalog.OLEDB))
 				{
 					prefix=prefix + ".";
 					//取得物件架構資訊
@@ -863,7 +862,7 @@ namespace Garrevex.Tool.SQLBuilder.Form
 						prefix=prefix + ".";
 					}				
 				}
-				else if ((DSN_TYPE==TDSN_TYPE.Oracle) || (DSN_TYPE==TDSN_TYPE.Access))
+				else if ((DSN_TYPE==TDSN_TYPE.DSN_ORACLE) || (DSN_TYPE==TDSN_TYPE.DSN_MSACCESS))
 				{
 					prefix=prefix + ".";
 				}
@@ -885,7 +884,7 @@ namespace Garrevex.Tool.SQLBuilder.Form
 				EnumNodeType EnumNT=GetNodeObjectType(node.Parent.Parent);
 				if (EnumNT==EnumNodeType.UserOrDB)
 				{
-					if (DSN_TYPE==TDSN_TYPE.Oracle)
+					if (DSN_TYPE==TDSN_TYPE.DSN_ORACLE)
 					{
 						//Oracle 與目前登入使用者相同，則不顯示Schema名稱在物件之前
 						OleCSNInfo CSNInfo=new OleCSNInfo(Connection.OleCSN);
@@ -898,7 +897,7 @@ namespace Garrevex.Tool.SQLBuilder.Form
 						}				
 					}
 					//SQL Server 的所有 DB 都不相同，且跟 Tag 沒有關係
-					else if ( (DSN_TYPE==TDSN_TYPE.SQLServer) || (DSN_TYPE==TDSN_TYPE.OleDB) || (DSN_TYPE==TDSN_TYPE.Access))
+					else if ( (DSN_TYPE==TDSN_TYPE.DSN_MSSQL) || (Connection.DBType==DbCatalog.OLEDB) || (DSN_TYPE==TDSN_TYPE.DSN_MSACCESS))
 					{				
 						//SQL Server 與目前 Database 相同，則不顯示Database 名稱在物件之前
 						OleCSNInfo CSNInfo=new OleCSNInfo(Connection.OleCSN);
@@ -908,7 +907,7 @@ namespace Garrevex.Tool.SQLBuilder.Form
 						}							
 					}
 					
-					else if (DSN_TYPE==TDSN_TYPE.DB2)
+					else if (DSN_TYPE==TDSN_TYPE.DSN_DB2)
 					{
 						//DB2 與目前登入使用者不同，則顯示Schema作為Prefix
 						OleCSNInfo CSNInfo=new OleCSNInfo(Connection.OleCSN);
@@ -1037,7 +1036,7 @@ namespace Garrevex.Tool.SQLBuilder.Form
 					//判斷是否是表格
 					EnumObjectType OT=syn.ObjectType;
 
-					if (OT==EnumObjectType.SystemTable || OT==EnumObjectType.Table || OT==EnumObjectType.View)
+					if (OT==EnumObjectType.Table || OT==EnumObjectType.View)
 					{
 						Point p=new Point(0,0);
 						if (sender is Crownwood.Magic.Menus.MenuCommand)
