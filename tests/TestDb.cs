@@ -1,4 +1,8 @@
 using System;
+using Xunit;
+
+// The UI tests share one message loop thread per window; run the test classes one after another.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 namespace Garrevex.Tests
 {

@@ -4,7 +4,7 @@ using System.Windows.Forms;
 using Garrevex.Windows.UI;
 using System.Resources;
 
-namespace Garrevex.Tool.DBExpert
+namespace Garrevex.Tool.DBExpert.Form
 {
 	/// <summary>
 	/// BreakPointListGrid 的摘要说明。

@@ -56,7 +56,7 @@ namespace Garrevex.Tool.DBExpert
 		{
 			_connectionString="";
 			_dbType=DbCatalog.None;
-			_showWhichObjects=new WillShowObject(Common.TDSN_TYPE.All);
+			_showWhichObjects=new WillShowObject(Common.TDSN_TYPE.DSN_OTHER);
 		}
 	}
 }

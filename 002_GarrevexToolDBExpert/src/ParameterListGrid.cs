@@ -7,7 +7,7 @@ using System.Resources;
 using Garrevex.Windows.UI;
 using Garrevex.Common;
 
-namespace Garrevex.Tool.DBExpert
+namespace Garrevex.Tool.DBExpert.Form
 {
 	/// <summary>
 	/// ParameterListGrid 的摘要说明。

@@ -4,7 +4,7 @@ using System.Data;
 using System.Windows.Forms;
 using Garrevex.Windows.UI;
 
-namespace Garrevex.Tool.DBExpert
+namespace Garrevex.Tool.DBExpert.Form
 {
 	/// <summary>
 	/// Three-column grid of session variables: numeric ID, editable Name and read-only Value.
@@ -14,6 +14,7 @@ namespace Garrevex.Tool.DBExpert
         public const int IDIndex=0;
         public const  int NameIndex=1;
         public const int ValueIndex = 2;
+        private const string IDColumnName = "ID";
         //Resources资源托管
         private global::System.Resources.ResourceManager res;
       

@@ -112,7 +112,8 @@ namespace Garrevex.Data
       if (E is MySqlException)
       {
         MySqlException exErr = (MySqlException) E;
-        if (exErr.Number == 1045)
+        // The driver may wrap the server's error 1045 in an outer exception numbered 0.
+        if (exErr.Number == 1045 || (exErr.InnerException is MySqlException && ((MySqlException)exErr.InnerException).Number == 1045))
         {
           return true;
         }

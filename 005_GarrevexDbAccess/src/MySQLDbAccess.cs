@@ -47,7 +47,8 @@ namespace Garrevex.DbAccess
 		#region 构造函数
 		public MySQLDbAccess(string connectionString)
 		{
-			this._connection = new MySqlConnection(connectionString);
+			// User variables (call p(1,@out); select @out) pass through as SQL, not as parameters.
+			this._connection = new MySqlConnection(new MySqlConnectionStringBuilder(connectionString) { AllowUserVariables = true }.ConnectionString);
 			this._command = new MySqlCommand();
 			this._command.Connection = this._connection;
 		}

@@ -236,7 +236,7 @@ namespace Garrevex.Tool.DBExpert.Form
 					return EnumObjectType.Synonym;
 
 				case EnumNodeType.SelfFunction:
-					return EnumObjectType.Function;
+					return EnumObjectType.SelfFunction;
 
 				case EnumNodeType.Procedure:
 					return EnumObjectType.Procedure;

@@ -51,7 +51,7 @@ namespace Garrevex.Tool.DBExpert.Form
 				case ClsNodeType.EnumNodeType.UserOrDB:
 					// The Oracle PUBLIC schema goes through the two-argument AddAllObjectCatalog
 					// with true; every other user or database uses the one-argument form.
-					if ( GetNodeData(e.Node).DSN_TYPE == TDSN_TYPE.ORACLE && e.Node.Text == "PUBLIC") 
+					if ( GetNodeData(e.Node).DSN_TYPE == TDSN_TYPE.DSN_ORACLE && e.Node.Text == "PUBLIC") 
 					{
 						AddAllObjectCatalog(e.Node,true);
 					}
@@ -84,7 +84,7 @@ namespace Garrevex.Tool.DBExpert.Form
 					ExpandIndex(e.Node);
 					break;
 				case ClsNodeType.EnumNodeType.FolderOfIndexOfCluster:
-					ExpandIndex(e.Node,EnumObjectType.CLUSTER);
+					ExpandIndex(e.Node,EnumObjectType.Cluster);
 					break;
 				case ClsNodeType.EnumNodeType.FolderOfRelativity:
 					ExpandDependency(e.Node);
@@ -146,7 +146,7 @@ namespace Garrevex.Tool.DBExpert.Form
 			string strObjectName = GetPrefixOfObject(node.Parent) + node.Parent.Text;
 			NodeData nd = GetNodeData(node);
 			NodeData pnd = GetNodeData(node.Parent);
-			MemberOfPackage dp = new MemberOfPackage(strObjectName,nd.Connection,EnumObjectType.PACKAGE);
+			MemberOfPackage dp = new MemberOfPackage(strObjectName,nd.Connection,EnumObjectType.Package);
 			ArrayList lsMember = dp.GetMemberList();
 			if ( lsMember != null)
 			{
@@ -157,7 +157,7 @@ namespace Garrevex.Tool.DBExpert.Form
 					// for a trailing "(n)" overload number, so the ToString format must stay
 					// compatible.
 					TreeNode ejectNode = new TreeNode(mpd.ToString());
-					if (mpd.ObjectType == EnumObjectType.PROCEDURE)
+					if (mpd.ObjectType == EnumObjectType.Procedure)
 					{
 						ejectNode.SelectedImageIndex = 6;
 					}
@@ -249,7 +249,7 @@ namespace Garrevex.Tool.DBExpert.Form
 		{
 			string strObjectName = GetPrefixOfObject(node.Parent) + node.Parent.Text;
 			NodeData nd = GetNodeData(node);
-			TablesOfCluster dp = new TablesOfCluster(strObjectName,nd.Connection,EnumObjectType.CLUSTER);
+			TablesOfCluster dp = new TablesOfCluster(strObjectName,nd.Connection,EnumObjectType.Cluster);
 			TStringList lsAttribute = (TStringList)(dp.GetTables());
 			foreach(string  p in lsAttribute )
 			{
@@ -284,7 +284,7 @@ namespace Garrevex.Tool.DBExpert.Form
 				strOverLoadName = strOverLoadName.Substring(0,strOverLoadName.Length-p.Length);
 			}
 			NodeData nd = GetNodeData(node);
-			Parameter ap = new Parameter(strObjectName,nd.Connection,EnumObjectType.PACKAGE);
+			Parameter ap = new Parameter(strObjectName,nd.Connection,EnumObjectType.Package);
 			if ( intOverload <0)
 			{
 				ap.SetMember(strOverLoadName);
@@ -385,7 +385,7 @@ namespace Garrevex.Tool.DBExpert.Form
 		private void ExpandIndex(TreeNode node)
 		{
 			// With one argument, objects are looked up as tables.
-			ExpandIndex(node,EnumObjectType.TABLE);
+			ExpandIndex(node,EnumObjectType.Table);
 		}
 		private void ExpandIndex(TreeNode node,EnumObjectType objectType)
 		{
@@ -450,9 +450,9 @@ namespace Garrevex.Tool.DBExpert.Form
 			for (int i = 0; i<1; i++)
 			{
 				NodeData cnd = GetNodeData(node);
-				if (cnd.DSN_TYPE == TDSN_TYPE.ORACLE 
-					|| cnd.DSN_TYPE == TDSN_TYPE.ODBC_SQLSVR
-					|| cnd.DSN_TYPE == TDSN_TYPE.SQLSVR
+				if (cnd.DSN_TYPE == TDSN_TYPE.DSN_ORACLE 
+					|| cnd.DSN_TYPE == TDSN_TYPE.DSN_MSSQL
+					|| cnd.DSN_TYPE == TDSN_TYPE.DSN_MSSQL
 					)
 				{
 					TreeNode n = tvConnection.AddaLoadingNode(node.Nodes,res.GetString("AddFolderToTableNode.M" + ( 5+i ).ToString()));
@@ -512,7 +512,7 @@ namespace Garrevex.Tool.DBExpert.Form
 			//スキーマ名.オブジェクト名
 			string strObjectName = GetPrefixOfObject(node.Parent) + node.Parent.Text;
 
-			Dependency ap = new Dependency(strObjectName,nd.Connection,EnumObjectType.NONE);
+			Dependency ap = new Dependency(strObjectName,nd.Connection,EnumObjectType.None);
 			if (ap.IsValid())
 			{
 				// The two calls that follow share one Dependency object, and DependsOn is flipped
@@ -561,7 +561,7 @@ namespace Garrevex.Tool.DBExpert.Form
 			string strObjectName = GetPrefixOfObject(node.Parent) + node.Parent.Text;
 			NodeData nd = GetNodeData(node);
 			// Columns are always looked up as a TABLE, even when this folder sits under a view.
-			TabColDDL ap = new TabColDDL(strObjectName,nd.Connection,EnumObjectType.TABLE);
+			TabColDDL ap = new TabColDDL(strObjectName,nd.Connection,EnumObjectType.Table);
 			ap.IsGetComment = false;
 			if (ap.IsValid())
 			{
@@ -604,14 +604,14 @@ namespace Garrevex.Tool.DBExpert.Form
 		{
 			NodeData nd = GetNodeData(node);
 			int n;
-			if (nd.DSN_TYPE == TDSN_TYPE.ORACLE
-				|| nd.DSN_TYPE == TDSN_TYPE.SQLSVR
-				|| nd.DSN_TYPE == TDSN_TYPE.ODBC_SQLSVR
+			if (nd.DSN_TYPE == TDSN_TYPE.DSN_ORACLE
+				|| nd.DSN_TYPE == TDSN_TYPE.DSN_MSSQL
+				|| nd.DSN_TYPE == TDSN_TYPE.DSN_MSSQL
 				)
 			{
 				n = 5;
 			}
-			else if (nd.DSN_TYPE == TDSN_TYPE.ODBC_POSTGRE)
+			else if (nd.DSN_TYPE == TDSN_TYPE.DSN_OTHER)
 			{
 				n = 2;
 			}
@@ -690,16 +690,16 @@ namespace Garrevex.Tool.DBExpert.Form
 				{
 					NodeData nd = GetNodeData(node);
 					OleCSNInfo oleCSNInfo = new OleCSNInfo(nd.Connection.OleCSN);
-					if (nd.DSN_TYPE == TDSN_TYPE.ORACLE )
+					if (nd.DSN_TYPE == TDSN_TYPE.DSN_ORACLE )
 					{
 						if (oleCSNInfo.UserID.ToUpper() == node.Parent.Text.ToUpper())
 						{
 							return true;
 						}
 					}
-					else if ( nd.DSN_TYPE == TDSN_TYPE.ODBC_SQLSVR
-						|| nd.DSN_TYPE == TDSN_TYPE.ODBC_POSTGRE 
-						|| nd.DSN_TYPE == TDSN_TYPE.SQLSVR  )
+					else if ( nd.DSN_TYPE == TDSN_TYPE.DSN_MSSQL
+						|| nd.DSN_TYPE == TDSN_TYPE.DSN_OTHER 
+						|| nd.DSN_TYPE == TDSN_TYPE.DSN_MSSQL  )
 					{
 						if (oleCSNInfo.GetProperty("Database").ToUpper() == node.Parent.Text.ToUpper())
 						{
@@ -731,7 +731,7 @@ namespace Garrevex.Tool.DBExpert.Form
 					try
 					{
 						NodeData n = GetNodeData(tvConnection.SelectedNode);
-						NamedBlockDDL packDDL = new NamedBlockDDL(GetPrefixOfObject(tvConnection.SelectedNode) + tvConnection.SelectedNode.Text,n.Connection,EnumObjectType.PACKAGE);
+						NamedBlockDDL packDDL = new NamedBlockDDL(GetPrefixOfObject(tvConnection.SelectedNode) + tvConnection.SelectedNode.Text,n.Connection,EnumObjectType.Package);
 						if (packDDL.IsValid())
 						{
 							// The editor index is incremented before use, so each new editor gets

@@ -12,7 +12,6 @@ using Crownwood.Magic.Collections;
 
 using ICSharpCode.TextEditor.Document;
 
-using EnvDTE;
 
 using Garrevex.Common.Resource;
 using Garrevex.Windows.UI;
@@ -22,10 +21,7 @@ using Garrevex.Data;
 using Garrevex.Tool.SQLBuilder;
 using Garrevex.Tool.SQLBuilder.Form;
 using Garrevex.Data.DDL;
-using MagicLibrary;
-using Garrevex.Windows.UI.Docking;
 using Garrevex.Windows.UI.SQLEditor;
-using DbToolInterface;
 
 namespace Garrevex.Tool.DBExpert.Form
 {
@@ -62,7 +58,7 @@ namespace Garrevex.Tool.DBExpert.Form
 					// For Oracle, the login user's own schema and PUBLIC get no qualifier. The
 					// user ID is upper-cased before the compare, so a node text in another case
 					// still counts as a different schema.
-					if(connectionNodeData.DSN_TYPE == TDSN_TYPE.TOracle)
+					if(connectionNodeData.DSN_TYPE == TDSN_TYPE.DSN_ORACLE)
 					{
 						OleCSNInfo csn = new OleCSNInfo(connectionNodeData.Connection.OleCSN);
 						if(userOrDBNode.Text != csn.UserID.ToUpper() && userOrDBNode.Text != "PUBLIC")
@@ -70,7 +66,7 @@ namespace Garrevex.Tool.DBExpert.Form
 							return userOrDBNode.Text;
 						}
 					}
-					else if(connectionNodeData.DSN_TYPE == TDSN_TYPE.TOLE4DB2)
+					else if(connectionNodeData.DSN_TYPE == TDSN_TYPE.DSN_DB2)
 					{
 						OleCSNInfo csn = new OleCSNInfo(connectionNodeData.Connection.OleCSN);
 						if(userOrDBNode.Text != csn.UserID)
@@ -79,9 +75,9 @@ namespace Garrevex.Tool.DBExpert.Form
 						}
 					}
 							
-					else if(connectionNodeData.DSN_TYPE == TDSN_TYPE.TOle 
-						 || connectionNodeData.DSN_TYPE == TDSN_TYPE.TODBC
-						 || connectionNodeData.DSN_TYPE == TDSN_TYPE.TDA)
+					else if(connectionNodeData.DSN_TYPE == TDSN_TYPE.DSN_MSSQL 
+						 || connectionNodeData.DSN_TYPE == TDSN_TYPE.DSN_SYBASE
+						 || connectionNodeData.DSN_TYPE == TDSN_TYPE.DSN_MYSQL)
 					{
 						OleCSNInfo csn = new OleCSNInfo(connectionNodeData.Connection.OleCSN);
 						// For these connection types the node is a database name. It is compared
@@ -107,8 +103,8 @@ namespace Garrevex.Tool.DBExpert.Form
 			NodeData connectionNodeData = GetNodeData(node);
 			if(tmpPrefix != "")
 			{
-				if(connectionNodeData.DSN_TYPE == TDSN_TYPE.TOle
-					|| connectionNodeData.DSN_TYPE == TDSN_TYPE.TODBC)
+				if(connectionNodeData.DSN_TYPE == TDSN_TYPE.DSN_MSSQL
+					|| connectionNodeData.DSN_TYPE == TDSN_TYPE.DSN_SYBASE)
 				{
 					tmpPrefix += ".";
 					// For OLE and ODBC the object's owner is looked up, which costs a schema query
@@ -122,9 +118,9 @@ namespace Garrevex.Tool.DBExpert.Form
 						tmpPrefix += ".";
 					}
 				}
-				else if(connectionNodeData.DSN_TYPE == TDSN_TYPE.TOracle
-					 || connectionNodeData.DSN_TYPE == TDSN_TYPE.TDA
-					 || connectionNodeData.DSN_TYPE == TDSN_TYPE.TOLE4DB2)
+				else if(connectionNodeData.DSN_TYPE == TDSN_TYPE.DSN_ORACLE
+					 || connectionNodeData.DSN_TYPE == TDSN_TYPE.DSN_MYSQL
+					 || connectionNodeData.DSN_TYPE == TDSN_TYPE.DSN_DB2)
 				{
 					tmpPrefix += ".";
 				}
@@ -212,7 +208,7 @@ namespace Garrevex.Tool.DBExpert.Form
 				// The DBMS root has no node data, so it keeps this empty NodeData. Its Connection
 				// stays null, which keeps the editor items at the end off the root.
 				NodeData  connectionNodeData = new NodeData();
-				if(nodeType != ClsNodeType.EnumNodeType.DataBaseManageSystem)
+				if(nodeType != ClsNodeType.EnumNodeType.None)
 				{
 					connectionNodeData = GetNodeData(currentNode);
 				}
@@ -236,8 +232,8 @@ namespace Garrevex.Tool.DBExpert.Form
 
 						// The show-objects item is left off only when both the user and the system
 						// lists are set to Tables.
-						if(connectionNodeData.ExtendData.ShowWhichObjects.AllDBObject != EnumObjectListStyle.Tables 
-							|| connectionNodeData.ExtendData.ShowWhichObjects.SystemObject != EnumObjectListStyle.Tables)
+						if(connectionNodeData.ExtendData.ShowWhichObjects.AllDBObject != EnumObjectListStyle.Disable 
+							|| connectionNodeData.ExtendData.ShowWhichObjects.SystemObject != EnumObjectListStyle.Disable)
 						{
 							menuItem = new MenuCommand();
 							menuItem.Text = res.GetString(ResourceString.ShowWhichObjectsForPackage);
@@ -245,7 +241,7 @@ namespace Garrevex.Tool.DBExpert.Form
 							popupMenus.Add(menuItem);
 						}
 
-						if(connectionNodeData.ExtendData.ShowWhichObjects.AllDBObject == EnumObjectListStyle.none)
+						if(connectionNodeData.ExtendData.ShowWhichObjects.AllDBObject == EnumObjectListStyle.Disable)
 						{
 							// The AllDBObject setting of none gets a refresh item here, because
 							// the connection node itself lists nothing.
@@ -253,13 +249,13 @@ namespace Garrevex.Tool.DBExpert.Form
 							menuItem.Click += new System.EventHandler(RefreshObjectList);
 							popupMenus.Add(menuItem);
 						}
-						if(connectionNodeData.ExtendData.ShowWhichObjects.AllDBObject == EnumObjectListStyle.Tables 
-							|| connectionNodeData.ExtendData.ShowWhichObjects.AllDBObject == EnumObjectListStyle.Name)
+						if(connectionNodeData.ExtendData.ShowWhichObjects.AllDBObject == EnumObjectListStyle.Disable 
+							|| connectionNodeData.ExtendData.ShowWhichObjects.AllDBObject == EnumObjectListStyle.False)
 						{
 							// Backup and restore for Oracle need the client's bin path; an empty
 							// path hides them.
-							if((connectionNodeData.DSN_TYPE == TDSN_TYPE.TOracle && this.GetDBBinPath(TDSN_TYPE.TOracle) != "")
-								|| connectionNodeData.DSN_TYPE == TDSN_TYPE.TOle)
+							if((connectionNodeData.DSN_TYPE == TDSN_TYPE.DSN_ORACLE && this.GetDBBinPath(TDSN_TYPE.DSN_ORACLE) != "")
+								|| connectionNodeData.DSN_TYPE == TDSN_TYPE.DSN_MSSQL)
 							{
 								menuItem = new MenuCommand();
 								menuItem.Text = res.GetString(ResourceString.BackupDatabase);
@@ -283,8 +279,8 @@ namespace Garrevex.Tool.DBExpert.Form
 
 				if(nodeType == ClsNodeType.EnumNodeType.UserOrDB)
 				{
-					if(connectionNodeData.DSN_TYPE == TDSN_TYPE.TOle 
-						||  (connectionNodeData.DSN_TYPE == TDSN_TYPE.TOracle && this.GetDBBinPath(TDSN_TYPE.TOracle) != ""))
+					if(connectionNodeData.DSN_TYPE == TDSN_TYPE.DSN_MSSQL 
+						||  (connectionNodeData.DSN_TYPE == TDSN_TYPE.DSN_ORACLE && this.GetDBBinPath(TDSN_TYPE.DSN_ORACLE) != ""))
 					{
 						menuItem = new MenuCommand();
 						menuItem.Text = res.GetString(ResourceString.BackupDatabase);
@@ -324,10 +320,10 @@ namespace Garrevex.Tool.DBExpert.Form
 					NodeData tableNodeData = GetNodeData(currentNode.Parent);
 
 					if(tableNodeData.NodeType == ClsNodeType.EnumNodeType.Table &&
-						(connectionNodeData.DSN_TYPE == TDSN_TYPE.TOle
-						 || connectionNodeData.DSN_TYPE == TDSN_TYPE.TOracle
-						 || connectionNodeData.DSN_TYPE == TDSN_TYPE.TDA
-						 || connectionNodeData.DSN_TYPE == TDSN_TYPE.TODBC
+						(connectionNodeData.DSN_TYPE == TDSN_TYPE.DSN_MSSQL
+						 || connectionNodeData.DSN_TYPE == TDSN_TYPE.DSN_ORACLE
+						 || connectionNodeData.DSN_TYPE == TDSN_TYPE.DSN_MYSQL
+						 || connectionNodeData.DSN_TYPE == TDSN_TYPE.DSN_SYBASE
 						)
 					  )
 					{
@@ -375,10 +371,10 @@ namespace Garrevex.Tool.DBExpert.Form
 				}
 				else if(nodeType == ClsNodeType.EnumNodeType.FolderOfForeignKey)
 				{
-					if(connectionNodeData.DSN_TYPE == TDSN_TYPE.TOle 
-						|| connectionNodeData.DSN_TYPE == TDSN_TYPE.TOracle
-						 || connectionNodeData.DSN_TYPE == TDSN_TYPE.TDA
-						 || connectionNodeData.DSN_TYPE == TDSN_TYPE.TODBC
+					if(connectionNodeData.DSN_TYPE == TDSN_TYPE.DSN_MSSQL 
+						|| connectionNodeData.DSN_TYPE == TDSN_TYPE.DSN_ORACLE
+						 || connectionNodeData.DSN_TYPE == TDSN_TYPE.DSN_MYSQL
+						 || connectionNodeData.DSN_TYPE == TDSN_TYPE.DSN_SYBASE
 						)
 					{
 						menuItem = new MenuCommand();
@@ -389,10 +385,10 @@ namespace Garrevex.Tool.DBExpert.Form
 				}
 				else if(nodeType == ClsNodeType.EnumNodeType.FolderOfIndex)//创建索引
 				{
-					if(connectionNodeData.DSN_TYPE == TDSN_TYPE.TOle 
-						|| connectionNodeData.DSN_TYPE == TDSN_TYPE.TOracle
-						 || connectionNodeData.DSN_TYPE == TDSN_TYPE.TDA
-						 || connectionNodeData.DSN_TYPE == TDSN_TYPE.TODBC
+					if(connectionNodeData.DSN_TYPE == TDSN_TYPE.DSN_MSSQL 
+						|| connectionNodeData.DSN_TYPE == TDSN_TYPE.DSN_ORACLE
+						 || connectionNodeData.DSN_TYPE == TDSN_TYPE.DSN_MYSQL
+						 || connectionNodeData.DSN_TYPE == TDSN_TYPE.DSN_SYBASE
 						)
 					{
 						menuItem = new MenuCommand();
@@ -403,10 +399,10 @@ namespace Garrevex.Tool.DBExpert.Form
 				}
 				else if(nodeType == ClsNodeType.EnumNodeType.FolderOfTrigger)
 				{
-					if(connectionNodeData.DSN_TYPE == TDSN_TYPE.TOle 
-						|| connectionNodeData.DSN_TYPE == TDSN_TYPE.TOracle
-						 || connectionNodeData.DSN_TYPE == TDSN_TYPE.TDA
-						 || connectionNodeData.DSN_TYPE == TDSN_TYPE.TODBC
+					if(connectionNodeData.DSN_TYPE == TDSN_TYPE.DSN_MSSQL 
+						|| connectionNodeData.DSN_TYPE == TDSN_TYPE.DSN_ORACLE
+						 || connectionNodeData.DSN_TYPE == TDSN_TYPE.DSN_MYSQL
+						 || connectionNodeData.DSN_TYPE == TDSN_TYPE.DSN_SYBASE
 						)
 					{
 						menuItem = new MenuCommand();
@@ -552,14 +548,14 @@ namespace Garrevex.Tool.DBExpert.Form
 							menuItem.Click += new System.EventHandler(ExecutePackage);
 							popupMenus.Add(menuItem);
 
-							if(connectionNodeData.DSN_TYPE == TDSN_TYPE.TOracle)
+							if(connectionNodeData.DSN_TYPE == TDSN_TYPE.DSN_ORACLE)
 							{
 								menuItem = new MenuCommand(res.GetString(ResourceString.DebugNamedBlock));
 								menuItem.Click += new System.EventHandler(DebugNamedBlock);
 								popupMenus.Add(menuItem);
 							}
 							
-							if(connectionNodeData.DSN_TYPE == TDSN_TYPE.TOracle)
+							if(connectionNodeData.DSN_TYPE == TDSN_TYPE.DSN_ORACLE)
 							{
 								menuItem = new MenuCommand(res.GetString(ResourceString.AddDebugInformation));
 								menuItem.Click += new System.EventHandler(AddDebugInformation);
@@ -577,14 +573,14 @@ namespace Garrevex.Tool.DBExpert.Form
 							menuItem.Click += new System.EventHandler(ExecutePackage);
 							popupMenus.Add(menuItem);
 
-							if(connectionNodeData.DSN_TYPE == TDSN_TYPE.TOracle)
+							if(connectionNodeData.DSN_TYPE == TDSN_TYPE.DSN_ORACLE)
 							{
 								menuItem = new MenuCommand(res.GetString(ResourceString.DebugNamedBlock));
 								menuItem.Click += new System.EventHandler(DebugNamedBlock);
 								popupMenus.Add(menuItem);
 							}
 							
-							if(connectionNodeData.DSN_TYPE == TDSN_TYPE.TOracle)
+							if(connectionNodeData.DSN_TYPE == TDSN_TYPE.DSN_ORACLE)
 							{
 								menuItem = new MenuCommand(res.GetString(ResourceString.AddDebugInformation));
 								menuItem.Click += new System.EventHandler(AddDebugInformation);
@@ -637,10 +633,10 @@ namespace Garrevex.Tool.DBExpert.Form
 							menuItem.Click += new System.EventHandler(RebuildSpecialDBObject);
 							popupMenus.Add(menuItem);
 
-							if(connectionNodeData.DSN_TYPE == TDSN_TYPE.TOle 
-								|| connectionNodeData.DSN_TYPE == TDSN_TYPE.TOracle
-								|| connectionNodeData.DSN_TYPE == TDSN_TYPE.TDA
-								|| connectionNodeData.DSN_TYPE == TDSN_TYPE.TODBC		)
+							if(connectionNodeData.DSN_TYPE == TDSN_TYPE.DSN_MSSQL 
+								|| connectionNodeData.DSN_TYPE == TDSN_TYPE.DSN_ORACLE
+								|| connectionNodeData.DSN_TYPE == TDSN_TYPE.DSN_MYSQL
+								|| connectionNodeData.DSN_TYPE == TDSN_TYPE.DSN_SYBASE		)
 							{
 								menuItem = new MenuCommand(res.GetString(ResourceString.DropObject));
 								menuItem.Click += new System.EventHandler(DropIdx_FK_TR);
@@ -656,7 +652,7 @@ namespace Garrevex.Tool.DBExpert.Form
 						}
 					}
 
-					if(nodeType != ClsNodeType.EnumNodeType.DataBaseManageSystem && connectionNodeData.Connection != null)
+					if(nodeType != ClsNodeType.EnumNodeType.None && connectionNodeData.Connection != null)
 					{
 						// The separator is added only when earlier items exist, so the menu never
 						// starts with one.
@@ -678,7 +674,7 @@ namespace Garrevex.Tool.DBExpert.Form
 
 						// Procedures, functions and members already got a debug item above, so
 						// they are left out here to avoid a second one.
-						if(connectionNodeData.DSN_TYPE == TDSN_TYPE.TOracle 
+						if(connectionNodeData.DSN_TYPE == TDSN_TYPE.DSN_ORACLE 
 							&& nodeType != ClsNodeType.EnumNodeType.Procedure 
 							&& nodeType != ClsNodeType.EnumNodeType.SelfFunction 
 							&& nodeType != ClsNodeType.EnumNodeType.Member )
@@ -689,7 +685,7 @@ namespace Garrevex.Tool.DBExpert.Form
 							popupMenus.Add(menuItem);
 						}
 
-						if(connectionNodeData.DSN_TYPE == TDSN_TYPE.TOracle )
+						if(connectionNodeData.DSN_TYPE == TDSN_TYPE.DSN_ORACLE )
 						{
 							menuItem = new Crownwood.Magic.Menus.MenuCommand();
 							menuItem.Text = res.GetString(ResourceString.CreateExplainer );

@@ -22,7 +22,6 @@ using Garrevex.Tool.DBExpert;
 using Garrevex.Tool.DBExpert.CreateTable;
 using Garrevex.Tool.SQLBuilder.Form;
 using TabPage = Crownwood.Magic.Controls.TabPage;
-using Title = Garrevex.Common.Resource.MessageboxTitle.Title;
 
 namespace Garrevex.Tool.DBExpert.Form
 {
@@ -73,7 +72,7 @@ namespace Garrevex.Tool.DBExpert.Form
 						ResizeForm(ddl,tab);
 					}
 					else
-						System.Windows.Forms.MessageBox.Show(string.Format(res.GetString("WorkingOn"),nodeData.DSN_TYPE.ToString().Substring(4)),Title.Information);
+						System.Windows.Forms.MessageBox.Show(string.Format(res.GetString("WorkingOn"),nodeData.DSN_TYPE.ToString().Substring(4)),MessageboxTitle.Title.Information);
 				}
 			}
 		}
@@ -142,9 +141,9 @@ namespace Garrevex.Tool.DBExpert.Form
 			}
 			// ODBC sources are opened with their ODBC string, not the OLE string, so any new login
 			// entered here goes unused for them.
-			if ( csnInfo.DBType == DbCatalog.DB_ODBC )
+			if ( csnInfo.DBType == DbCatalog.ODBC )
 			{
-				connection.DBType=DbCatalog.DB_ODBC;
+				connection.DBType=DbCatalog.ODBC;
 				connection.ConnectionString=csnInfo.ODBCCSN;
 			}
 			else
@@ -182,9 +181,9 @@ namespace Garrevex.Tool.DBExpert.Form
 							RestoreStatus();
 							return -1;
 						}
-						if (csnInfo.DBType==DbCatalog.DB_ODBC)
+						if (csnInfo.DBType==DbCatalog.ODBC)
 						{
-							connection.DBType=DbCatalog.DB_ODBC;
+							connection.DBType=DbCatalog.ODBC;
 							connection.ConnectionString=csnInfo.ODBCCSN;
 						}
 						else
@@ -204,21 +203,21 @@ namespace Garrevex.Tool.DBExpert.Form
 						}
 						catch (Exception ee)
 						{
-							ExceptionDialog.Show(res.GetString(2),Title.Information,ee);
+							ExceptionDialog.Show(res.GetString(2),MessageboxTitle.Title.Information,ee);
 							RestoreStatus();
 							return -1;
 						}
 					}
 					else
 					{
-						ExceptionDialog.Show(res.GetString(2),Title.Information,odbce);
+						ExceptionDialog.Show(res.GetString(2),MessageboxTitle.Title.Information,odbce);
 						RestoreStatus();
 						return -1;
 					}
 				}
 				else
 				{
-					ExceptionDialog.Show(res.GetString(2),Title.Information,odbce);
+					ExceptionDialog.Show(res.GetString(2),MessageboxTitle.Title.Information,odbce);
 					RestoreStatus();
 					return -1;
 				}
@@ -235,7 +234,7 @@ namespace Garrevex.Tool.DBExpert.Form
 				WillShowObject willShowObject;
 				// Both lists set to ExcludeOwner is the state written by WriteSampleCSN, so such
 				// entries get the defaults for their DSN type on first connect.
-				if (nData.ExtendData.ShowWhichObjects.AllDBObject == Garrevex.Data.EnumObjectListStyle.ExcludeOwner&&nData.ExtendData.ShowWhichObjects.SystemObject == Garrevex.Data.EnumObjectListStyle.ExcludeOwner)
+				if (nData.ExtendData.ShowWhichObjects.AllDBObject == Garrevex.Data.EnumObjectListStyle.Disable&&nData.ExtendData.ShowWhichObjects.SystemObject == Garrevex.Data.EnumObjectListStyle.Disable)
 				{
 					willShowObject=new WillShowObject(nData.DSN_TYPE);
 					nData.ExtendData.ShowWhichObjects=willShowObject;
@@ -336,7 +335,7 @@ namespace Garrevex.Tool.DBExpert.Form
 		{
 			IAccessConnection fileConn;
 			string currentPath=System.IO.Path.GetDirectoryName((Assembly.GetExecutingAssembly()).Location);
-			string fileFullPath=System.IO.Path.Combine(currentPath,"Garrevex.ini");
+			string fileFullPath=System.IO.Path.Combine(currentPath,"Garrevex.Ini");
 			fileConn=new FileAccessConnection(fileFullPath);
 			fileConn.Init();
 			currentPath=System.IO.Path.Combine(currentPath,"Sample");
@@ -344,41 +343,41 @@ namespace Garrevex.Tool.DBExpert.Form
 			string plainCSN=ODBCCSNBuilder.GetCSN(fileFullPath);
 			ConnectionInfo conn=new ConnectionInfo();
 			conn.ConnectionString=plainCSN;
-			conn.DBType=DbCatalog.DB_ODBC;
-			conn.ShowWhichObjects.AllDBObject=Garrevex.Data.EnumObjectListStyle.ExcludeOwner;
-			conn.ShowWhichObjects.SystemObject=Garrevex.Data.EnumObjectListStyle.ExcludeOwner;
+			conn.DBType=DbCatalog.ODBC;
+			conn.ShowWhichObjects.AllDBObject=Garrevex.Data.EnumObjectListStyle.Disable;
+			conn.ShowWhichObjects.SystemObject=Garrevex.Data.EnumObjectListStyle.Disable;
 			fileConn.Write(conn);
 			fileFullPath=System.IO.Path.Combine(currentPath,"Sample.xls");
 			plainCSN=ODBCCSNBuilder.GetCSN(fileFullPath);
 			conn=new ConnectionInfo();
 			conn.ConnectionString=plainCSN;
-			conn.DBType=DbCatalog.DB_ODBC;
-			conn.ShowWhichObjects.AllDBObject=Garrevex.Data.EnumObjectListStyle.ExcludeOwner;
-			conn.ShowWhichObjects.SystemObject=Garrevex.Data.EnumObjectListStyle.ExcludeOwner;
+			conn.DBType=DbCatalog.ODBC;
+			conn.ShowWhichObjects.AllDBObject=Garrevex.Data.EnumObjectListStyle.Disable;
+			conn.ShowWhichObjects.SystemObject=Garrevex.Data.EnumObjectListStyle.Disable;
 			fileConn.Write(conn);
 			fileFullPath=System.IO.Path.Combine(currentPath,"Sample.mdb");
 			plainCSN=ODBCCSNBuilder.GetCSN(fileFullPath);
 			conn=new ConnectionInfo();
 			conn.ConnectionString=plainCSN;
-			conn.DBType=DbCatalog.DB_ODBC;
-			conn.ShowWhichObjects.AllDBObject=Garrevex.Data.EnumObjectListStyle.ExcludeOwner;
-			conn.ShowWhichObjects.SystemObject=Garrevex.Data.EnumObjectListStyle.ExcludeOwner;
+			conn.DBType=DbCatalog.ODBC;
+			conn.ShowWhichObjects.AllDBObject=Garrevex.Data.EnumObjectListStyle.Disable;
+			conn.ShowWhichObjects.SystemObject=Garrevex.Data.EnumObjectListStyle.Disable;
 			fileConn.Write(conn);
 			fileFullPath=System.IO.Path.Combine(currentPath,"Sample.dbf");
 			plainCSN=ODBCCSNBuilder.GetCSN(fileFullPath);
 			conn=new ConnectionInfo();
 			conn.ConnectionString=plainCSN;
-			conn.DBType=DbCatalog.DB_ODBC;
-			conn.ShowWhichObjects.AllDBObject=Garrevex.Data.EnumObjectListStyle.ExcludeOwner;
-			conn.ShowWhichObjects.SystemObject=Garrevex.Data.EnumObjectListStyle.ExcludeOwner;
+			conn.DBType=DbCatalog.ODBC;
+			conn.ShowWhichObjects.AllDBObject=Garrevex.Data.EnumObjectListStyle.Disable;
+			conn.ShowWhichObjects.SystemObject=Garrevex.Data.EnumObjectListStyle.Disable;
 			fileConn.Write(conn);
 			fileFullPath=System.IO.Path.Combine(currentPath,"employee.db");
 			plainCSN=ODBCCSNBuilder.GetCSN(fileFullPath);
 			conn=new ConnectionInfo();
 			conn.ConnectionString=plainCSN;
-			conn.DBType=DbCatalog.DB_ODBC;
-			conn.ShowWhichObjects.AllDBObject=Garrevex.Data.EnumObjectListStyle.ExcludeOwner;
-			conn.ShowWhichObjects.SystemObject=Garrevex.Data.EnumObjectListStyle.ExcludeOwner;
+			conn.DBType=DbCatalog.ODBC;
+			conn.ShowWhichObjects.AllDBObject=Garrevex.Data.EnumObjectListStyle.Disable;
+			conn.ShowWhichObjects.SystemObject=Garrevex.Data.EnumObjectListStyle.Disable;
 			fileConn.Write(conn);
 		}
 		/// <summary>
@@ -411,7 +410,7 @@ namespace Garrevex.Tool.DBExpert.Form
 			}
 			catch(Exception ee)
 			{
-				ExceptionDialog.Show(res.GetString("SaveCSNToRegistor.M1"),Title.Error,ee);
+				ExceptionDialog.Show(res.GetString("SaveCSNToRegistor.M1"),MessageboxTitle.Title.Error,ee);
 			}
 			
 		}
@@ -428,7 +427,7 @@ namespace Garrevex.Tool.DBExpert.Form
 		}
 		private void RemoveConnection(object sender,EventArgs e)
 		{
-			if (MessageBox.Show(string.Format(res.GetString(1),tvConnection.SelectedNode.Text),	Title.Question, MessageBoxButtons.YesNo,MessageBoxIcon.Question)==DialogResult.No)
+			if (MessageBox.Show(string.Format(res.GetString(1),tvConnection.SelectedNode.Text),	MessageboxTitle.Title.Question, MessageBoxButtons.YesNo,MessageBoxIcon.Question)==DialogResult.No)
 				return;
 			//// 關閉相關的視窗
 			NodeData nodeData=GetNodeData(tvConnection.SelectedNode);
@@ -478,7 +477,7 @@ namespace Garrevex.Tool.DBExpert.Form
 				{
 					tvConnection.Nodes[0].Nodes.Clear();
 				}
-				OleCSNInfo ocInfoNew = new OleCSNInfo(DbCatalog.DB_ODBC,newCSN);
+				OleCSNInfo ocInfoNew = new OleCSNInfo(DbCatalog.ODBC,newCSN);
 				TreeNode node=tvConnection.AddaLoadingNode(tvConnection.Nodes[0].Nodes,ocInfoNew.DataSourceName);
 				NodeData data=new NodeData();
 				data.DSN_TYPE=ocInfoNew.DSNType;
@@ -554,7 +553,7 @@ namespace Garrevex.Tool.DBExpert.Form
 				// the grandparent.
 				if ( nodeData.NodeType == ClsNodeType.EnumNodeType.Member )
 				{
-					frmExecutor.ObjectType=EnumObjectType.PackageFunction;
+					frmExecutor.ObjectType=EnumObjectType.Package;
 					frmExecutor.ObjectName=GetPrefixOfObject(tvConnection.SelectedNode.Parent.Parent)+tvConnection.SelectedNode.Parent.Parent.Text;
 					frmExecutor.MemberName=tvConnection.SelectedNode.Text;
 					// -100 means the member name carried no overload number.
@@ -575,9 +574,9 @@ namespace Garrevex.Tool.DBExpert.Form
 					if ( nodeData.NodeType == ClsNodeType.EnumNodeType.Procedure)
 						frmExecutor.ObjectType=EnumObjectType.Procedure;
 					else if ( nodeData.NodeType == ClsNodeType.EnumNodeType.SelfFunction)
-						frmExecutor.ObjectType=EnumObjectType.Function;
+						frmExecutor.ObjectType=EnumObjectType.SelfFunction;
 					else
-						frmExecutor.ObjectType=EnumObjectType.NoSetting;
+						frmExecutor.ObjectType=EnumObjectType.None;
 					frmExecutor.ObjectName=GetPrefixOfObject(tvConnection.SelectedNode)+tvConnection.SelectedNode.Text;
 				}
 				frmExecutor.Connection=nodeData.Connection;
@@ -769,7 +768,7 @@ namespace Garrevex.Tool.DBExpert.Form
 		{
 			// Only Oracle is looked up; every other type, a missing ALL_HOMES key or a missing Bin
 			// folder gives an empty string.
-			if ( dsn_type == TDSN_TYPE.Oracle)
+			if ( dsn_type == TDSN_TYPE.DSN_ORACLE)
 			{
 				RegistryKey Key;
 				Key=Registry.LocalMachine.OpenSubKey("SOFTWARE\\ORACLE\\ALL_HOMES",false);

@@ -17,38 +17,18 @@ using ICSharpCode.TextEditor;
 using Crownwood.Magic.Controls;
 using Crownwood.Magic.Docking;
 using Crownwood.Magic.Menus;
-using EnvDTE;
 
 using Garrevex.Common;
 using Garrevex.Common.Resource;
-using Garrevex.Common.Debug;
 using Garrevex.Windows.UI;
 using Garrevex.Windows.UI.SQLEditor;
-using Garrevex.Windows.UI.SQLEditor.Injectors;
-using Garrevex.Windows.UI.SQLEditor.Injectors.InfoInjector;
-using Garrevex.Windows.UI.SQLEditor.CodeCompletion;
-using Garrevex.Windows.UI.SQLEditor.Highlighter;
-using Garrevex.Windows.UI.SQLEditor.CodeCompletion.Entry;
-using Garrevex.Windows.UI.SQLEditor.CodeCompletion.Generator;
 
 using Garrevex.Tool.DBExpert.Form;
 using Garrevex.Tool.DBExpert.CreateTable;
-using Garrevex.Tool.DBExpert.AlterTable;
-using Garrevex.Tool.DBExpert.ObjectViewer;
-using Garrevex.Tool.DBExpert.CreateTemp;
-using Garrevex.Tool.DBExpert.DBCompare;
-using Garrevex.Tool.DBExpert.DBCopy;
 
 using Garrevex.Data;
-using Garrevex.Data.Sharek;
-using Garrevex.Data.Enum;
-using Garrevex.Data.DataAccess;
-using Garrevex.Data.Dictionary;
 using Garrevex.Data.DDL;
-using Garrevex.Data.ConnectionExplorer;
-using InjetorProperty = Garrevex.Windows.UI.SQLEditor.Injectors.Property;
 
-using DBOracle;
 
 namespace Garrevex.Tool.DBExpert.Form
 {
@@ -79,7 +59,7 @@ namespace Garrevex.Tool.DBExpert.Form
 
 			switch(data.DSN_TYPE)
 			{
-				case TDSN_TYPE.ORACLE:
+				case TDSN_TYPE.DSN_ORACLE:
 					// "Last_home" holds a suffix. It is appended to "HOME" to find the key that
 					// holds ORACLE_HOME for the most recently installed home.
 					key_System = Registry.LocalMachine.OpenSubKey(@"SOFTWARE\ORACLE\ALL_HOMES", false);
@@ -156,7 +136,7 @@ namespace Garrevex.Tool.DBExpert.Form
 						}						
 					}
 					break;
-				case TDSN_TYPE.MSSQL:
+				case TDSN_TYPE.DSN_MSSQL:
 
 					key_System = Registry.LocalMachine.OpenSubKey(@"Software\Microsoft\Microsoft SQL Server\80\Tools\ClientSetup", false);
 					if (key_System != null)
@@ -222,7 +202,7 @@ namespace Garrevex.Tool.DBExpert.Form
 					}
 					break;
 
-				case TDSN_TYPE.SYBASE:
+				case TDSN_TYPE.DSN_SYBASE:
 					key_System = Registry.LocalMachine.OpenSubKey(@"SOFTWARE\SYBASE\Setup", false);
 					if (key_System != null)
 					{
@@ -300,7 +280,7 @@ namespace Garrevex.Tool.DBExpert.Form
 						}
 					}
 					break;
-				case TDSN_TYPE.EXCEL:
+				case TDSN_TYPE.DSN_EXECL:
 					// CurVer names the versioned ProgID, for example "Excel.Application.11". Its
 					// shell\Open\command holds the full launch command line.
 					key_System = Registry.ClassesRoot.OpenSubKey(@"Excel.Application\CurVer", false);
@@ -358,7 +338,7 @@ namespace Garrevex.Tool.DBExpert.Form
 						}
 					}
 					break;
-				case TDSN_TYPE.ACCESS:
+				case TDSN_TYPE.DSN_MSACCESS:
 					// Same command-line extraction as for Excel, applied to the Access ProgID.
 					key_System = Registry.ClassesRoot.OpenSubKey(@"Access.Application\CurVer", false);
 					if (key_System != null)
@@ -471,9 +451,9 @@ namespace Garrevex.Tool.DBExpert.Form
 			NodeData parentData = GetNodeData(parentNode);
 			SaveFileDialog dlgSaveFile = new SaveFileDialog();
 			
-			if (parentData.DSN_TYPE == TDSN_TYPE.ORACLE)
+			if (parentData.DSN_TYPE == TDSN_TYPE.DSN_ORACLE)
 			{
-				string oracle_path = GetDBBinPath(TDSN_TYPE.ORACLE);
+				string oracle_path = GetDBBinPath(TDSN_TYPE.DSN_ORACLE);
 				string exe =System.IO.Path.Combine(oracle_path, "exp.exe");
 				if (!System.IO.File.Exists(exe))
 				{
@@ -506,9 +486,9 @@ namespace Garrevex.Tool.DBExpert.Form
 			NodeData parentData = GetNodeData(parentNode);
 			OpenFileDialog dlgOpenFile = new OpenFileDialog();
 			
-			if (parentData.DSN_TYPE == TDSN_TYPE.ORACLE)
+			if (parentData.DSN_TYPE == TDSN_TYPE.DSN_ORACLE)
 			{
-				string oracle_path = GetDBBinPath(TDSN_TYPE.ORACLE);
+				string oracle_path = GetDBBinPath(TDSN_TYPE.DSN_ORACLE);
 				string exe =System.IO.Path.Combine(oracle_path, "imp.exe");
 				if (!System.IO.File.Exists(exe))
 				{
@@ -549,7 +529,7 @@ namespace Garrevex.Tool.DBExpert.Form
 				Garrevex.Tool.DBExpert.Form.FrmDebug dg1 = new FrmDebug(++currentDebugIndex);
 				if (data.NodeType == ClsNodeType.EnumNodeType.Member)
 				{
-					dg1.ObjectType = EnumObjectType.PACKAGE;
+					dg1.ObjectType = EnumObjectType.Package;
 					dg1.ObjectName = GetPrefixOfObject(tvConnection.SelectedNode.Parent.Parent) 
 						+ tvConnection.SelectedNode.Parent.Parent.Text;
 					dg1.MemberName = tvConnection.SelectedNode.Text;
@@ -568,20 +548,20 @@ namespace Garrevex.Tool.DBExpert.Form
 				}
 				else if (data.NodeType == ClsNodeType.EnumNodeType.Procedure)
 				{
-					dg1.ObjectType = EnumObjectType.PROCEDURE;
+					dg1.ObjectType = EnumObjectType.Procedure;
 					dg1.ObjectName = GetPrefixOfObject(tvConnection.SelectedNode)
 						 + tvConnection.SelectedNode.Text;
 				}
 				else if(data.NodeType == ClsNodeType.EnumNodeType.SelfFunction)
 				{
-					dg1.ObjectType = EnumObjectType.FUNCTION;
+					dg1.ObjectType = EnumObjectType.SelfFunction;
 					dg1.ObjectName = GetPrefixOfObject(tvConnection.SelectedNode)
 						+ tvConnection.SelectedNode.Text;
 				}
 				else
 				{
 					// Other node types still open a debugger tab, with no object set.
-					dg1.ObjectType = EnumObjectType.NONE;
+					dg1.ObjectType = EnumObjectType.None;
 				}
 				dg1.Connection = data.Connection;
 				OleCSNInfo info = new OleCSNInfo(dg1.Connection.OleCSN);
@@ -659,7 +639,7 @@ namespace Garrevex.Tool.DBExpert.Form
 			string sql;
 			if (data.NodeType == ClsNodeType.EnumNodeType.Index)
 			{
-				IndexDDL index = new IndexDDL(objName, data.Connection, EnumObjectType.TABLE);
+				IndexDDL index = new IndexDDL(objName, data.Connection, EnumObjectType.Table);
 				// Index nodes read "name=>...". Foreign key nodes read "name on ...". Only the
 				// part before the marker is the object name.
 				int index_position = tvConnection.SelectedNode.Text.IndexOf("=>");
@@ -668,7 +648,7 @@ namespace Garrevex.Tool.DBExpert.Form
 			}
 			else if (data.NodeType == ClsNodeType.EnumNodeType.ForeignKey)
 			{
-				ForeignKeyList fkeys = new ForeignKeyList(objName, data.Connection, EnumObjectType.TABLE);
+				ForeignKeyList fkeys = new ForeignKeyList(objName, data.Connection, EnumObjectType.Table);
 				int fk_position = tvConnection.SelectedNode.Text.IndexOf(" on ");
 				string fk_name = tvConnection.SelectedNode.Text.Substring(0,fk_position);
 				sql = fkeys.GetDDL(fk_name); 
@@ -688,7 +668,7 @@ namespace Garrevex.Tool.DBExpert.Form
 						+ tvConnection.SelectedNode.Text;
 				}
 
-				TriggerDDL trigger = new TriggerDDL(t_name, data.Connection, EnumObjectType.DEBUG);
+				TriggerDDL trigger = new TriggerDDL(t_name, data.Connection, EnumObjectType.Trigger);
 				sql = trigger.GetDDL();
 			}
 			else
@@ -703,7 +683,7 @@ namespace Garrevex.Tool.DBExpert.Form
 				+ "--" + info.DataSourceName;
 			edt1.SQL = sql;
 			edt1.DSN_TYPE = data.DSN_TYPE;
-			if (edt1.DSN_TYPE == TDSN_TYPE.MYSQL)
+			if (edt1.DSN_TYPE == TDSN_TYPE.DSN_MYSQL)
 			{
 				// MySQL scripts holding routine or trigger bodies need a statement delimiter other
 				// than ';'.

@@ -147,7 +147,7 @@ namespace Garrevex.Tool.DBExpert.Form
 								IndexName=TableName+"."+IndexName;
 								NDT.Connection.CEO.Execute("Drop Index "+IndexName);
 								break;
-							case TDSN_TYPE.DSN_MySql:
+							case TDSN_TYPE.DSN_MYSQL:
 								NDT.Connection.CEO.Execute("alter table "+TableName+" drop index "+IndexName);
 								break;
 							default:
@@ -296,7 +296,7 @@ namespace Garrevex.Tool.DBExpert.Form
 
 			TplReader Reader=new TplReader(NDT.DSN_TYPE);
 			TplReader.TemplateSQL tplSQL;
-			if(NDT.DSN_TYPE==TDSN_TYPE.DSN_MySql || NDT.DSN_TYPE==TDSN_TYPE.DSN_ORACLE)
+			if(NDT.DSN_TYPE==TDSN_TYPE.DSN_MYSQL || NDT.DSN_TYPE==TDSN_TYPE.DSN_ORACLE)
 			{
 				tplSQL=Reader.GetStatement(
 					"DDL For Table",

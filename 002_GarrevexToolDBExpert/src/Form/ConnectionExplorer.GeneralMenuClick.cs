@@ -55,7 +55,7 @@ namespace Garrevex.Tool.DBExpert.Form
 					editor.DSN_TYPE = nd.DSN_TYPE;
 					// MySQL scripts get "//" as the statement delimiter. Without it, bodies that
 					// contain ";" would be split apart when they run.
-					if (editor.DSN_TYPE == TDSN_TYPE.MySql)
+					if (editor.DSN_TYPE == TDSN_TYPE.DSN_MYSQL)
 					{
 						editor.DelimiterForMySQL = "//";
 					}
@@ -89,14 +89,14 @@ namespace Garrevex.Tool.DBExpert.Form
 
 		/// <summary>
 		/// Copies only the two list styles into a new object with an Unknown source type, so the
-		/// builder never shares or changes the node's own settings. NotExpand becomes None, and
+		/// builder never shares or changes the node's own settings. False becomes Disable, and
 		/// every other value is kept as is.
 		/// </summary>
 		private WillShowObject CloneWillShowObject(WillShowObject showWhichObject)
 		{
-			WillShowObject result = new WillShowObject(TDSN_TYPE.Unknown);
-			result.AllDBObject = showWhichObject.AllDBObject == EnumObjectListStyle.NotExpand ? EnumObjectListStyle.None : showWhichObject.AllDBObject;
-			result.SystemObject = showWhichObject.SystemObject == EnumObjectListStyle.NotExpand ? EnumObjectListStyle.None : showWhichObject.SystemObject;
+			WillShowObject result = new WillShowObject(TDSN_TYPE.DSN_OTHER);
+			result.AllDBObject = showWhichObject.AllDBObject == EnumObjectListStyle.False ? EnumObjectListStyle.Disable : showWhichObject.AllDBObject;
+			result.SystemObject = showWhichObject.SystemObject == EnumObjectListStyle.False ? EnumObjectListStyle.Disable : showWhichObject.SystemObject;
 			
 			return result;
 		}
@@ -231,7 +231,7 @@ namespace Garrevex.Tool.DBExpert.Form
 					nd.Connection.CEO.Execute(strSql);
 					// The node is removed only after Execute returns. A failed drop leaves the
 					// tree untouched and shows the error instead.
-					tvConnection.Nodes.Remove(tvConnection.SelectedNode);
+					tvConnection.SelectedNode.Remove();
 				}
 				catch(Exception ex)
 				{
@@ -323,7 +323,7 @@ namespace Garrevex.Tool.DBExpert.Form
 			else if(nt == ClsNodeType.EnumNodeType.FolderOfIndexOfCluster)
 			{				
 				tvConnection.SelectedNode.Nodes.Clear();
-				ExpandIndex(tvConnection.SelectedNode, EnumObjectType.Index_OfCluster);
+				ExpandIndex(tvConnection.SelectedNode, EnumObjectType.Cluster);
 			}
 			else if(nt == ClsNodeType.EnumNodeType.FolderOfTableOfCluster)
 			{
@@ -615,7 +615,7 @@ namespace Garrevex.Tool.DBExpert.Form
 			NodeData nd = GetNodeData(tvConnection.SelectedNode);
 			MyResourceManager smyRes = new MyResourceManager(typeof(Garrevex.Tool.SQLBuilder.Control.TSQLTableA));
 
-			if (nd.DSN_TYPE!=TDSN_TYPE.SQLServer && nd.DSN_TYPE!=TDSN_TYPE.Oracle && nd.DSN_TYPE!=TDSN_TYPE.Sybase) 
+			if (nd.DSN_TYPE!=TDSN_TYPE.DSN_MSSQL && nd.DSN_TYPE!=TDSN_TYPE.DSN_ORACLE && nd.DSN_TYPE!=TDSN_TYPE.DSN_SYBASE) 
 			{
 				MessageBox.Show(string.Format(smyRes.GetString(3), nd.DSN_TYPE.ToString()), MessageboxTitle.Title.Information);
 				return;
@@ -633,9 +633,9 @@ namespace Garrevex.Tool.DBExpert.Form
 			// SQL Server uses TOP and Oracle uses RowNum. For Sybase no limit is added, so the
 			// query returns every row and the count appears only in the title. For example, with
 			// count 100 on Oracle the query is "select * from T where RowNum<=100".
-			if (nd.DSN_TYPE == TDSN_TYPE.SQLServer)
+			if (nd.DSN_TYPE == TDSN_TYPE.DSN_MSSQL)
 				sql = "select top " + count.ToString() + " * from " + tableName;
-			else if(nd.DSN_TYPE == TDSN_TYPE.Oracle)
+			else if(nd.DSN_TYPE == TDSN_TYPE.DSN_ORACLE)
 				sql = "select * from " + tableName + " where RowNum<=" + count;
 			else
 				sql = "select * from " + tableName;

@@ -12,11 +12,8 @@ using Garrevex.Windows.UI;
 using Garrevex.Windows.UI.SQLEditor;
 using Garrevex.Common;
 using Garrevex.Common.Resource;
-using Garrevex.Common.Security;
 using Garrevex.Data;
-using Garrevex.Data.AccessorProvider.SQLServer;
 using Garrevex.Data.DBInfo;
-using Garrevex.Data.Sql;
 using Garrevex.Tool.SQLBuilder;
 using TabPage = Crownwood.Magic.Controls.TabPage;
 
@@ -205,7 +202,7 @@ namespace Garrevex.Tool.DBExpert.Form
 					// The password must be decrypted before CSNNoProvider is read back, so that
 					// the stored string carries the decrypted password and has no provider part.
 					OleCSNInfo csnInfo=new OleCSNInfo(ALL[i].ConnectionString);
-					SimpleCrypt crypt=new SimpleCrypt("ENCRYPTION_KEY_PLACEHOLDER");
+					SimpleCrypt crypt=new SimpleCrypt("SIMPLE_CRYPT_KEY_PLACEHOLDER");
 					csnInfo.Password=crypt.GetDecryptPassword(csnInfo.Password);
 					ALL[i].ConnectionString=csnInfo.CSNNoProvider;
 				}
@@ -378,7 +375,7 @@ namespace Garrevex.Tool.DBExpert.Form
         /// Adds one folder node for an object type under parentNode. Column and unknown types add
         /// nothing.
         /// </summary>
-        void AddObjectCatalogNode(TreeNode parentNode, Garrevex.Tool.DBExpert.ClsNodeType.EnumNodeType OT)
+        void AddObjectCatalogNode(TreeNode parentNode, Garrevex.Tool.DBExpert.Form.ClsNodeType.EnumNodeType OT)
         {
             string newText = "";
             TreeNode newNode;
@@ -439,7 +436,7 @@ namespace Garrevex.Tool.DBExpert.Form
             // A public schema on any other type of database gets no folders.
             if (isPublicSchema)
             {
-                if (dsnType == TDSN_TYPE.Oracle)
+                if (dsnType == TDSN_TYPE.DSN_ORACLE)
                 {
                     this.AddObjectCatalogNode(parentNode, ClsNodeType.EnumNodeType.Synonym);
                     return;
@@ -449,8 +446,8 @@ namespace Garrevex.Tool.DBExpert.Form
             {
                 this.AddObjectCatalogNode(parentNode, ClsNodeType.EnumNodeType.Table);
                 WillShowObject isShowWhich = parentNodeData.ExtendData.ShowWhichObjects;
-                // The system table folder is added only when SystemObject is false.
-                if (isShowWhich.SystemObject == false)
+                // The system table folder is added only when SystemObject is True (shown).
+                if (isShowWhich.SystemObject == EnumObjectListStyle.True)
                 {
                     this.AddObjectCatalogNode(parentNode, ClsNodeType.EnumNodeType.SystemTable);
                 }
@@ -460,17 +457,17 @@ namespace Garrevex.Tool.DBExpert.Form
                 if (ol.IsValid(EnumObjectType.View))
                 { this.AddObjectCatalogNode(parentNode, ClsNodeType.EnumNodeType.View); }
 
-                if (dsnType == TDSN_TYPE.Oracle)
+                if (dsnType == TDSN_TYPE.DSN_ORACLE)
                 {
                     this.AddObjectCatalogNode(parentNode, ClsNodeType.EnumNodeType.Synonym);
                 }
 
                 if (ol.IsValid(EnumObjectType.Procedure))
                 { this.AddObjectCatalogNode(parentNode, ClsNodeType.EnumNodeType.Procedure); }
-                if (ol.IsValid(EnumObjectType.Function))
+                if (ol.IsValid(EnumObjectType.SelfFunction))
                 { this.AddObjectCatalogNode(parentNode, ClsNodeType.EnumNodeType.SelfFunction); }
 
-                if (dsnType == TDSN_TYPE.Oracle)
+                if (dsnType == TDSN_TYPE.DSN_ORACLE)
                 {
                     this.AddObjectCatalogNode(parentNode, ClsNodeType.EnumNodeType.Package);
                     this.AddObjectCatalogNode(parentNode, ClsNodeType.EnumNodeType.Sequence);
@@ -652,9 +649,9 @@ namespace Garrevex.Tool.DBExpert.Form
                     TDSN_TYPE dsnType = nodeData.DSN_TYPE;
                     WillShowObject iswd = nodeData.ExtendData.ShowWhichObjects;
 
-                    // When AllDBObject is false, each database or schema gets its own node.
+                    // When AllDBObject is True (shown), each database or schema gets its own node.
                     // Otherwise the catalog folders hang directly off the connection.
-                    if (iswd.AllDBObject == false)
+                    if (iswd.AllDBObject == EnumObjectListStyle.True)
                     {
                         Garrevex.Data.DBInfo.DBOrSchemaList dosl = new Garrevex.Data.DBInfo.DBOrSchemaList(nodeData.Connection, dsnType);
                         TStringList dbOrSchemaList = dosl.GetDBOrSchemaList();
@@ -688,7 +685,7 @@ namespace Garrevex.Tool.DBExpert.Form
                         this.AddAllObjectCatalog(node, false);
                     }
                     //2 根据不同类型数据库的特性，添加不同的数据库对象类型列表
-                    if (dsnType == TDSN_TYPE.Oracle)
+                    if (dsnType == TDSN_TYPE.DSN_ORACLE)
                     {
                         this.AddObjectCatalogNode(node, ClsNodeType.EnumNodeType.FixedTable);
                     }

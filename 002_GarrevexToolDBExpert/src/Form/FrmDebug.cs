@@ -11,7 +11,6 @@ namespace Garrevex.Tool.DBExpert.Form
 	using Garrevex.Windows.UI.SQLEditor;
 	using Garrevex.Data;
 	using Garrevex.Data.DDL;
-	using Garrevex.Config;
 	using Garrevex.Windows.UI;
 	using Garrevex.Common.Resource;
 	using Garrevex.Tool.DBExpert.DBMS_DEBUG;
@@ -1534,7 +1533,7 @@ namespace Garrevex.Tool.DBExpert.Form
 
 			// For packages the namespace picks body or spec source, since line numbers from the
 			// debugger refer to one of the two.
-			if(ddl.SchemaInfo.ObjectType==EnumObjectType.PACKAGE)
+			if(ddl.SchemaInfo.ObjectType==EnumObjectType.Package)
 			{
 				if(runningInfo.Program.Namespace==NameSpace.Pkg_Body)
 				{
@@ -1625,7 +1624,7 @@ namespace Garrevex.Tool.DBExpert.Form
 				frmset.MemberName=this._memberName;
 				frmset.Overload=this._overload;
 				Parameter p=new Parameter(_objectName,_connection,_objectType);
-				if(_objectType==EnumObjectType.PACKAGE)
+				if(_objectType==EnumObjectType.Package)
 				{
 					p.SetMember(_memberName,_overload);
 				}
@@ -1636,7 +1635,7 @@ namespace Garrevex.Tool.DBExpert.Form
 			if(frmset.Parameters.Count==0)
 			{
                 string sqlText = "Begin \n\t" + _objectName;
-				if(_objectType==EnumObjectType.PACKAGE)
+				if(_objectType==EnumObjectType.Package)
 				{
 					sqlText+="."+this._memberName;
 				}

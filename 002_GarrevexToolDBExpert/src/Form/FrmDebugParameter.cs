@@ -376,7 +376,7 @@ namespace Garrevex.Tool.DBExpert.Form
 					if(p.ParameterType==ParameterDirection.InputOutput)
 					{
 						//当是InputOut参数，而且能生成绑定参数时，需要给参数绑定一个输出参数，否则通过游标返回
-						ParameterGenerator pg=new ParameterGenerator(TDSN_TYPE.ORACLE9I);
+						ParameterGenerator pg=new ParameterGenerator(TDSN_TYPE.DSN_ORACLE);
 						OracleParameter op=(OracleParameter)pg.GetParameter(p.Name,parameterList[i,3].ToString());
 						// InputOutput values go in through a local variable. If the type can be
 						// bound, the variable is copied to :name after the call. If not, it is
@@ -394,7 +394,7 @@ namespace Garrevex.Tool.DBExpert.Form
 				}
 				else if(p.ParameterType==ParameterDirection.Output)
 				{
-					ParameterGenerator pg=new ParameterGenerator(TDSN_TYPE.ORACLE9I);
+					ParameterGenerator pg=new ParameterGenerator(TDSN_TYPE.DSN_ORACLE);
 					IDbDataParameter op=pg.GetParameter(p.Name,parameterList[i,3].ToString());
 					
 					//Output参数，能生成绑定参数的直接绑定输出参数
@@ -414,7 +414,7 @@ namespace Garrevex.Tool.DBExpert.Form
 				else if(p.ParameterType==ParameterDirection.ReturnValue)
 				{
 					//Return参数，需要进行输出中获取返回值
-					ParameterGenerator pg=new ParameterGenerator(TDSN_TYPE.ORACLE9I);
+					ParameterGenerator pg=new ParameterGenerator(TDSN_TYPE.DSN_ORACLE);
 					IDbDataParameter op=pg.GetParameter(p.Name,parameterList[i,3].ToString());
 					if(op!=null)
 					{

@@ -486,7 +486,7 @@ namespace Garrevex.Tool.DBExpert.Form
 						if(pd.ParameterType == ParameterDirection.InputOutput)
 						{
 							outparam += " output";
-							ParameterGenerator ogen = new ParameterGenerator(TDSN_TYPE.MsSQL);
+							ParameterGenerator ogen = new ParameterGenerator(TDSN_TYPE.DSN_MSSQL);
 							string outvar = "out" + var.TrimStart('@');
 							chkparam +=  "set @" + outvar + " = " + var;
 							IDbDataParameter op = ogen.GetParameter(outvar,parameterList[i,3].ToString());
@@ -499,7 +499,7 @@ namespace Garrevex.Tool.DBExpert.Form
 						if(pd.ParameterType == ParameterDirection.InputOutput)
 						{
 							outparam += var + " output,";
-							ParameterGenerator ogen = new ParameterGenerator(TDSN_TYPE.MsSQL);
+							ParameterGenerator ogen = new ParameterGenerator(TDSN_TYPE.DSN_MSSQL);
 							IDbDataParameter op = ogen.GetParameter(var.TrimStart('@'),parameterList[i,3].ToString());
 							OutParameters.Add(op);
 						}
@@ -515,13 +515,13 @@ namespace Garrevex.Tool.DBExpert.Form
 				else if(pd.ParameterType==ParameterDirection.Output)
 				{
 					outparam += var + " output,";
-					ParameterGenerator ogen = new ParameterGenerator(TDSN_TYPE.MsSQL);
+					ParameterGenerator ogen = new ParameterGenerator(TDSN_TYPE.DSN_MSSQL);
 					IDbDataParameter op = ogen.GetParameter(var.TrimStart('@'),parameterList[i,3].ToString());
 					OutParameters.Add(op);
 				}
 				else if(pd.ParameterType==ParameterDirection.ReturnValue)
 				{
-					ParameterGenerator ogen = new ParameterGenerator(TDSN_TYPE.MsSQL);
+					ParameterGenerator ogen = new ParameterGenerator(TDSN_TYPE.DSN_MSSQL);
 					IDbDataParameter op = ogen.GetParameter(var.TrimStart('@'),parameterList[i,3].ToString());
 					OutParameters.Add(op);
 					// The return-value assignment goes in front of the procedure name, so it must
@@ -563,7 +563,7 @@ namespace Garrevex.Tool.DBExpert.Form
 			
 			// A function is called through "select", and its result comes back as a result set
 			// rather than an out parameter.
-			if(this._objectType == EnumObjectType.FUNCTION)
+			if(this._objectType == EnumObjectType.SelfFunction)
 				body = "select " + this._objectName + "(";
 			else
 				body = "call " + this._objectName + "(";
@@ -759,14 +759,14 @@ namespace Garrevex.Tool.DBExpert.Form
 			this.OutParameters.Clear();
 			switch(this.DSN_TYPE)
 			{
-				case TDSN_TYPE.MsSQL:
+				case TDSN_TYPE.DSN_MSSQL:
 					return GenerateSQLInMSSQL();
-				case TDSN_TYPE.OracleClient :
+				case TDSN_TYPE.DSN_ORACLE :
 					return GenerateSQLInOracle();		
 		
-				case TDSN_TYPE.Sybase:
+				case TDSN_TYPE.DSN_SYBASE:
 					return GenerateSQLInSybase();
-				case TDSN_TYPE.MySql:
+				case TDSN_TYPE.DSN_MYSQL:
 					return GenerateSQLInMySQL();
 				default:
 					return "did not implement this fuction in " + this.DSN_TYPE.ToString();
@@ -823,7 +823,7 @@ namespace Garrevex.Tool.DBExpert.Form
 						}
 						if(pd.ParameterType == ParameterDirection.InputOutput)
 						{
-							ParameterGenerator ogen = new ParameterGenerator(TDSN_TYPE.OracleClient);
+							ParameterGenerator ogen = new ParameterGenerator(TDSN_TYPE.DSN_ORACLE);
 							IDbDataParameter op = ogen.GetParameter("var"+pd.Name,parameterList[i,3].ToString());
 							OutParameters.Add(op);
 						}
@@ -831,7 +831,7 @@ namespace Garrevex.Tool.DBExpert.Form
 					else if(pd.ParameterType==ParameterDirection.Output)
 					{
 						outparam += pd.Name + "=>:var" + pd.Name + ",";
-						ParameterGenerator ogen = new ParameterGenerator(TDSN_TYPE.OracleClient);
+						ParameterGenerator ogen = new ParameterGenerator(TDSN_TYPE.DSN_ORACLE);
 						IDbDataParameter op = ogen.GetParameter("var"+pd.Name,parameterList[i,3].ToString());
 						OutParameters.Add(op);
 					}
@@ -840,7 +840,7 @@ namespace Garrevex.Tool.DBExpert.Form
 						// A function result is assigned as ":varX := name(...)", which gives the
 						// call "begin :varX := pkg.fn(a=>varA); end;".
 						body += ":var" + pd.Name + " := ";
-						ParameterGenerator ogen = new ParameterGenerator(TDSN_TYPE.OracleClient);
+						ParameterGenerator ogen = new ParameterGenerator(TDSN_TYPE.DSN_ORACLE);
 						IDbDataParameter op = ogen.GetParameter("var"+pd.Name,parameterList[i,3].ToString());
 						OutParameters.Add(op);
 					}
@@ -1022,7 +1022,9 @@ namespace Garrevex.Tool.DBExpert.Form
 			// SQL editor is replaced and never executed.
 			this.txtSQL.Text = this.GenerateSQL();
 			string mysql = this.txtSQL.Text;
-			if(DSN_TYPE == TDSN_TYPE.MySql)
+			try
+			{
+			if(DSN_TYPE == TDSN_TYPE.DSN_MYSQL)
 			{
 				this.txtSQL.Text = this.txtSQL.Text.Trim();
 				// MySQL lines are run one at a time: every line except the last (the "set" lines
@@ -1045,8 +1047,6 @@ namespace Garrevex.Tool.DBExpert.Form
 			}
 			this.ResultSet = new DataSet();
 			
-			try
-			{
 				// Parameter names in OutParameters must match the bind names in the script. For
 				// example, Oracle ":varX" is bound by "varX", and MSSQL "@varX output" is bound by
 				// "varX".
@@ -1067,7 +1067,7 @@ namespace Garrevex.Tool.DBExpert.Form
 			Parameter parameter=new Parameter(this._objectName,_connection,this._objectType);
 			// For package members, the member name and overload must be set before load so the
 			// right overload's parameters are fetched.
-			if(this._objectType==EnumObjectType.PACKAGEMEMBER )
+			if(this._objectType==EnumObjectType.Package )
 				parameter.SetMember(this._memberName,this._overload);
 			this.parameters = parameter.GetParameters();
 			if(this.parameters!=null)
@@ -1091,7 +1091,7 @@ namespace Garrevex.Tool.DBExpert.Form
 					parameterList[i,2] = pd.ParameterType;
 					// Oracle types such as "PL/SQL BOOLEAN" lose their 7-character "PL/SQL "
 					// prefix, leaving "BOOLEAN".
-					if(DSN_TYPE==TDSN_TYPE.OracleClient && pd.DataType.StartsWith("PL/SQL "))
+					if(DSN_TYPE==TDSN_TYPE.DSN_ORACLE && pd.DataType.StartsWith("PL/SQL "))
 					{
 						parameterList[i,3] = pd.DataType.Substring(7);
 					}
@@ -1106,7 +1106,7 @@ namespace Garrevex.Tool.DBExpert.Form
 			}
 			
 
-			if(DSN_TYPE == TDSN_TYPE.MsSQL  || DSN_TYPE == TDSN_TYPE.MySql)
+			if(DSN_TYPE == TDSN_TYPE.DSN_MSSQL  || DSN_TYPE == TDSN_TYPE.DSN_MYSQL)
 			{
 				// Column 5 is the Oracle skip flag. It is hidden by zero width for MsSQL and
 				// MySql, whose generators never read it.

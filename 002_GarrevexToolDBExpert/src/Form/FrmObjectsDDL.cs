@@ -923,7 +923,7 @@ namespace Garrevex.Tool.DBExpert.Form {
 				this._objectType = objectType;
 				// Oracle package specs and bodies use "//" as the statement separator. Other
 				// objects use the separator for the connection's DSN type.
-				if (nInfo.DSNType == TDSN_TYPE.Oracle && (this._objectType == EnumObjectType.PKG || this._objectType == EnumObjectType.PKGBODY)){
+				if (nInfo.DSNType == TDSN_TYPE.DSN_ORACLE && this._objectType == EnumObjectType.Package){
 					this.seperator="//";
 				}
 				else{
@@ -999,6 +999,7 @@ namespace Garrevex.Tool.DBExpert.Form {
 		private delegate void AfterFinishedOneHandler(string objectName,string DDL,int index,bool isLast);
 
 		private void getObjectDDL_AfterFinishedOne(string objectName,string DDL,int index,bool isLast) {
+			if (this.InvokeRequired) { this.Invoke(new AfterFinishedOneHandler(getObjectDDL_AfterFinishedOne), new object[]{objectName,DDL,index,isLast}); return; }
 			// doWhat is 1 for preview, 2 for one file and 3 for one file per object. Modes 1 and 2
 			// gather every object into strDDL, with a dashed divider between objects but not after
 			// the last one.

@@ -457,7 +457,7 @@ namespace Garrevex.Tool.DBExpert.Form
                 this._DSN_TYPE = value;
                 this.MSQL.DSN_TYPE = value.ToString();
 
-                if (this._DSN_TYPE == TDSN_TYPE.MySql)
+                if (this._DSN_TYPE == TDSN_TYPE.DSN_MYSQL)
                 {
                     this.btnDelimiter.Visible = true;
                 }
@@ -589,7 +589,7 @@ namespace Garrevex.Tool.DBExpert.Form
             tmp = SQLParser.RemoveComment(tmp, this.DSN_TYPE, true);
             // 1）处理自动语句分割
             String pattern = StatementSeperator.GetPattern(this.DSN_TYPE);
-            if (this.DSN_TYPE == TDSN_TYPE.MySql)
+            if (this.DSN_TYPE == TDSN_TYPE.DSN_MYSQL)
             {
                 // For MySQL the semicolon in the separator pattern is swapped for the user-chosen
                 // delimiter. The delimiter goes into the regex as written, so any regex
@@ -610,7 +610,7 @@ namespace Garrevex.Tool.DBExpert.Form
                     // selection start.
                     string sql = this.MSQL.Text.Substring(start, end - start);
                     // GAODB's Bug --- CHECK SyntaxError: missing keyword
-                    if (DSN_TYPE == TDSN_TYPE.GaoDB)
+                    if (DSN_TYPE == TDSN_TYPE.DSN_OTHER)
                     {
                         sql = sql.Replace("\r\n", "\n");
                         sql = sql.TrimEnd();

@@ -543,7 +543,7 @@ namespace Garrevex.Tool.DBExpert.Form
         {
             get
             {
-                return TDSN_TYPE.ORACLE;
+                return TDSN_TYPE.DSN_ORACLE;
             }
         }
 
@@ -700,7 +700,7 @@ namespace Garrevex.Tool.DBExpert.Form
 
             this.MSQL.ActiveTextAreaControl.TextArea.TextModified += new EventHandler(TextArea_TextModified);
             this.MSQL.InfoPanel = panel4Find;
-            this.MSQL.DSN_TYPE = Garrevex.Common.TDSN_TYPE.ORACLE.ToString();
+            this.MSQL.DSN_TYPE = Garrevex.Common.TDSN_TYPE.DSN_ORACLE.ToString();
 
             MSQL.ActiveTextAreaControl.TextArea.Caret.PositionChanged += new EventHandler(Caret_PositionChanged);
 

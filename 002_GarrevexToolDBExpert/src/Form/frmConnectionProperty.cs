@@ -19,7 +19,7 @@ namespace Garrevex.Tool.DBExpert.Form
 		{
 			InitializeComponent();
 			// Gives the dialog a starting setting before a caller assigns ShowWhichObjects.
-			_showWhichObjects = new WillShowObject(Common.TDSN_TYPE.Default_Value);
+			_showWhichObjects = new WillShowObject(Common.TDSN_TYPE.DSN_OTHER);
 		}
 
 		protected override void Dispose( bool disposing )
@@ -178,34 +178,34 @@ namespace Garrevex.Tool.DBExpert.Form
 		#endregion
 
 		/// <summary>
-		/// On close, each checkbox maps back to a three-way setting: hidden gives Unshowable,
-		/// ticked gives Showable, unticked gives NotShow. This runs for OK and Cancel alike, so
+		/// On close, each checkbox maps back to a three-way setting: hidden gives Disable,
+		/// ticked gives True, unticked gives False. This runs for OK and Cancel alike, so
 		/// Cancel does not undo edits.
 		/// </summary>
 		private void FrmConnectionProperty_Closing(object sender, System.ComponentModel.CancelEventArgs e)
 		{
 			if(!this.chkDB.Visible)
-				this._showWhichObjects.AllDBObject = EnumObjectListStyle.Unshowable;
+				this._showWhichObjects.AllDBObject = EnumObjectListStyle.Disable;
 			else if(this.chkDB.Checked) 
-				this._showWhichObjects.AllDBObject = EnumObjectListStyle.Showable;
+				this._showWhichObjects.AllDBObject = EnumObjectListStyle.True;
 			else
-				this._showWhichObjects.AllDBObject = EnumObjectListStyle.NotShow;
+				this._showWhichObjects.AllDBObject = EnumObjectListStyle.False;
 			if(!this.chkSystem.Visible)
-				this._showWhichObjects.SystemObject = EnumObjectListStyle.Unshowable;
+				this._showWhichObjects.SystemObject = EnumObjectListStyle.Disable;
 			else if(this.chkSystem.Checked) 
-				this._showWhichObjects.SystemObject = EnumObjectListStyle.Showable;
+				this._showWhichObjects.SystemObject = EnumObjectListStyle.True;
 			else
-				this._showWhichObjects.SystemObject = EnumObjectListStyle.NotShow;
+				this._showWhichObjects.SystemObject = EnumObjectListStyle.False;
 		}
 
 		private void FrmConnectionProperty_Load(object sender, System.EventArgs e)
 		{
-			// Visibility is set before Checked so an Unshowable choice stays hidden and unticked;
-			// Closing then writes Unshowable back unchanged.
-			this.chkDB.Visible = !(this._showWhichObjects.AllDBObject == EnumObjectListStyle.Unshowable);
-			this.chkDB.Checked = (this._showWhichObjects.AllDBObject == EnumObjectListStyle.Showable);
-			this.chkSystem.Visible = !(this._showWhichObjects.SystemObject == EnumObjectListStyle.Unshowable);
-			this.chkSystem.Checked = (this._showWhichObjects.SystemObject == EnumObjectListStyle.Showable);
+			// Visibility is set before Checked so a Disable choice stays hidden and unticked;
+			// Closing then writes Disable back unchanged.
+			this.chkDB.Visible = !(this._showWhichObjects.AllDBObject == EnumObjectListStyle.Disable);
+			this.chkDB.Checked = (this._showWhichObjects.AllDBObject == EnumObjectListStyle.True);
+			this.chkSystem.Visible = !(this._showWhichObjects.SystemObject == EnumObjectListStyle.Disable);
+			this.chkSystem.Checked = (this._showWhichObjects.SystemObject == EnumObjectListStyle.True);
 		}
 
 		public WillShowObject ShowWhichObjects

@@ -1,0 +1,673 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Runtime.ExceptionServices;
+using System.Threading;
+using System.Windows.Forms;
+using Crownwood.Magic.Menus;
+using Garrevex.Data;
+using Garrevex.DbAccess;
+using Garrevex.Tool.DBExpert.Form;
+using Xunit;
+
+namespace Garrevex.Tests
+{
+	/// <summary>
+	/// The program's connection jobs, driven through FrmMain and its connection tree as a user
+	/// would: select a node, click the context-menu command joined to a handler, answer the modal
+	/// dialogs. Needs a display (xvfb-run) and MariaDB (DBEXPERT_MYSQL_CS).
+	/// </summary>
+	[Collection("WinForms")]
+	public class DBExpertTests
+	{
+		[Fact]
+		public void Start_ShowsTreeWelcomeTabAndRegistration()
+		{
+			OnUI(() =>
+			{
+				using (Program p = new Program(true))
+				{
+					Assert.Contains("FrmReg", p.Dialogs.Seen);
+					Assert.Equal(5, p.Root.Nodes.Count);
+					Crownwood.Magic.Controls.TabPage help = p.Main.CurrentTabControl.SelectedTab;
+					Assert.Equal("Help", help.Title);
+					Assert.IsType<FrmIntroduction>(help.Controls[0]);
+				}
+			});
+		}
+
+		[Fact]
+		public void NewConnection_IsSavedAndListedAfterRestart()
+		{
+			OnUI(() =>
+			{
+				string text;
+				using (Program p = new Program(true))
+				{
+					text = p.NewMySqlConnection(TestDb.MySql).Text;
+					Assert.Equal(8, p.Connection(text).ImageIndex);
+				}
+				Assert.True(File.Exists(Program.IniPath));
+				using (Program p = new Program(false))
+				{
+					TreeNode node = p.Connection(text);
+					Assert.Equal(9, node.ImageIndex);
+					Assert.Contains("dbexpert_test", Info(node).ConnectionString);
+				}
+			});
+		}
+
+		[Fact]
+		public void WrongPassword_IsReportedAndTheLoginAskedAgain()
+		{
+			OnUI(() =>
+			{
+				// The string in the form FrmConnection writes for MySQL, with a wrong password
+				MySql.Data.MySqlClient.MySqlConnectionStringBuilder db = new MySql.Data.MySqlClient.MySqlConnectionStringBuilder(TestDb.MySql);
+				using (Program p = new Program(true))
+				{
+					TreeNode node = p.NewMySqlConnection(string.Format("server={0};database={1};user id={2};password=wrong;port={3}", db.Server, db.Database, db.UserID, db.Port));
+					Assert.Contains("ExceptionDialog", p.Dialogs.Seen);
+					Assert.Equal(9, node.ImageIndex);
+
+					p.Dialogs.Answer = f =>
+					{
+						if (f.GetType().Name != "FormDbLogin") return false;
+						Get<TextBox>(f, "txtPassword").Text = "dbexpert";
+						Get<Button>(f, "btnOK").PerformClick();
+						return true;
+					};
+					p.Click(node, "ConnectToDB");
+					Assert.Contains("FormDbLogin", p.Dialogs.Seen);
+					Assert.Equal(8, node.ImageIndex);
+					Assert.NotNull(Conn(node));
+				}
+			});
+		}
+
+		[Fact]
+		public void ConnectAndExpand_ConnectsAndListsTablesColumnsViewsProceduresFunctions()
+		{
+			CreateTestObjects();
+			OnUI(() =>
+			{
+				string text;
+				using (Program p = new Program(true))
+					text = p.NewMySqlConnection(TestDb.MySql).Text;
+				using (Program p = new Program(false))
+				{
+					TreeNode conn = p.Connection(text);
+					Assert.Null(Conn(conn));
+					conn.Expand();
+					p.Pump();
+					Assert.Equal(8, conn.ImageIndex);
+					TreeNode tables = Folder(conn, "FolderOfTable");
+					tables.Expand();
+					TreeNode table = Child(tables, "dbx_t");
+					table.Expand();
+					TreeNode columns = Folder(table, "FolderOfColumn");
+					columns.Expand();
+					Assert.Equal(11, columns.Nodes.Cast<TreeNode>().Single(n => n.Text.StartsWith("id")).ImageIndex);
+					Assert.Contains(columns.Nodes.Cast<TreeNode>(), n => n.Text.StartsWith("name"));
+					TreeNode views = Folder(conn, "FolderOfView");
+					views.Expand();
+					Assert.NotNull(Child(views, "dbx_v"));
+					TreeNode procedures = Folder(conn, "FolderOfProcedure");
+					procedures.Expand();
+					Assert.NotNull(Child(procedures, "dbx_p"));
+					TreeNode functions = Folder(conn, "FolderOfSelfFunction");
+					functions.Expand();
+					Assert.NotNull(Child(functions, "dbx_f"));
+				}
+			});
+		}
+
+		[Fact]
+		public void Disconnect_AsksAboutAModifiedEditorThenClosesTheConnectionAndItsTabs()
+		{
+			OnUI(() =>
+			{
+				using (Program p = new Program(true))
+				{
+					TreeNode conn = p.NewMySqlConnection(TestDb.MySql);
+					DBConnection connection = Conn(conn);
+					p.Click(conn, "CreateSQLEditor");
+					Control editor = p.Main.CurrentTabControl.SelectedTab.Controls[0];
+					Get<ICSharpCode.TextEditor.TextEditorControl>(editor, "MSQL").Document.Insert(0, "select 1");
+
+					DialogResult answer = DialogResult.No;
+					p.Dialogs.Answer = f =>
+					{
+						if (f.GetType().Name != "UDMessageBox") return false;
+						f.DialogResult = answer;
+						return true;
+					};
+					p.Click(conn, "Disconnect");
+					Assert.Contains("UDMessageBox", p.Dialogs.Seen);
+					Assert.Same(connection, Conn(conn));
+
+					answer = DialogResult.Yes;
+					p.Click(conn, "Disconnect");
+					Assert.Equal(9, conn.ImageIndex);
+					Assert.Null(Conn(conn));
+					Assert.NotEqual(System.Data.ConnectionState.Open, connection.State);
+					Assert.Null(editor.Parent.Parent);
+				}
+			});
+		}
+
+		[Fact]
+		public void ConnectionProperty_ChangesWhichObjectsAreShownAndSavesIt()
+		{
+			OnUI(() =>
+			{
+				string text;
+				using (Program p = new Program(true))
+				{
+					TreeNode conn = p.NewMySqlConnection(TestDb.MySql);
+					text = conn.Text;
+					EnumObjectListStyle before = Info(conn).ShowWhichObjects.AllDBObject;
+					p.Dialogs.Answer = f =>
+					{
+						if (f.GetType().Name != "FrmConnectionProperty") return false;
+						CheckBox chkDB = Get<CheckBox>(f, "chkDB");
+						chkDB.Checked = !chkDB.Checked;
+						f.DialogResult = DialogResult.OK;
+						return true;
+					};
+					p.Click(conn, "ModifyConnection");
+					Assert.Contains("FrmConnectionProperty", p.Dialogs.Seen);
+					Assert.Equal(EnumObjectListStyle.False, before);
+					Assert.Equal(EnumObjectListStyle.True, Info(conn).ShowWhichObjects.AllDBObject);
+					conn.Expand();
+					p.Pump();
+					Assert.NotNull(Child(conn, "dbexpert_test"));
+					Assert.NotNull(Child(conn, "mysql"));
+					before = Info(conn).ShowWhichObjects.AllDBObject;
+					p.Main.Close();
+					using (Program q = new Program(false))
+						Assert.Equal(before, Info(q.Connection(text)).ShowWhichObjects.AllDBObject);
+				}
+			});
+		}
+
+		[Fact]
+		public void RemoveConnection_AsksThenRemovesItFromTheTreeAndTheList()
+		{
+			OnUI(() =>
+			{
+				using (Program p = new Program(true))
+				{
+					TreeNode conn = p.NewMySqlConnection(TestDb.MySql);
+					string text = conn.Text;
+					p.Dialogs.Answer = f => ClickButton(f, "Yes");
+					p.Click(conn, "RemoveConnection");
+					Assert.Null(p.Root.Nodes.Cast<TreeNode>().FirstOrDefault(n => n.Text == text));
+					p.Main.Close();
+					using (Program q = new Program(false))
+						Assert.Null(q.Root.Nodes.Cast<TreeNode>().FirstOrDefault(n => n.Text == text));
+				}
+			});
+		}
+
+		[Fact]
+		public void Refresh_ListsATableCreatedMeanwhile()
+		{
+			CreateTestObjects();
+			OnUI(() =>
+			{
+				using (Program p = new Program(true))
+				{
+					TreeNode tables = Folder(p.Expanded(p.NewMySqlConnection(TestDb.MySql)), "FolderOfTable");
+					tables.Expand();
+					p.Pump();
+					Execute("DROP TABLE IF EXISTS dbx_refresh", "CREATE TABLE dbx_refresh (id INT)");
+					Assert.Null(tables.Nodes.Cast<TreeNode>().FirstOrDefault(n => n.Text == "dbx_refresh"));
+					p.Click(tables, "RefreshObjectList");
+					Assert.NotNull(Child(tables, "dbx_refresh"));
+					Execute("DROP TABLE dbx_refresh");
+				}
+			});
+		}
+
+		[Fact]
+		public void CopyName_PutsTheObjectNameOnTheClipboard()
+		{
+			CreateTestObjects();
+			OnUI(() =>
+			{
+				using (Program p = new Program(true))
+				{
+					TreeNode tables = Folder(p.Expanded(p.NewMySqlConnection(TestDb.MySql)), "FolderOfTable");
+					tables.Expand();
+					p.Click(Child(tables, "dbx_t"), "CopyNodeText");
+					Assert.Equal("dbx_t", Clipboard.GetDataObject().GetData(DataFormats.Text));
+				}
+			});
+		}
+
+		[Fact]
+		public void WindowMenu_SplitsAndMovesTabsAndListsEachTab()
+		{
+			OnUI(() =>
+			{
+				using (Program p = new Program(true))
+				{
+					TreeNode conn = p.NewMySqlConnection(TestDb.MySql);
+					p.Click(conn, "CreateSQLEditor");
+					MenuCommand mWin = Get<MenuCommand>(p.Main, "mWin");
+					MenuCommand entry = mWin.MenuCommands[mWin.MenuCommands.Count - 1];
+					Assert.Equal("FrmSQLEditor", entry.Tag.GetType().Name);
+					Assert.Equal(8, mWin.MenuCommands.Count);
+
+					Invoke(mWin, "OnPopupStart");
+					MenuCommand mHorizontal = Get<MenuCommand>(p.Main, "mHorizontal");
+					Assert.True(mHorizontal.Visible);
+					Invoke(mHorizontal, "OnClick", EventArgs.Empty);
+					System.Collections.ArrayList groups = Get<System.Collections.ArrayList>(p.Main, "pageControlList");
+					Assert.Equal(3, groups.Count);
+					Assert.Same(groups[2], p.Main.CurrentTabControl);
+
+					Invoke(mWin, "OnPopupStart");
+					MenuCommand mMoveToPrevious = Get<MenuCommand>(p.Main, "mMoveToPrevious");
+					Assert.True(mMoveToPrevious.Visible);
+					Invoke(mMoveToPrevious, "OnClick", EventArgs.Empty);
+					p.Pump();
+					Assert.Equal(1, groups.Count);
+					Assert.Equal(2, p.Main.CurrentTabControl.TabPages.Count);
+
+					p.Main.CurrentTabControl.SelectedIndex = 0;
+					Invoke(entry, "OnClick", EventArgs.Empty);
+					Assert.Same(entry.Tag, p.Main.CurrentTabControl.SelectedTab.Controls[0]);
+				}
+			});
+		}
+
+		[Fact]
+		public void HelpAbout_ShowsTheAboutBox()
+		{
+			OnUI(() =>
+			{
+				using (Program p = new Program(true))
+				{
+					Invoke(Get<MenuCommand>(p.Main, "mAbout"), "OnClick", EventArgs.Empty);
+					Assert.Contains("FrmAbout", p.Dialogs.Seen);
+				}
+			});
+		}
+
+		[Fact]
+		public void NewSqlBuilder_OpensOnTheConnectionAndGivesBackTheBuiltSelect()
+		{
+			CreateTestObjects();
+			OnUI(() =>
+			{
+				using (Program p = new Program(true))
+				{
+					p.Click(p.NewMySqlConnection(TestDb.MySql), "CreateSQLBuilder");
+					FrmSQLBuilder builder = Assert.IsType<FrmSQLBuilder>(p.Main.CurrentTabControl.SelectedTab.Controls[0]);
+					MenuCommand mWin = Get<MenuCommand>(p.Main, "mWin");
+					Assert.Same(builder, mWin.MenuCommands[mWin.MenuCommands.Count - 1].Tag);
+					p.Design(builder, "select id, name from dbx_t");
+					Assert.Equal("select id,name\nfrom dbx_t", builder.tsqlDialog1.SQL);
+				}
+			});
+		}
+
+		[Fact]
+		public void NewView_IsCreatedUnderTheGivenNameWhenTheBuilderCloses()
+		{
+			CreateTestObjects();
+			Execute("DROP VIEW IF EXISTS dbx_newview");
+			OnUI(() =>
+			{
+				using (Program p = new Program(true))
+				{
+					TreeNode views = Folder(p.Expanded(p.NewMySqlConnection(TestDb.MySql)), "FolderOfView");
+					p.Tree.SelectedNode = views;
+					Invoke(p.Explorer, "mNewView_Click", null, EventArgs.Empty);
+					FrmSQLBuilder builder = Assert.IsType<FrmSQLBuilder>(p.Main.CurrentTabControl.SelectedTab.Controls[0]);
+					Assert.True(builder.tsqlDialog1.IsCreateView);
+					p.Design(builder, "select id from dbx_t");
+					p.Dialogs.Answer = f =>
+					{
+						if (f.GetType().Name != "InputDialog") return false;
+						Get<TextBox>(f, "txtValue").Text = "dbx_newview";
+						f.DialogResult = DialogResult.OK;
+						return true;
+					};
+					p.CloseTab();
+					Assert.Contains("InputDialog", p.Dialogs.Seen);
+					Assert.Null(builder.Parent.Parent);
+				}
+			});
+			Assert.Equal(1L, Convert.ToInt64(Value("SELECT COUNT(*) FROM information_schema.VIEWS WHERE TABLE_SCHEMA = DATABASE() AND TABLE_NAME = 'dbx_newview'")));
+		}
+
+		[Fact]
+		public void RebuildView_OpensItsSelectAndAltersTheViewWhenTheBuilderCloses()
+		{
+			CreateTestObjects();
+			Execute("CREATE OR REPLACE VIEW dbx_rv AS SELECT id FROM dbx_t");
+			OnUI(() =>
+			{
+				using (Program p = new Program(true))
+				{
+					TreeNode views = Folder(p.Expanded(p.NewMySqlConnection(TestDb.MySql)), "FolderOfView");
+					p.Expanded(views);
+					p.Click(Child(views, "dbx_rv"), "RebuildView");
+					FrmSQLBuilder builder = Assert.IsType<FrmSQLBuilder>(p.Main.CurrentTabControl.SelectedTab.Controls[0]);
+					Assert.Equal("dbx_rv", builder.ViewName);
+					Assert.Contains("dbx_t", builder.tsqlDialog1.SQL);
+					p.Design(builder, "select id, name from dbx_t");
+					p.Dialogs.Answer = f => ClickButton(f, "Yes");
+					p.CloseTab();
+					Assert.Null(builder.Parent.Parent);
+				}
+			});
+			Assert.Equal(2L, Convert.ToInt64(Value("SELECT COUNT(*) FROM information_schema.COLUMNS WHERE TABLE_SCHEMA = DATABASE() AND TABLE_NAME = 'dbx_rv'")));
+		}
+
+		[Fact]
+		public void OpenTableInTheBuilder_ShowsItAndClosingItModifiedAsksFirst()
+		{
+			CreateTestObjects();
+			OnUI(() =>
+			{
+				using (Program p = new Program(true))
+				{
+					TreeNode tables = Folder(p.Expanded(p.NewMySqlConnection(TestDb.MySql)), "FolderOfTable");
+					p.Expanded(tables);
+					p.Click(Child(tables, "dbx_t"), "OpenTable");
+					FrmSQLBuilder builder = Assert.IsType<FrmSQLBuilder>(p.Main.CurrentTabControl.SelectedTab.Controls[0]);
+					Assert.Contains("from dbx_t", builder.tsqlDialog1.SQL);
+					Assert.False(builder.Modified);
+					Form form = Get<Form>(builder.tsqlDialog1, "FormMain");
+					Get<Control>(form, "MSQL").Text = "select name from dbx_t";
+					Invoke(form, "btnRebuildSQL_Click", form, EventArgs.Empty);
+					Assert.True(builder.Modified);
+
+					p.Dialogs.Answer = f => ClickButton(f, "No");
+					p.CloseTab();
+					Assert.NotNull(builder.Parent.Parent);
+					p.Dialogs.Answer = f => ClickButton(f, "Yes");
+					p.CloseTab();
+					Assert.Null(builder.Parent.Parent);
+				}
+			});
+		}
+
+		#region The program, as the tests drive it
+
+		private const BindingFlags Members = BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public;
+
+		private static T Get<T>(object o, string field)
+		{
+			return (T)o.GetType().GetField(field, Members).GetValue(o);
+		}
+
+		private static object Invoke(object o, string method, params object[] args)
+		{
+			return o.GetType().GetMethod(method, Members).Invoke(o, args);
+		}
+
+		/// <summary>The connection a node's NodeData (a private struct of ConnectionExplorer) holds.</summary>
+		private static DBConnection Conn(TreeNode node)
+		{
+			return (DBConnection)node.Tag.GetType().GetField("Connection").GetValue(node.Tag);
+		}
+
+		private static Garrevex.Tool.DBExpert.ConnectionInfo Info(TreeNode node)
+		{
+			return (Garrevex.Tool.DBExpert.ConnectionInfo)node.Tag.GetType().GetField("ExtendData").GetValue(node.Tag);
+		}
+
+		private static TreeNode Child(TreeNode parent, string text)
+		{
+			TreeNode node = parent.Nodes.Cast<TreeNode>().FirstOrDefault(n => n.Text == text);
+			Assert.True(node != null, "no node " + text + " under " + parent.Text + ": " + string.Join(", ", parent.Nodes.Cast<TreeNode>().Select(n => n.Text)));
+			return node;
+		}
+
+		/// <summary>The folder node of the given ClsNodeType under parent.</summary>
+		private static TreeNode Folder(TreeNode parent, string nodeType)
+		{
+			TreeNode node = parent.Nodes.Cast<TreeNode>().FirstOrDefault(n => n.Tag != null && n.Tag.GetType().GetField("NodeType").GetValue(n.Tag).ToString() == nodeType);
+			Assert.True(node != null, "no " + nodeType + " under " + parent.Text);
+			return node;
+		}
+
+		private static bool ClickButton(Form f, string text)
+		{
+			foreach (Control c in f.Controls)
+				if (c is Button && ((Button)c).Text.Replace("&", "") == text)
+				{
+					((Button)c).PerformClick();
+					return true;
+				}
+			return false;
+		}
+
+		private static void Execute(params string[] statements)
+		{
+			DBConnection conn = new DBConnection(DbCatalog.MySQL, TestDb.MySql);
+			conn.Open();
+			try
+			{
+				foreach (string sql in statements)
+					conn.CEO.Execute(sql);
+			}
+			finally
+			{
+				conn.Close();
+			}
+		}
+
+		private static object Value(string sql)
+		{
+			DBConnection conn = new DBConnection(DbCatalog.MySQL, TestDb.MySql);
+			conn.Open();
+			try
+			{
+				return conn.CEO.GetValue(sql);
+			}
+			finally
+			{
+				conn.Close();
+			}
+		}
+
+		private static void CreateTestObjects()
+		{
+			Execute("CREATE TABLE IF NOT EXISTS dbx_t (id INT PRIMARY KEY, name VARCHAR(20))",
+				"CREATE OR REPLACE VIEW dbx_v AS SELECT id FROM dbx_t",
+				"DROP PROCEDURE IF EXISTS dbx_p",
+				"CREATE PROCEDURE dbx_p(IN a INT) SELECT a",
+				"DROP FUNCTION IF EXISTS dbx_f",
+				"CREATE FUNCTION dbx_f(a INT) RETURNS INT DETERMINISTIC RETURN a + 1");
+		}
+
+		/// <summary>
+		/// Runs the body on its own STA thread, as a Windows Forms program runs, and rethrows what
+		/// it throws.
+		/// </summary>
+		private static void OnUI(Action body)
+		{
+			Exception error = null;
+			Thread t = new Thread(() =>
+			{
+				try { body(); }
+				catch (Exception e) { error = e; }
+			});
+			t.SetApartmentState(ApartmentState.STA);
+			t.Start();
+			Assert.True(t.Join(TimeSpan.FromMinutes(2)), "the program hung");
+			if (error != null)
+				ExceptionDispatchInfo.Capture(error).Throw();
+		}
+
+		/// <summary>
+		/// Answers the modal dialogs the program opens: each one is recorded by its type name and
+		/// given to Answer; one that Answer leaves alone is closed.
+		/// </summary>
+		private sealed class Dialogs : IDisposable
+		{
+			public readonly List<string> Seen = new List<string>();
+			public Func<Form, bool> Answer;
+			private readonly System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer();
+			private readonly HashSet<Form> answered = new HashSet<Form>();
+
+			public Dialogs()
+			{
+				timer.Interval = 100;
+				timer.Tick += delegate
+				{
+					foreach (Form f in Application.OpenForms.Cast<Form>().ToArray())
+					{
+						if (!f.Modal || !f.Visible || answered.Contains(f)) continue;
+						answered.Add(f);
+						Seen.Add(f.GetType().Name);
+						if (Answer == null || !Answer(f))
+							f.Close();
+					}
+				};
+				timer.Start();
+			}
+
+			public void Dispose()
+			{
+				timer.Dispose();
+			}
+		}
+
+		private sealed class Program : IDisposable
+		{
+			public static string IniPath
+			{
+				get { return Path.Combine(Path.GetDirectoryName(typeof(FrmMain).Assembly.Location), "Garrevex.Ini"); }
+			}
+
+			public readonly FrmMain Main;
+			public readonly ConnectionExplorer Explorer;
+			public readonly TreeView Tree;
+			public readonly Dialogs Dialogs = new Dialogs();
+
+			/// <summary>Starts the program; fresh starts it without a saved connection list.</summary>
+			public Program(bool fresh)
+			{
+				if (fresh && File.Exists(IniPath))
+					File.Delete(IniPath);
+				Main = new FrmMain();
+				Main.Show();
+				Pump();
+				Explorer = Get<ConnectionExplorer>(Main, "connectionExplorer1");
+				Tree = Get<TreeView>(Explorer, "tvConnection");
+			}
+
+			public TreeNode Root
+			{
+				get { return Tree.Nodes[0]; }
+			}
+
+			public TreeNode Connection(string text)
+			{
+				return Child(Root, text);
+			}
+
+			public void Pump()
+			{
+				for (int i = 0; i < 10; i++)
+				{
+					Application.DoEvents();
+					Thread.Sleep(20);
+				}
+			}
+
+			/// <summary>
+			/// Selects the node and clicks the command of its context menu (the main menu's copy of
+			/// it) that is joined to the given handler.
+			/// </summary>
+			public void Click(TreeNode node, string handler)
+			{
+				Tree.SelectedNode = null;
+				Tree.SelectedNode = node;
+				MenuCommand command = Find(Get<MenuCommand>(Main, "mPopMenu").MenuCommands, handler);
+				Assert.True(command != null, "no command for " + handler + " on " + node.Text);
+				Invoke(command, "OnClick", EventArgs.Empty);
+				Pump();
+			}
+
+			private static MenuCommand Find(Crownwood.Magic.Collections.MenuCommandCollection commands, string handler)
+			{
+				for (int i = 0; i < commands.Count; i++)
+				{
+					MenuCommand c = commands[i];
+					Delegate click = (Delegate)typeof(MenuCommand).GetField("Click", Members).GetValue(c);
+					if (click != null && click.GetInvocationList().Any(d => d.Method.Name == handler))
+						return c;
+					MenuCommand sub = Find(c.MenuCommands, handler);
+					if (sub != null) return sub;
+				}
+				return null;
+			}
+
+			/// <summary>New connection from the root's menu: FrmConnection is given MySQL and cs.</summary>
+			public TreeNode NewMySqlConnection(string cs)
+			{
+				Func<Form, bool> before = Dialogs.Answer;
+				Dialogs.Answer = f =>
+				{
+					if (f.GetType().Name != "FrmConnection") return false;
+					f.GetType().GetProperty("databaseSourceType").SetValue(f, DbCatalog.MySQL);
+					f.GetType().GetProperty("ConnectionString").SetValue(f, cs);
+					f.DialogResult = DialogResult.OK;
+					return true;
+				};
+				int count = Root.Nodes.Count;
+				Click(Root, "CreateConnection");
+				Dialogs.Answer = before;
+				Assert.Contains("FrmConnection", Dialogs.Seen);
+				return Root.Nodes[Root.Nodes.Count - 1];
+			}
+
+			/// <summary>Designs the builder's query from a .sql file, as File &gt; Open does.</summary>
+			public void Design(FrmSQLBuilder builder, string sql)
+			{
+				string file = Path.Combine(Path.GetTempPath(), "dbexpert_builder.sql");
+				File.WriteAllText(file, sql);
+				Form form = Get<Form>(builder.tsqlDialog1, "FormMain");
+				Invoke(form, "ParseFile", file);
+				File.Delete(file);
+				Pump();
+			}
+
+			/// <summary>Presses the close button of the current tab group.</summary>
+			public void CloseTab()
+			{
+				Invoke(Main, "newTabControl_ClosePressed", Main.CurrentTabControl, EventArgs.Empty);
+				Pump();
+			}
+
+			public TreeNode Expanded(TreeNode node)
+			{
+				node.Expand();
+				Pump();
+				return node;
+			}
+
+			public void Dispose()
+			{
+				Dialogs.Dispose();
+				if (!Main.IsDisposed)
+				{
+					Main.Close();
+					Main.Dispose();
+				}
+			}
+		}
+
+		#endregion
+	}
+}

@@ -1,0 +1,312 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Linq;
+using System.Reflection;
+using System.Runtime.ExceptionServices;
+using System.Threading;
+using System.Windows.Forms;
+using Garrevex.Data;
+using Garrevex.DbAccess;
+using Garrevex.Tool.DBExpert.Form;
+using Xunit;
+
+namespace Garrevex.Tests
+{
+	/// <summary>
+	/// The procedure runner, package editor, debugger and create-table windows, each created and
+	/// filled the way the connection tree's handlers do and hosted in a tab page. Needs a display
+	/// (xvfb-run) and MariaDB (DBEXPERT_MYSQL_CS); the debugger's Oracle session is not reached.
+	/// </summary>
+	[Collection("WinForms")]
+	public class DBExpertToolsTests
+	{
+		[Fact]
+		public void ExecuteProcedure_RunsAProcedureWithOutParametersAndAFunction()
+		{
+			Execute("DROP PROCEDURE IF EXISTS tl_proc", "CREATE PROCEDURE tl_proc(IN a INT, OUT b INT, INOUT c INT) SET b = a * 2, c = c + a",
+				"DROP FUNCTION IF EXISTS tl_func", "CREATE FUNCTION tl_func(x INT) RETURNS INT DETERMINISTIC RETURN x + 100");
+			OnUI(() =>
+			{
+				Assert.Equal("10,6", RunExecutor("tl_proc", EnumObjectType.Procedure, "set @c=1;\ncall tl_proc(5,@b,@c);\nselect @b,@c"));
+				Assert.Equal("105", RunExecutor("tl_func", EnumObjectType.SelfFunction, "select tl_func(5);"));
+			});
+		}
+
+		[Fact]
+		public void PackageEditor_MemberListFollowsTheCaretAndMovesIt()
+		{
+			const string spec = "create or replace package tl_pkg as\n  procedure a(x number);\n  function b return number;\nend tl_pkg;";
+			const string body = "create or replace package body tl_pkg as\n  procedure a(x number) is\n  begin\n    null;\n  end;\n  function b return number is\n  begin\n    return 1;\n  end;\nend tl_pkg;";
+			OnUI(() =>
+			{
+				using (Host host = new Host())
+				{
+					Control editor = New("FrmSQLEditorForPackage");
+					Set(editor, "MainTitle", "Modify package body--TL_PKG--test");
+					Set(editor, "Package", spec);
+					Set(editor, "PackageBody", body);
+					host.Show(editor);
+					ComboBox members = Get<ComboBox>(editor, "cmbMember");
+					Func<string> names = () => string.Join(",", members.Items.Cast<object>());
+					host.PumpUntil(() => names() == "a,b");
+
+					Get<ComboBox>(editor, "cmbCatalog").SelectedIndex = 1;
+					ICSharpCode.TextEditor.TextEditorControl text = Get<ICSharpCode.TextEditor.TextEditorControl>(editor, "MSQL");
+					Assert.Equal(body, text.Text);
+					host.PumpUntil(() => members.Items.Count == 2 && ((Garrevex.Data.Parser.SQLParser.OracleBlock)members.Items[1]).Start == body.IndexOf("function"));
+
+					members.SelectedIndex = 1;
+					Assert.Equal(5, text.ActiveTextAreaControl.TextArea.Caret.Line);
+					text.ActiveTextAreaControl.TextArea.Caret.Line = 3;
+					Assert.Equal(0, members.SelectedIndex);
+				}
+			});
+		}
+
+		[Fact]
+		public void Debugger_AsksForParameterValuesAndOffersToDeleteOnlyAListedBreakpoint()
+		{
+			Execute("DROP PROCEDURE IF EXISTS tl_proc", "CREATE PROCEDURE tl_proc(IN a INT, OUT b INT) SET b = a * 2");
+			OnUI(() =>
+			{
+				using (Host host = new Host())
+				{
+					Control debug = New("FrmDebug");
+					Set(debug, "ObjectType", EnumObjectType.Procedure);
+					Set(debug, "ObjectName", "tl_proc");
+					Set(debug, "Connection", Open());
+					Set(debug, "MainTitle", "test");
+					host.Dialogs.Answer = f =>
+					{
+						if (!(f is FrmDebugParameter)) return false;
+						Get<ParameterListGrid>(f, "parameterList").SetGridValue(0, ParameterListGrid.ValueIndex, "5");
+						Get<Button>(f, "mRun").PerformClick();
+						return true;
+					};
+					host.Show(debug);
+					Garrevex.Windows.UI.SQLEditor.TextEditorSQL source = Get<Garrevex.Windows.UI.SQLEditor.TextEditorSQL>(debug, "MSQL");
+					host.PumpUntil(() => host.Dialogs.Seen.Contains("FrmDebugParameter"));
+					Assert.Contains("\tvara := 5;", source.Text);
+					Assert.Contains("\ttl_proc(a=>vara,", source.Text);
+
+					// A breakpoint on line 2 of the anonymous block, listed as SetBreakPoint_Click lists it.
+					debug.GetType().GetField("IsDebuging", Members).SetValue(debug, true);
+					BreakPointListGrid breakpoints = Get<BreakPointListGrid>(debug, "breakpointGrid");
+					breakpoints.RowCount = 1;
+					object[] row = { "", "", 2, "", 7, Garrevex.Tool.DBExpert.DBMS_DEBUG.NameSpace.None };
+					for (int i = 0; i < row.Length; i++)
+						breakpoints.SetGridValue(0, i + 1, row[i]);
+					Garrevex.Common.Resource.MyResourceManager res = Get<Garrevex.Common.Resource.MyResourceManager>(debug, "res");
+					source.ActiveTextAreaControl.TextArea.Caret.Line = 1;
+					Assert.Equal(res.GetString("sqlEditor_BeforePopupMenu.M2"), LastPopupItem(source));
+					source.ActiveTextAreaControl.TextArea.Caret.Line = 2;
+					Assert.Equal(res.GetString("sqlEditor_BeforePopupMenu.M1"), LastPopupItem(source));
+				}
+			});
+		}
+
+		[Fact]
+		public void CreateTable_CreatesTheTableFromTheColumnGrid()
+		{
+			Execute("DROP TABLE IF EXISTS tl_created");
+			OnUI(() =>
+			{
+				using (Host host = new Host())
+				{
+					Garrevex.Tool.DBExpert.CreateTable.FrmCreateTable create = new Garrevex.Tool.DBExpert.CreateTable.FrmCreateTable(1);
+					create.Prefix = "dbexpert_test.";
+					create.Connection = Open();
+					create.MainTitle = "test";
+					host.Show(create);
+					Get<TextBox>(create, "txtName").Text = "tl_created";
+					DataTable columns = Get<DataTable>(create, "columns");
+					columns.Rows.Add("id", "INT", false);
+					columns.Rows.Add("name", "VARCHAR(20)", true);
+					Get<Button>(create, "btnCreate").PerformClick();
+					Assert.Equal(new[] { "MessageBoxForm" }, host.Dialogs.Seen);
+				}
+			});
+			DBConnection conn = Open();
+			try
+			{
+				DataTable table = conn.CEO.GetDataTable("SHOW COLUMNS FROM tl_created");
+				Assert.Equal("id:NO,name:YES", string.Join(",", table.Rows.Cast<DataRow>().Select(r => r["Field"] + ":" + r["Null"])));
+				conn.CEO.Execute("DROP TABLE tl_created");
+			}
+			finally
+			{
+				conn.Close();
+			}
+		}
+
+		#region The windows, as the tests drive them
+
+		private const BindingFlags Members = BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public;
+
+		/// <summary>Runs the routine in a new executor window (inputs 5, in-outs 1); returns its result row.</summary>
+		private static string RunExecutor(string name, EnumObjectType type, string sql)
+		{
+			using (Host host = new Host())
+			{
+				Control executor = New("FrmExecuteProcedure");
+				Set(executor, "ObjectType", type);
+				Set(executor, "ObjectName", name);
+				Set(executor, "Connection", Open());
+				Set(executor, "MainTitle", "test");
+				host.Show(executor);
+				ParameterListGrid parameters = Get<ParameterListGrid>(executor, "parameterList");
+				for (int i = 0; i < parameters.RowCount; i++)
+				{
+					string direction = parameters.GetGridValue(i, ParameterListGrid.DirectionIndex).ToString();
+					if (direction == "Input" || direction == "InputOutput")
+						parameters.SetGridValue(i, ParameterListGrid.ValueIndex, direction == "Input" ? "5" : "1");
+				}
+				Get<Button>(executor, "btnExecute").PerformClick();
+				Assert.Equal(new[] { "MessageBoxForm" }, host.Dialogs.Seen);
+				Assert.Equal(sql, Get<Control>(executor, "txtSQL").Text);
+				DataTable result = (DataTable)Get<DataGrid>(executor, "OutDataGrid").DataSource;
+				return string.Join(",", result.Rows[0].ItemArray);
+			}
+		}
+
+		private static Control New(string form)
+		{
+			return (Control)Activator.CreateInstance(typeof(ConnectionExplorer).Assembly.GetType("Garrevex.Tool.DBExpert.Form." + form), 1);
+		}
+
+		private static void Set(object o, string property, object value)
+		{
+			o.GetType().GetProperty(property).SetValue(o, value);
+		}
+
+		private static T Get<T>(object o, string field)
+		{
+			return (T)o.GetType().GetField(field, Members).GetValue(o);
+		}
+
+		/// <summary>Raises the editor's BeforePopupMenu as a right click does; returns the last item's text.</summary>
+		private static string LastPopupItem(Garrevex.Windows.UI.SQLEditor.TextEditorSQL editor)
+		{
+			Crownwood.Magic.Menus.PopupMenu menu = new Crownwood.Magic.Menus.PopupMenu();
+			Get<Delegate>(editor, "BeforePopupMenu").DynamicInvoke(editor, menu);
+			return menu.MenuCommands[menu.MenuCommands.Count - 1].Text;
+		}
+
+		private static DBConnection Open()
+		{
+			DBConnection conn = new DBConnection(DbCatalog.MySQL, TestDb.MySql);
+			conn.Open();
+			return conn;
+		}
+
+		private static void Execute(params string[] statements)
+		{
+			DBConnection conn = Open();
+			try
+			{
+				foreach (string sql in statements)
+					conn.CEO.Execute(sql);
+			}
+			finally
+			{
+				conn.Close();
+			}
+		}
+
+		/// <summary>Runs the body on its own STA thread and rethrows what it throws.</summary>
+		private static void OnUI(Action body)
+		{
+			Exception error = null;
+			Thread t = new Thread(() =>
+			{
+				try { body(); }
+				catch (Exception e) { error = e; }
+			});
+			t.SetApartmentState(ApartmentState.STA);
+			t.Start();
+			Assert.True(t.Join(TimeSpan.FromMinutes(2)), "the window hung");
+			if (error != null)
+				ExceptionDispatchInfo.Capture(error).Throw();
+		}
+
+		/// <summary>
+		/// A main form holding one tab page, as the program hosts its child windows, and an answerer
+		/// for the modal dialogs they open: each is recorded by type name, given to Answer, else closed.
+		/// </summary>
+		private sealed class Host : IDisposable
+		{
+			public readonly Form Main = new Form();
+			public readonly DialogAnswerer Dialogs = new DialogAnswerer();
+
+			public void Show(Control child)
+			{
+				Crownwood.Magic.Controls.TabControl tabs = new Crownwood.Magic.Controls.TabControl();
+				tabs.Dock = DockStyle.Fill;
+				Crownwood.Magic.Controls.TabPage page = new Crownwood.Magic.Controls.TabPage();
+				tabs.TabPages.Add(page);
+				Main.Controls.Add(tabs);
+				Main.Size = new System.Drawing.Size(900, 650);
+				Main.Show();
+				page.Controls.Add(child);
+				child.Dock = DockStyle.Fill;
+				page.Title = child.Text;
+				PumpUntil(() => child.Created);
+			}
+
+			public void PumpUntil(Func<bool> done)
+			{
+				DateTime end = DateTime.Now.AddSeconds(20);
+				while (!done() && DateTime.Now < end)
+				{
+					Application.DoEvents();
+					Thread.Sleep(20);
+				}
+				for (int i = 0; i < 5; i++)
+				{
+					Application.DoEvents();
+					Thread.Sleep(20);
+				}
+				Assert.True(done(), "timed out");
+			}
+
+			public void Dispose()
+			{
+				Dialogs.Dispose();
+				Main.Dispose();
+			}
+		}
+
+		private sealed class DialogAnswerer : IDisposable
+		{
+			public readonly List<string> Seen = new List<string>();
+			public Func<Form, bool> Answer;
+			private readonly System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer();
+			private readonly HashSet<Form> answered = new HashSet<Form>();
+
+			public DialogAnswerer()
+			{
+				timer.Interval = 100;
+				timer.Tick += delegate
+				{
+					foreach (Form f in Application.OpenForms.Cast<Form>().ToArray())
+					{
+						if (!f.Modal || !f.Visible || answered.Contains(f)) continue;
+						answered.Add(f);
+						Seen.Add(f.GetType().Name);
+						if (Answer == null || !Answer(f))
+							f.Close();
+					}
+				};
+				timer.Start();
+			}
+
+			public void Dispose()
+			{
+				timer.Dispose();
+			}
+		}
+
+		#endregion
+	}
+}
