@@ -26,6 +26,8 @@ namespace Garrevex.Tests
 				db.ExecuteNonQuery("create or replace view dx_v_emp as select id, salary from dx_emp");
 				db.ExecuteNonQuery("drop procedure if exists dx_p_raise");
 				db.ExecuteNonQuery("create procedure dx_p_raise(in p_id int, out p_total decimal(10,2)) begin select sum(salary) into p_total from dx_emp where dept_id = p_id; end");
+				db.ExecuteNonQuery("drop procedure if exists dx_p_none");
+				db.ExecuteNonQuery("create procedure dx_p_none() select 1");
 				db.ExecuteNonQuery("drop function if exists dx_f_double");
 				db.ExecuteNonQuery("create function dx_f_double(x int) returns int deterministic return x * 2");
 			}
