@@ -1,16 +1,12 @@
 using System;
-using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
-using System.Runtime.ExceptionServices;
-using System.Threading;
 using System.Windows.Forms;
-using Crownwood.Magic.Menus;
-using Garrevex.DbAccess;
 using Garrevex.Data;
 using Garrevex.Tool.DBExpert.Form;
 using Xunit;
+using static Garrevex.Tests.ProgramHarness;
 using TabPage = Crownwood.Magic.Controls.TabPage;
 
 namespace Garrevex.Tests
@@ -210,7 +206,7 @@ namespace Garrevex.Tests
 			{
 				using (Program p = new Program())
 				{
-					TreeNode procedures = p.Folder(p.Connected(), "FolderOfProcedure");
+					TreeNode procedures = Folder(p.Connected(), "FolderOfProcedure");
 					procedures.Expand();
 					p.Click(Child(procedures, "ed_p"), "RebuildDBObject_Click");
 					Control editor = p.Main.CurrentTabControl.SelectedTab.Controls[0];
@@ -251,7 +247,7 @@ namespace Garrevex.Tests
 			{
 				using (Program p = new Program())
 				{
-					TreeNode columns = p.Folder(p.Table("ed_child"), "FolderOfColumn");
+					TreeNode columns = Folder(p.Table("ed_child"), "FolderOfColumn");
 					columns.Expand();
 					p.Pump();
 					TreeNode note = columns.Nodes.Cast<TreeNode>().Single(n => n.Text.StartsWith("note"));
@@ -275,7 +271,7 @@ namespace Garrevex.Tests
 			{
 				using (Program p = new Program())
 				{
-					TreeNode tables = p.Folder(p.Connected(), "FolderOfTable");
+					TreeNode tables = Folder(p.Connected(), "FolderOfTable");
 					tables.Expand();
 					p.Click(tables, "GenerateDDLList");
 					Control ddl = p.Main.CurrentTabControl.SelectedTab.Controls[0];
@@ -330,13 +326,13 @@ namespace Garrevex.Tests
 				using (Program p = new Program())
 				{
 					TreeNode conn = p.Connected();
-					TreeNode tables = p.Folder(conn, "FolderOfTable");
+					TreeNode tables = Folder(conn, "FolderOfTable");
 					tables.Expand();
 					p.Dialogs.Answer = f => FileDialog(f, xls);
 					p.Click(tables, "CreateDictionaryDoc");
 					p.Dialogs.Answer = f => FileDialog(f, htm);
 					p.Click(tables, "CreateDictionaryDoc");
-					TreeNode procedures = p.Folder(conn, "FolderOfProcedure");
+					TreeNode procedures = Folder(conn, "FolderOfProcedure");
 					procedures.Expand();
 					p.Dialogs.Answer = f => FileDialog(f, procHtm);
 					p.Click(procedures, "CreateDictionaryDocForNamedBlock");
@@ -365,12 +361,12 @@ namespace Garrevex.Tests
 						f.DialogResult = DialogResult.OK;
 						return true;
 					};
-					TreeNode columns = p.Folder(child, "FolderOfColumn");
+					TreeNode columns = Folder(child, "FolderOfColumn");
 					columns.Expand();
 					p.Pump();
 					foreach (Tuple<TreeNode, string, string> job in new[] {
-						Tuple.Create(p.Folder(conn, "FolderOfProcedure"), "CreateObjectByTemplate", "PROCEDURE"),
-						Tuple.Create(p.Folder(conn, "FolderOfSelfFunction"), "CreateObjectByTemplate", "FUNCTION"),
+						Tuple.Create(Folder(conn, "FolderOfProcedure"), "CreateObjectByTemplate", "PROCEDURE"),
+						Tuple.Create(Folder(conn, "FolderOfSelfFunction"), "CreateObjectByTemplate", "FUNCTION"),
 						Tuple.Create(columns, "AddColumn", "ED_CHILD"),
 						Tuple.Create(columns, "DropPrimaryKey", "ED_CHILD") })
 					{
@@ -413,23 +409,6 @@ namespace Garrevex.Tests
 
 		#region The program, as the tests drive it
 
-		private const BindingFlags Members = BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public;
-
-		private static T Get<T>(object o, string field)
-		{
-			return (T)o.GetType().GetField(field, Members).GetValue(o);
-		}
-
-		private static void Set(object o, string property, object value)
-		{
-			o.GetType().GetProperty(property, Members).SetValue(o, value);
-		}
-
-		private static object Invoke(object o, string method, params object[] args)
-		{
-			return o.GetType().GetMethod(method, Members).Invoke(o, args);
-		}
-
 		private static object Prop(object o, string property)
 		{
 			return o.GetType().GetProperty(property, Members).GetValue(o);
@@ -444,31 +423,6 @@ namespace Garrevex.Tests
 		private static string TempFile(string extension)
 		{
 			return Path.Combine(Path.GetTempPath(), "ed_" + Guid.NewGuid().ToString("N") + extension);
-		}
-
-		private static TreeNode Child(TreeNode parent, string text)
-		{
-			TreeNode node = parent.Nodes.Cast<TreeNode>().FirstOrDefault(n => n.Text == text);
-			Assert.True(node != null, "no node " + text + " under " + parent.Text + ": " + string.Join(", ", parent.Nodes.Cast<TreeNode>().Select(n => n.Text)));
-			return node;
-		}
-
-		private static IEnumerable<Control> All(Control c)
-		{
-			foreach (Control child in c.Controls)
-			{
-				yield return child;
-				foreach (Control d in All(child))
-					yield return d;
-			}
-		}
-
-		private static bool ClickButton(Form f, string text)
-		{
-			Button b = All(f).OfType<Button>().FirstOrDefault(c => c.Text.Replace("&", "") == text);
-			if (b == null) return false;
-			b.PerformClick();
-			return true;
 		}
 
 		/// <summary>Answers an open or save file dialog with the given path.</summary>
@@ -490,27 +444,6 @@ namespace Garrevex.Tests
 			dialog.SelectedPath = folder;
 			Invoke(dialog, "OnClickOKButton", null, EventArgs.Empty);
 			return true;
-		}
-
-		private static DBConnection Open()
-		{
-			DBConnection conn = new DBConnection(DbCatalog.MySQL, TestDb.MySql);
-			conn.Open();
-			return conn;
-		}
-
-		private static void Execute(params string[] statements)
-		{
-			DBConnection conn = Open();
-			try
-			{
-				foreach (string sql in statements)
-					conn.CEO.Execute(sql);
-			}
-			finally
-			{
-				conn.Close();
-			}
 		}
 
 		private static long Scalar(string sql)
@@ -541,200 +474,6 @@ namespace Garrevex.Tests
 				"CREATE TRIGGER ed_trg BEFORE INSERT ON ed_child FOR EACH ROW SET NEW.note = 'x'",
 				"DROP PROCEDURE IF EXISTS ed_p",
 				"CREATE PROCEDURE ed_p(IN a INT) SELECT a");
-		}
-
-		/// <summary>
-		/// Runs the body on its own STA thread, as a Windows Forms program runs, and rethrows what
-		/// it throws.
-		/// </summary>
-		private static void OnUI(Action body)
-		{
-			Exception error = null;
-			Thread t = new Thread(() =>
-			{
-				try { body(); }
-				catch (Exception e) { error = e; }
-			});
-			t.SetApartmentState(ApartmentState.STA);
-			t.IsBackground = true;
-			t.Start();
-			Assert.True(t.Join(TimeSpan.FromMinutes(2)), "the program hung");
-			if (error != null)
-				ExceptionDispatchInfo.Capture(error is TargetInvocationException ? error.InnerException : error).Throw();
-		}
-
-		/// <summary>
-		/// Answers the modal dialogs the program opens: each one is recorded by its type name and
-		/// given to Answer; one that Answer leaves alone is closed.
-		/// </summary>
-		private sealed class Dialogs : IDisposable
-		{
-			public readonly List<string> Seen = new List<string>();
-			public Func<Form, bool> Answer;
-			private readonly System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer();
-			private readonly HashSet<Form> answered = new HashSet<Form>();
-
-			public Dialogs()
-			{
-				timer.Interval = 100;
-				timer.Tick += delegate
-				{
-					foreach (Form f in Application.OpenForms.Cast<Form>().ToArray())
-					{
-						if (!f.Modal || !f.Visible || answered.Contains(f)) continue;
-						answered.Add(f);
-						Seen.Add(f.GetType().Name);
-						if (Answer == null || !Answer(f))
-							f.Close();
-					}
-				};
-				timer.Start();
-			}
-
-			public void Dispose()
-			{
-				timer.Dispose();
-			}
-		}
-
-		private sealed class Program : IDisposable
-		{
-			private static string IniPath
-			{
-				get { return Path.Combine(Path.GetDirectoryName(typeof(FrmMain).Assembly.Location), "Garrevex.Ini"); }
-			}
-
-			public readonly FrmMain Main;
-			public readonly ConnectionExplorer Explorer;
-			public readonly TreeView Tree;
-			public readonly Dialogs Dialogs = new Dialogs();
-
-			/// <summary>Starts the program with a fresh connection list holding one MariaDB connection.</summary>
-			public Program() : this(true)
-			{
-				Func<Form, bool> before = Dialogs.Answer;
-				Dialogs.Answer = f =>
-				{
-					if (f.GetType().Name != "FrmConnection") return false;
-					f.GetType().GetProperty("databaseSourceType").SetValue(f, DbCatalog.MySQL);
-					f.GetType().GetProperty("ConnectionString").SetValue(f, TestDb.MySql);
-					f.DialogResult = DialogResult.OK;
-					return true;
-				};
-				Click(Root, "CreateConnection");
-				Dialogs.Answer = before;
-				Dialogs.Seen.Clear();
-			}
-
-			public Program(bool fresh)
-			{
-				if (fresh && File.Exists(IniPath))
-					File.Delete(IniPath);
-				Main = new FrmMain();
-				Main.Show();
-				Pump();
-				Explorer = Get<ConnectionExplorer>(Main, "connectionExplorer1");
-				Tree = Get<TreeView>(Explorer, "tvConnection");
-			}
-
-			public TreeNode Root
-			{
-				get { return Tree.Nodes[0]; }
-			}
-
-			/// <summary>The MariaDB connection node, expanded (connected).</summary>
-			public TreeNode Connected()
-			{
-				TreeNode conn = Root.Nodes[Root.Nodes.Count - 1];
-				conn.Expand();
-				Pump();
-				return conn;
-			}
-
-			public TreeNode Table(string name)
-			{
-				TreeNode tables = Folder(Connected(), "FolderOfTable");
-				tables.Expand();
-				Pump();
-				TreeNode table = Child(tables, name);
-				table.Expand();
-				Pump();
-				return table;
-			}
-
-			/// <summary>The folder node of the given ClsNodeType under parent.</summary>
-			public TreeNode Folder(TreeNode parent, string nodeType)
-			{
-				TreeNode node = parent.Nodes.Cast<TreeNode>().FirstOrDefault(n => n.Tag != null && n.Tag.GetType().GetField("NodeType").GetValue(n.Tag).ToString() == nodeType);
-				Assert.True(node != null, "no " + nodeType + " under " + parent.Text);
-				return node;
-			}
-
-			public Control NewEditor()
-			{
-				Click(Connected(), "CreateSQLEditor");
-				return Main.CurrentTabControl.SelectedTab.Controls[0];
-			}
-
-			public void Pump()
-			{
-				for (int i = 0; i < 10; i++)
-				{
-					Application.DoEvents();
-					Thread.Sleep(20);
-				}
-			}
-
-			public void WaitFor(Func<bool> done)
-			{
-				DateTime end = DateTime.Now.AddSeconds(30);
-				while (!done())
-				{
-					Assert.True(DateTime.Now < end, "timed out; dialogs seen: " + string.Join(", ", Dialogs.Seen));
-					Pump();
-				}
-			}
-
-			/// <summary>
-			/// Selects the node and clicks the command of its context menu (the main menu's copy of
-			/// it) that is joined to the given handler.
-			/// </summary>
-			public void Click(TreeNode node, string handler)
-			{
-				Tree.SelectedNode = null;
-				Tree.SelectedNode = node;
-				MenuCommand command = Find(Get<MenuCommand>(Main, "mPopMenu").MenuCommands, handler);
-				Assert.True(command != null, "no command for " + handler + " on " + node.Text);
-				Invoke(command, "OnClick", EventArgs.Empty);
-				Pump();
-			}
-
-			private static MenuCommand Find(Crownwood.Magic.Collections.MenuCommandCollection commands, string handler)
-			{
-				for (int i = 0; i < commands.Count; i++)
-				{
-					MenuCommand c = commands[i];
-					Delegate click = (Delegate)typeof(MenuCommand).GetField("Click", Members).GetValue(c);
-					if (click != null && click.GetInvocationList().Any(d => d.Method.Name == handler))
-						return c;
-					MenuCommand sub = Find(c.MenuCommands, handler);
-					if (sub != null) return sub;
-				}
-				return null;
-			}
-
-			public void Dispose()
-			{
-				Dialogs.Dispose();
-				if (!Main.IsDisposed)
-				{
-					foreach (object page in Main.Closings.Keys.Cast<object>().ToArray())
-						if (((Control)page).Controls.Count > 0 && ((Control)page).Controls[0].GetType().Name == "FrmSQLEditor")
-							Invoke(((Control)page).Controls[0], "ForceClose");
-					Main.Close();
-					Main.Dispose();
-				}
-			}
 		}
 
 		#endregion

@@ -1,16 +1,12 @@
 using System;
-using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Reflection;
-using System.Runtime.ExceptionServices;
-using System.Threading;
 using System.Windows.Forms;
 using Crownwood.Magic.Menus;
 using Garrevex.Data;
-using Garrevex.DbAccess;
 using Garrevex.Tool.DBExpert.Form;
 using Xunit;
+using static Garrevex.Tests.ProgramHarness;
 
 namespace Garrevex.Tests
 {
@@ -401,18 +397,6 @@ namespace Garrevex.Tests
 
 		#region The program, as the tests drive it
 
-		private const BindingFlags Members = BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public;
-
-		private static T Get<T>(object o, string field)
-		{
-			return (T)o.GetType().GetField(field, Members).GetValue(o);
-		}
-
-		private static object Invoke(object o, string method, params object[] args)
-		{
-			return o.GetType().GetMethod(method, Members).Invoke(o, args);
-		}
-
 		/// <summary>The connection a node's NodeData (a private struct of ConnectionExplorer) holds.</summary>
 		private static DBConnection Conn(TreeNode node)
 		{
@@ -424,51 +408,9 @@ namespace Garrevex.Tests
 			return (Garrevex.Tool.DBExpert.ConnectionInfo)node.Tag.GetType().GetField("ExtendData").GetValue(node.Tag);
 		}
 
-		private static TreeNode Child(TreeNode parent, string text)
-		{
-			TreeNode node = parent.Nodes.Cast<TreeNode>().FirstOrDefault(n => n.Text == text);
-			Assert.True(node != null, "no node " + text + " under " + parent.Text + ": " + string.Join(", ", parent.Nodes.Cast<TreeNode>().Select(n => n.Text)));
-			return node;
-		}
-
-		/// <summary>The folder node of the given ClsNodeType under parent.</summary>
-		private static TreeNode Folder(TreeNode parent, string nodeType)
-		{
-			TreeNode node = parent.Nodes.Cast<TreeNode>().FirstOrDefault(n => n.Tag != null && n.Tag.GetType().GetField("NodeType").GetValue(n.Tag).ToString() == nodeType);
-			Assert.True(node != null, "no " + nodeType + " under " + parent.Text);
-			return node;
-		}
-
-		private static bool ClickButton(Form f, string text)
-		{
-			foreach (Control c in f.Controls)
-				if (c is Button && ((Button)c).Text.Replace("&", "") == text)
-				{
-					((Button)c).PerformClick();
-					return true;
-				}
-			return false;
-		}
-
-		private static void Execute(params string[] statements)
-		{
-			DBConnection conn = new DBConnection(DbCatalog.MySQL, TestDb.MySql);
-			conn.Open();
-			try
-			{
-				foreach (string sql in statements)
-					conn.CEO.Execute(sql);
-			}
-			finally
-			{
-				conn.Close();
-			}
-		}
-
 		private static object Value(string sql)
 		{
-			DBConnection conn = new DBConnection(DbCatalog.MySQL, TestDb.MySql);
-			conn.Open();
+			DBConnection conn = Open();
 			try
 			{
 				return conn.CEO.GetValue(sql);
@@ -487,185 +429,6 @@ namespace Garrevex.Tests
 				"CREATE PROCEDURE dbx_p(IN a INT) SELECT a",
 				"DROP FUNCTION IF EXISTS dbx_f",
 				"CREATE FUNCTION dbx_f(a INT) RETURNS INT DETERMINISTIC RETURN a + 1");
-		}
-
-		/// <summary>
-		/// Runs the body on its own STA thread, as a Windows Forms program runs, and rethrows what
-		/// it throws.
-		/// </summary>
-		private static void OnUI(Action body)
-		{
-			Exception error = null;
-			Thread t = new Thread(() =>
-			{
-				try { body(); }
-				catch (Exception e) { error = e; }
-			});
-			t.SetApartmentState(ApartmentState.STA);
-			t.Start();
-			Assert.True(t.Join(TimeSpan.FromMinutes(2)), "the program hung");
-			if (error != null)
-				ExceptionDispatchInfo.Capture(error).Throw();
-		}
-
-		/// <summary>
-		/// Answers the modal dialogs the program opens: each one is recorded by its type name and
-		/// given to Answer; one that Answer leaves alone is closed.
-		/// </summary>
-		private sealed class Dialogs : IDisposable
-		{
-			public readonly List<string> Seen = new List<string>();
-			public Func<Form, bool> Answer;
-			private readonly System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer();
-			private readonly HashSet<Form> answered = new HashSet<Form>();
-
-			public Dialogs()
-			{
-				timer.Interval = 100;
-				timer.Tick += delegate
-				{
-					foreach (Form f in Application.OpenForms.Cast<Form>().ToArray())
-					{
-						if (!f.Modal || !f.Visible || answered.Contains(f)) continue;
-						answered.Add(f);
-						Seen.Add(f.GetType().Name);
-						if (Answer == null || !Answer(f))
-							f.Close();
-					}
-				};
-				timer.Start();
-			}
-
-			public void Dispose()
-			{
-				timer.Dispose();
-			}
-		}
-
-		private sealed class Program : IDisposable
-		{
-			public static string IniPath
-			{
-				get { return Path.Combine(Path.GetDirectoryName(typeof(FrmMain).Assembly.Location), "Garrevex.Ini"); }
-			}
-
-			public readonly FrmMain Main;
-			public readonly ConnectionExplorer Explorer;
-			public readonly TreeView Tree;
-			public readonly Dialogs Dialogs = new Dialogs();
-
-			/// <summary>Starts the program; fresh starts it without a saved connection list.</summary>
-			public Program(bool fresh)
-			{
-				if (fresh && File.Exists(IniPath))
-					File.Delete(IniPath);
-				Main = new FrmMain();
-				Main.Show();
-				Pump();
-				Explorer = Get<ConnectionExplorer>(Main, "connectionExplorer1");
-				Tree = Get<TreeView>(Explorer, "tvConnection");
-			}
-
-			public TreeNode Root
-			{
-				get { return Tree.Nodes[0]; }
-			}
-
-			public TreeNode Connection(string text)
-			{
-				return Child(Root, text);
-			}
-
-			public void Pump()
-			{
-				for (int i = 0; i < 10; i++)
-				{
-					Application.DoEvents();
-					Thread.Sleep(20);
-				}
-			}
-
-			/// <summary>
-			/// Selects the node and clicks the command of its context menu (the main menu's copy of
-			/// it) that is joined to the given handler.
-			/// </summary>
-			public void Click(TreeNode node, string handler)
-			{
-				Tree.SelectedNode = null;
-				Tree.SelectedNode = node;
-				MenuCommand command = Find(Get<MenuCommand>(Main, "mPopMenu").MenuCommands, handler);
-				Assert.True(command != null, "no command for " + handler + " on " + node.Text);
-				Invoke(command, "OnClick", EventArgs.Empty);
-				Pump();
-			}
-
-			private static MenuCommand Find(Crownwood.Magic.Collections.MenuCommandCollection commands, string handler)
-			{
-				for (int i = 0; i < commands.Count; i++)
-				{
-					MenuCommand c = commands[i];
-					Delegate click = (Delegate)typeof(MenuCommand).GetField("Click", Members).GetValue(c);
-					if (click != null && click.GetInvocationList().Any(d => d.Method.Name == handler))
-						return c;
-					MenuCommand sub = Find(c.MenuCommands, handler);
-					if (sub != null) return sub;
-				}
-				return null;
-			}
-
-			/// <summary>New connection from the root's menu: FrmConnection is given MySQL and cs.</summary>
-			public TreeNode NewMySqlConnection(string cs)
-			{
-				Func<Form, bool> before = Dialogs.Answer;
-				Dialogs.Answer = f =>
-				{
-					if (f.GetType().Name != "FrmConnection") return false;
-					f.GetType().GetProperty("databaseSourceType").SetValue(f, DbCatalog.MySQL);
-					f.GetType().GetProperty("ConnectionString").SetValue(f, cs);
-					f.DialogResult = DialogResult.OK;
-					return true;
-				};
-				int count = Root.Nodes.Count;
-				Click(Root, "CreateConnection");
-				Dialogs.Answer = before;
-				Assert.Contains("FrmConnection", Dialogs.Seen);
-				return Root.Nodes[Root.Nodes.Count - 1];
-			}
-
-			/// <summary>Designs the builder's query from a .sql file, as File &gt; Open does.</summary>
-			public void Design(FrmSQLBuilder builder, string sql)
-			{
-				string file = Path.Combine(Path.GetTempPath(), "dbexpert_builder.sql");
-				File.WriteAllText(file, sql);
-				Form form = Get<Form>(builder.tsqlDialog1, "FormMain");
-				Invoke(form, "ParseFile", file);
-				File.Delete(file);
-				Pump();
-			}
-
-			/// <summary>Presses the close button of the current tab group.</summary>
-			public void CloseTab()
-			{
-				Invoke(Main, "newTabControl_ClosePressed", Main.CurrentTabControl, EventArgs.Empty);
-				Pump();
-			}
-
-			public TreeNode Expanded(TreeNode node)
-			{
-				node.Expand();
-				Pump();
-				return node;
-			}
-
-			public void Dispose()
-			{
-				Dialogs.Dispose();
-				if (!Main.IsDisposed)
-				{
-					Main.Close();
-					Main.Dispose();
-				}
-			}
 		}
 
 		#endregion

@@ -1,15 +1,12 @@
 using System;
-using System.Collections.Generic;
 using System.Data;
 using System.Linq;
-using System.Reflection;
-using System.Runtime.ExceptionServices;
 using System.Threading;
 using System.Windows.Forms;
 using Garrevex.Data;
-using Garrevex.DbAccess;
 using Garrevex.Tool.DBExpert.Form;
 using Xunit;
+using static Garrevex.Tests.ProgramHarness;
 
 namespace Garrevex.Tests
 {
@@ -142,8 +139,6 @@ namespace Garrevex.Tests
 
 		#region The windows, as the tests drive them
 
-		private const BindingFlags Members = BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public;
-
 		/// <summary>Runs the routine in a new executor window (inputs 5, in-outs 1); returns its result row.</summary>
 		private static string RunExecutor(string name, EnumObjectType type, string sql)
 		{
@@ -175,16 +170,6 @@ namespace Garrevex.Tests
 			return (Control)Activator.CreateInstance(typeof(ConnectionExplorer).Assembly.GetType("Garrevex.Tool.DBExpert.Form." + form), 1);
 		}
 
-		private static void Set(object o, string property, object value)
-		{
-			o.GetType().GetProperty(property).SetValue(o, value);
-		}
-
-		private static T Get<T>(object o, string field)
-		{
-			return (T)o.GetType().GetField(field, Members).GetValue(o);
-		}
-
 		/// <summary>Raises the editor's BeforePopupMenu as a right click does; returns the last item's text.</summary>
 		private static string LastPopupItem(Garrevex.Windows.UI.SQLEditor.TextEditorSQL editor)
 		{
@@ -193,51 +178,14 @@ namespace Garrevex.Tests
 			return menu.MenuCommands[menu.MenuCommands.Count - 1].Text;
 		}
 
-		private static DBConnection Open()
-		{
-			DBConnection conn = new DBConnection(DbCatalog.MySQL, TestDb.MySql);
-			conn.Open();
-			return conn;
-		}
-
-		private static void Execute(params string[] statements)
-		{
-			DBConnection conn = Open();
-			try
-			{
-				foreach (string sql in statements)
-					conn.CEO.Execute(sql);
-			}
-			finally
-			{
-				conn.Close();
-			}
-		}
-
-		/// <summary>Runs the body on its own STA thread and rethrows what it throws.</summary>
-		private static void OnUI(Action body)
-		{
-			Exception error = null;
-			Thread t = new Thread(() =>
-			{
-				try { body(); }
-				catch (Exception e) { error = e; }
-			});
-			t.SetApartmentState(ApartmentState.STA);
-			t.Start();
-			Assert.True(t.Join(TimeSpan.FromMinutes(2)), "the window hung");
-			if (error != null)
-				ExceptionDispatchInfo.Capture(error).Throw();
-		}
-
 		/// <summary>
-		/// A main form holding one tab page, as the program hosts its child windows, and an answerer
-		/// for the modal dialogs they open: each is recorded by type name, given to Answer, else closed.
+		/// A main form holding one tab page, as the program hosts its child windows, and the Dialogs
+		/// answering the modal dialogs they open.
 		/// </summary>
 		private sealed class Host : IDisposable
 		{
 			public readonly Form Main = new Form();
-			public readonly DialogAnswerer Dialogs = new DialogAnswerer();
+			public readonly Dialogs Dialogs = new Dialogs();
 
 			public void Show(Control child)
 			{
@@ -274,36 +222,6 @@ namespace Garrevex.Tests
 			{
 				Dialogs.Dispose();
 				Main.Dispose();
-			}
-		}
-
-		private sealed class DialogAnswerer : IDisposable
-		{
-			public readonly List<string> Seen = new List<string>();
-			public Func<Form, bool> Answer;
-			private readonly System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer();
-			private readonly HashSet<Form> answered = new HashSet<Form>();
-
-			public DialogAnswerer()
-			{
-				timer.Interval = 100;
-				timer.Tick += delegate
-				{
-					foreach (Form f in Application.OpenForms.Cast<Form>().ToArray())
-					{
-						if (!f.Modal || !f.Visible || answered.Contains(f)) continue;
-						answered.Add(f);
-						Seen.Add(f.GetType().Name);
-						if (Answer == null || !Answer(f))
-							f.Close();
-					}
-				};
-				timer.Start();
-			}
-
-			public void Dispose()
-			{
-				timer.Dispose();
 			}
 		}
 
