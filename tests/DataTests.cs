@@ -148,6 +148,19 @@ namespace Garrevex.Tests
 			Assert.Contains("dx_dept", text);
 			Assert.Contains("</html>", text.ToLower());
 			Assert.Contains("salary", SheetText(xls));
+			using (FileStream stream = File.OpenRead(xls))
+			{
+				HSSFWorkbook book = new HSSFWorkbook(stream);
+				NPOI.SS.UserModel.ISheet sheet = book.GetSheetAt(0);
+				// The title spans the six columns in bold; each table's column header row is bold.
+				NPOI.SS.UserModel.ICell title = sheet.GetRow(0).GetCell(0);
+				Assert.Equal("Data Dictionary", title.StringCellValue);
+				Assert.True(title.CellStyle.GetFont(book).IsBold);
+				Assert.Contains("A1:F1", System.Linq.Enumerable.Select(System.Linq.Enumerable.Range(0, sheet.NumMergedRegions), i => sheet.GetMergedRegion(i).FormatAsString()));
+				int header = System.Linq.Enumerable.First(System.Linq.Enumerable.Range(0, sheet.LastRowNum + 1), r => sheet.GetRow(r)?.GetCell(0)?.StringCellValue == "Column");
+				Assert.True(sheet.GetRow(header).GetCell(2).CellStyle.GetFont(book).IsBold);
+				Assert.False(sheet.GetRow(header + 1).GetCell(0).CellStyle.GetFont(book).IsBold);
+			}
 		}
 
 		[Fact]
