@@ -57,10 +57,15 @@ namespace Sybase.Data.AseClient
 		public AseConnection(string connectionString) { this.connectionString = connectionString; }
 
 		public override string ConnectionString { get { return connectionString; } set { connectionString = value; } }
-		public override string Database { get { return new DbConnectionStringBuilder { ConnectionString = connectionString ?? "" }.TryGetValue("Database", out object db) ? (string)db : ""; } }
-		public override string DataSource { get { return new DbConnectionStringBuilder { ConnectionString = connectionString ?? "" }.TryGetValue("Data Source", out object ds) ? (string)ds : ""; } }
+		public override string Database { get { return Setting("Database"); } }
+		public override string DataSource { get { return Setting("Data Source"); } }
 		public override string ServerVersion { get { return ""; } }
 		public override ConnectionState State { get { return state; } }
+
+		private string Setting(string key)
+		{
+			return new DbConnectionStringBuilder { ConnectionString = connectionString ?? "" }.TryGetValue(key, out object value) ? (string)value : "";
+		}
 
 		public override void Open()
 		{
