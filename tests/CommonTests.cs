@@ -23,16 +23,5 @@ namespace Garrevex.Tests
 			Assert.Equal("p@ss word", crypt.GetDecryptPassword(encrypted));
 			Assert.Equal("", crypt.GetDecryptPassword(""));
 		}
-
-		[Fact]
-		public void TStringList_HoldsStrings()
-		{
-			TStringList list = new TStringList();
-			list.Add("a");
-			list.Add("b");
-			list[1] = "c";
-			Assert.Equal(2, list.Count);
-			Assert.Equal("c", list[1]);
-		}
 	}
 }

@@ -112,5 +112,10 @@ namespace Garrevex.Tool.DBExpert.Form
             this.PerformLayout();
 		}
 		#endregion	
+
+		private void cmdYes_Click(object sender, System.EventArgs e)
+		{
+			this.DialogResult = DialogResult.Yes;
+		}
 	}
 }

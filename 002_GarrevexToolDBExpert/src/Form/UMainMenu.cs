@@ -4,7 +4,6 @@ using Garrevex.Tool.DBExpert;
 using Crownwood.Magic.Menus;
 using Crownwood.Magic.Common;
 using Garrevex.Common.Resource;
-using Garrevex.Tool.DBExpert.Main;
 using System.Reflection;
 using System.IO;
 using System.Windows.Forms;

@@ -25,7 +25,7 @@ namespace Garrevex.Windows.UI.SQLEditor.Template
 		public string GetTemplate(Garrevex.Data.EnumObjectType objectType)
 		{
 			string strType = objectType.ToString();
-			if(objectType == EnumObjectType.Function)
+			if(objectType == EnumObjectType.SelfFunction)
 			{
 				strType = "Function";
 			}
