@@ -37,13 +37,20 @@ namespace Garrevex.Tests
 		[Fact]
 		public void NewConnection_IsSavedAndListedAfterRestart()
 		{
+			// PostgreSQL through an ODBC DSN, as odbc.ini holds it
+			System.Data.Odbc.OdbcConnectionStringBuilder pg = new System.Data.Odbc.OdbcConnectionStringBuilder(TestDb.PostgreSqlOdbc);
+			string ini = Path.Combine(Path.GetTempPath(), "dbx_odbc.ini");
+			File.WriteAllText(ini, string.Format("[dbx_pg]\nDriver={0}\nServername={1}\nPort={2}\nDatabase={3}\n", ((string)pg["Driver"]).Trim('{', '}'), pg["Server"], pg["Port"], pg["Database"]));
+			Environment.SetEnvironmentVariable("ODBCINI", ini);
 			OnUI(() =>
 			{
-				string text;
+				string text, odbc;
 				using (Program p = new Program(true))
 				{
 					text = p.NewMySqlConnection(TestDb.MySql).Text;
 					Assert.Equal(8, p.Connection(text).ImageIndex);
+					odbc = p.NewMySqlConnection(string.Format("DSN=dbx_pg;Uid={0};PWD={1}", pg["Uid"], pg["Pwd"]), Garrevex.DbAccess.DbCatalog.ODBC).Text;
+					Assert.Equal(8, p.Connection(odbc).ImageIndex);
 				}
 				Assert.True(File.Exists(Program.IniPath));
 				using (Program p = new Program(false))
@@ -51,6 +58,7 @@ namespace Garrevex.Tests
 					TreeNode node = p.Connection(text);
 					Assert.Equal(9, node.ImageIndex);
 					Assert.Contains("dbexpert_test", Info(node).ConnectionString);
+					Assert.Equal(8, p.Expanded(p.Connection(odbc)).ImageIndex);
 				}
 			});
 		}
@@ -91,7 +99,12 @@ namespace Garrevex.Tests
 			{
 				string text;
 				using (Program p = new Program(true))
+				{
 					text = p.NewMySqlConnection(TestDb.MySql).Text;
+					// A connection without a database lists no tables
+					TreeNode noDb = p.Expanded(p.NewMySqlConnection(new MySql.Data.MySqlClient.MySqlConnectionStringBuilder(TestDb.MySql) { Database = "" }.ConnectionString));
+					Assert.Empty(p.Expanded(Folder(noDb, "FolderOfTable")).Nodes);
+				}
 				using (Program p = new Program(false))
 				{
 					TreeNode conn = p.Connection(text);

@@ -225,9 +225,9 @@ namespace Garrevex.Tests
 
 		/// <summary>
 		/// Selects the node and clicks the command of its context menu (the main menu's copy of
-		/// it) that is joined to the given handler.
+		/// it) that is joined to the given handler, and gives that command back.
 		/// </summary>
-		public void Click(TreeNode node, string handler)
+		public MenuCommand Click(TreeNode node, string handler)
 		{
 			Tree.SelectedNode = null;
 			Tree.SelectedNode = node;
@@ -235,6 +235,7 @@ namespace Garrevex.Tests
 			Assert.True(command != null, "no command for " + handler + " on " + node.Text);
 			Invoke(command, "OnClick", EventArgs.Empty);
 			Pump();
+			return command;
 		}
 
 		private static MenuCommand Find(Crownwood.Magic.Collections.MenuCommandCollection commands, string handler)
@@ -251,14 +252,20 @@ namespace Garrevex.Tests
 			return null;
 		}
 
-		/// <summary>New connection from the root's menu: FrmConnection is given MySQL and cs.</summary>
-		public TreeNode NewMySqlConnection(string cs)
+		/// <summary>New connection from the root's menu: FrmConnection is given the type (MySQL unless told) and cs.</summary>
+		public TreeNode NewMySqlConnection(string cs, DbCatalog type = DbCatalog.MySQL)
 		{
+			// MySQL in the form FrmConnection writes from its fields
+			if (type == DbCatalog.MySQL)
+			{
+				MySql.Data.MySqlClient.MySqlConnectionStringBuilder my = new MySql.Data.MySqlClient.MySqlConnectionStringBuilder(cs);
+				cs = string.Format("server={0};database={1};user id={2};password={3};port={4}", my.Server, my.Database, my.UserID, my.Password, my.Port);
+			}
 			Func<Form, bool> before = Dialogs.Answer;
 			Dialogs.Answer = f =>
 			{
 				if (f.GetType().Name != "FrmConnection") return false;
-				f.GetType().GetProperty("databaseSourceType").SetValue(f, DbCatalog.MySQL);
+				f.GetType().GetProperty("databaseSourceType").SetValue(f, type);
 				f.GetType().GetProperty("ConnectionString").SetValue(f, cs);
 				f.DialogResult = DialogResult.OK;
 				return true;

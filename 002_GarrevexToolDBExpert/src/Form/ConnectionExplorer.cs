@@ -201,7 +201,7 @@ namespace Garrevex.Tool.DBExpert.Form
 				{
 					// The password must be decrypted before CSNNoProvider is read back, so that
 					// the stored string carries the decrypted password and has no provider part.
-					OleCSNInfo csnInfo=new OleCSNInfo(ALL[i].ConnectionString);
+					OleCSNInfo csnInfo=new OleCSNInfo(ALL[i].DBType,ALL[i].ConnectionString);
 					SimpleCrypt crypt=new SimpleCrypt("SIMPLE_CRYPT_KEY_PLACEHOLDER");
 					csnInfo.Password=crypt.GetDecryptPassword(csnInfo.Password);
 					ALL[i].ConnectionString=csnInfo.CSNNoProvider;

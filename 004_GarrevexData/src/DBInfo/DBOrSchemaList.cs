@@ -61,7 +61,8 @@ namespace Garrevex.Data.DBInfo
 					reader = _connection.CEO.GetReader(sql);
 					try
 					{
-						if (reader.Read())
+						// No current database gives NULL, which reads as none.
+						if (reader.Read() && !reader.IsDBNull(0))
 						{
 							return reader.GetString(0);
 						}

@@ -408,6 +408,9 @@ namespace Garrevex.Data.DBInfo
 					realDB = this.Connection.Connection.Database;
 					this.Connection.CEO.Execute("use " + this._DBOrSchema);
 				}
+				// A connection without a database has no tables, and both SHOW forms below fail.
+				else if (this.Connection.Connection.Database == "")
+					return new TStringList();
 
 				DataSet dsTemp = new DataSet();
 				try
