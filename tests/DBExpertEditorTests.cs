@@ -320,7 +320,7 @@ namespace Garrevex.Tests
 		public void DictionaryDoc_WritesTablesAndProceduresToXlsAndHtm()
 		{
 			CreateTestObjects();
-			string xls = TempFile(".xls"), htm = TempFile(".htm"), procHtm = TempFile(".htm");
+			string xls = TempFile(".xls"), htm = TempFile(".htm"), procHtm = TempFile(".htm"), funcHtm = TempFile(".htm");
 			OnUI(() =>
 			{
 				using (Program p = new Program())
@@ -330,12 +330,15 @@ namespace Garrevex.Tests
 					tables.Expand();
 					p.Dialogs.Answer = f => FileDialog(f, xls);
 					p.Click(tables, "CreateDictionaryDoc");
-					p.Dialogs.Answer = f => FileDialog(f, htm);
+					// The second file type the dialog offers, and a name typed without an extension
+					p.Dialogs.Answer = f => { All(f).OfType<ComboBox>().Single(c => c.Text.StartsWith("Excel files")).SelectedIndex = 1; return FileDialog(f, Path.ChangeExtension(htm, null)); };
 					p.Click(tables, "CreateDictionaryDoc");
 					TreeNode procedures = Folder(conn, "FolderOfProcedure");
 					procedures.Expand();
 					p.Dialogs.Answer = f => FileDialog(f, procHtm);
 					p.Click(procedures, "CreateDictionaryDocForNamedBlock");
+					p.Dialogs.Answer = f => FileDialog(f, funcHtm);
+					p.Click(Folder(conn, "FolderOfSelfFunction"), "CreateDictionaryDocForNamedBlock");
 				}
 			});
 			Assert.Equal(new byte[] { 0xD0, 0xCF, 0x11, 0xE0 }, File.ReadAllBytes(xls).Take(4));
@@ -343,6 +346,8 @@ namespace Garrevex.Tests
 			Assert.Contains("ed_child", File.ReadAllText(htm));
 			Assert.Contains("note", File.ReadAllText(htm));
 			Assert.Contains("ed_p", File.ReadAllText(procHtm));
+			string none = File.ReadAllText(funcHtm).Split(new[] { "<td class=\"Title\">" }, StringSplitOptions.None).Single(s => s.StartsWith("ed_f_none<"));
+			Assert.Contains("ReturnValue", none);
 		}
 
 		[Fact]
@@ -371,7 +376,8 @@ namespace Garrevex.Tests
 						Tuple.Create(columns, "DropPrimaryKey", "ED_CHILD") })
 					{
 						int seen = p.Dialogs.Seen.Count;
-						p.Click(job.Item1, job.Item2);
+						string label = p.Click(job.Item1, job.Item2).Text;
+						Assert.False(label.Contains("Table"), job.Item2 + " is labelled " + label);
 						Assert.Equal("FrmTemplateWizard", p.Dialogs.Seen.Skip(seen).Single());
 						Control editor = p.Main.CurrentTabControl.SelectedTab.Controls[0];
 						Assert.Equal("FrmSQLEditor", editor.GetType().Name);
@@ -473,7 +479,9 @@ namespace Garrevex.Tests
 				"CREATE INDEX ix_ed_child ON ed_child (note)",
 				"CREATE TRIGGER ed_trg BEFORE INSERT ON ed_child FOR EACH ROW SET NEW.note = 'x'",
 				"DROP PROCEDURE IF EXISTS ed_p",
-				"CREATE PROCEDURE ed_p(IN a INT) SELECT a");
+				"CREATE PROCEDURE ed_p(IN a INT) SELECT a",
+				"DROP FUNCTION IF EXISTS ed_f_none",
+				"CREATE FUNCTION ed_f_none() RETURNS INT DETERMINISTIC RETURN 1");
 		}
 
 		#endregion

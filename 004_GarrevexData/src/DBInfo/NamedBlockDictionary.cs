@@ -161,7 +161,7 @@ namespace Garrevex.Data.DBInfo
 				// Runs one parameter query per object, so a large schema makes many round trips.
 				Parameter parameterList = new Parameter(spName1, this.Connection, this._ot);
 				ArrayList list = parameterList.GetParameters();
-				// A routine without parameters gives a null list, as the other callers expect.
+				// GetParameters may give a null list, as the other callers allow.
 				if (list != null)
 				foreach (ParameterDefinition definition in list)
 				{
