@@ -2925,49 +2925,51 @@ namespace Garrevex.Data.Parser
 					}
 					else if(M.Value==")")
 					{
-						string paras = DDL.Substring(0,M.Index);
-
-						// An empty list has no parameters; a function's RETURNS is still read below.
-						string[] parameters = paras.Trim().Length==0 ? new string[0] : Regex.Split(paras, ",(?![^(]*\\))");
-						ArrayList paramList = new ArrayList();
-						foreach(string parameter in parameters)
 						{
-							ParameterDefinition para = new ParameterDefinition();
-							regEx = new Regex("[ \t\r\n]*((inout)|(in)|(out))[ \t\r\n]+",RegexOptions.IgnoreCase|RegexOptions.Multiline);
-							Match M2 = regEx.Match(parameter);
-							para.ParameterType = System.Data.ParameterDirection.Input;
-							if(M2!=null && M2.Success && M2.Index==0)
+							string paras = DDL.Substring(0,M.Index);
+
+							// An empty list has no parameters; a function's RETURNS is still read below.
+							string[] parameters = paras.Trim().Length==0 ? new string[0] : Regex.Split(paras, ",(?![^(]*\\))");
+							ArrayList paramList = new ArrayList();
+							foreach(string parameter in parameters)
 							{
-								string paramType = M2.Value.Trim().ToLower();
-								if(paramType.CompareTo("in")==0)
-									para.ParameterType = System.Data.ParameterDirection.Input;
-								else if(paramType.CompareTo("out")==0)
-									para.ParameterType = System.Data.ParameterDirection.Output;
+								ParameterDefinition para = new ParameterDefinition();
+								regEx = new Regex("[ \t\r\n]*((inout)|(in)|(out))[ \t\r\n]+",RegexOptions.IgnoreCase|RegexOptions.Multiline);
+								Match M2 = regEx.Match(parameter);
+								para.ParameterType = System.Data.ParameterDirection.Input;
+								if(M2!=null && M2.Success && M2.Index==0)
+								{
+									string paramType = M2.Value.Trim().ToLower();
+									if(paramType.CompareTo("in")==0)
+										para.ParameterType = System.Data.ParameterDirection.Input;
+									else if(paramType.CompareTo("out")==0)
+										para.ParameterType = System.Data.ParameterDirection.Output;
+									else
+										para.ParameterType = System.Data.ParameterDirection.InputOutput;
+								}
+								regEx = new Regex("(`[^`]+`)|([a-zA-Z_][a-zA-Z0-9_$]*)");
+								M2 = regEx.Match(parameter,M2.Index+M2.Length);
+								if(M2!=null && M2.Success)
+								{
+									para.Name = M2.Value;
+									para.DataType = parameter.Substring(M2.Index+M2.Length+1);
+									paramList.Add(para);
+								}
 								else
-									para.ParameterType = System.Data.ParameterDirection.InputOutput;
+									throw new Exception("Can't parse parameter.");
 							}
-							regEx = new Regex("(`[^`]+`)|([a-zA-Z_][a-zA-Z0-9_$]*)");
-							M2 = regEx.Match(parameter,M2.Index+M2.Length);
-							if(M2!=null && M2.Success)
-							{
-								para.Name = M2.Value;
-								para.DataType = parameter.Substring(M2.Index+M2.Length+1);
-								paramList.Add(para);
-							}
-							else
-								throw new Exception("Can't parse parameter.");
-						}
 
-						regEx = new Regex("[ \t\r\n]+returns[ \t\r\n]+[^ \t\r\n]+",RegexOptions.IgnoreCase|RegexOptions.Multiline);
-						Match M1 = regEx.Match(DDL,M.Index+1);
-						if(M1.Success && M1.Index == M.Index+1)
-						{
-							ParameterDefinition retValue = new ParameterDefinition();
-							retValue.ParameterType = System.Data.ParameterDirection.ReturnValue;
-							retValue.DataType = M1.Value.Trim().Substring(7).Trim();
-							paramList.Insert(0,retValue);
+							regEx = new Regex("[ \t\r\n]+returns[ \t\r\n]+[^ \t\r\n]+",RegexOptions.IgnoreCase|RegexOptions.Multiline);
+							Match M1 = regEx.Match(DDL,M.Index+1);
+							if(M1.Success && M1.Index == M.Index+1)
+							{
+								ParameterDefinition retValue = new ParameterDefinition();
+								retValue.ParameterType = System.Data.ParameterDirection.ReturnValue;
+								retValue.DataType = M1.Value.Trim().Substring(7).Trim();
+								paramList.Insert(0,retValue);
+							}
+							return paramList;
 						}
-						return paramList;
 					}
 				}
 				return null;
