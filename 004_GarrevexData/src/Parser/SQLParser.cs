@@ -2925,11 +2925,11 @@ namespace Garrevex.Data.Parser
 					}
 					else if(M.Value==")")
 					{
-						if(M.Index>1)
 						{
 							string paras = DDL.Substring(0,M.Index);
 
-							string[] parameters = Regex.Split(paras, ",(?![^(]*\\))");
+							// An empty list has no parameters; a function's RETURNS is still read below.
+							string[] parameters = paras.Trim().Length==0 ? new string[0] : Regex.Split(paras, ",(?![^(]*\\))");
 							ArrayList paramList = new ArrayList();
 							foreach(string parameter in parameters)
 							{
@@ -2970,8 +2970,6 @@ namespace Garrevex.Data.Parser
 							}
 							return paramList;
 						}
-						else
-							return null;
 					}
 				}
 				return null;
