@@ -101,6 +101,7 @@ namespace Garrevex.Tool.DBExpert.Form
 
 
 			int _RowCount=DT.Rows.Count;
+			this.DataSource=null;
 			DT.Rows.Clear();
 
 			this.RowHeaderWidth=20;
@@ -111,6 +112,7 @@ namespace Garrevex.Tool.DBExpert.Form
 				dr[0]=i+1;
 				DT.Rows.Add(dr);				
 			}
+			this.DataSource=DT;
 			
 			DT.DefaultView.AllowNew=false;
 			this.TableStyles.Clear();
