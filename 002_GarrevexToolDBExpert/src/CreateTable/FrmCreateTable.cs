@@ -35,6 +35,7 @@ namespace Garrevex.Tool.DBExpert.CreateTable
 			columns.Columns.Add("DataType", typeof(string));
 			DataColumn nullable = columns.Columns.Add("Nullable", typeof(bool));
 			nullable.DefaultValue = true;
+			columns.Rows.Add(columns.NewRow());
 			this.dgColumns.DataSource = columns;
 			SetFormTitle();
 		}
