@@ -27,6 +27,7 @@ namespace Garrevex.Tool.DBExpert.Form
 		public FrmExplainPlan(int id)
 		{
 			InitializeComponent();
+			this.dgPlan.DataSource = new DataTable();
 			this._ID = id;
 			SetFormTitle();
 		}
