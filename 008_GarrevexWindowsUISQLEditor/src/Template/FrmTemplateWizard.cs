@@ -69,7 +69,6 @@ namespace Garrevex.Windows.UI.SQLEditor.Template
 			// 
 			this.btnOK.Anchor = ((System.Windows.Forms.AnchorStyles)(System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right));
 			this.btnOK.BorderColor = System.Drawing.Color.Gray;
-			this.btnOK.DialogResult = System.Windows.Forms.DialogResult.OK;
 			this.btnOK.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
 			this.btnOK.Location = new System.Drawing.Point(144, 264);
 			this.btnOK.Name = "btnOK";
@@ -271,6 +270,7 @@ namespace Garrevex.Windows.UI.SQLEditor.Template
 		private void btnOK_Click(object sender, System.EventArgs e)
 		{
 			this.okClicked = true;
+			this.DialogResult = DialogResult.OK;
 		}
 		/// <summary>
 		/// Returns "" when no variable has this name.
