@@ -77,7 +77,7 @@ namespace Garrevex.Tests
 					host.Dialogs.Answer = f =>
 					{
 						if (!(f is FrmDebugParameter)) return false;
-						Get<ParameterListGrid>(f, "parameterList").SetGridValue(0, ParameterListGrid.ValueIndex, "5");
+						EnterValue(Get<ParameterListGrid>(f, "parameterList"), 0, "5");
 						Get<Button>(f, "mRun").PerformClick();
 						return true;
 					};
@@ -117,9 +117,14 @@ namespace Garrevex.Tests
 					create.MainTitle = "test";
 					host.Show(create);
 					Get<TextBox>(create, "txtName").Text = "tl_created";
-					DataTable columns = Get<DataTable>(create, "columns");
-					columns.Rows.Add("id", "INT", false);
-					columns.Rows.Add("name", "VARCHAR(20)", true);
+					DataGrid grid = Get<DataGrid>(create, "dgColumns");
+					grid.Focus();
+					foreach (string text in new[] { "id", "INT PRIMARY KEY", null, "name", "VARCHAR(20)", null })
+					{
+						if (text != null)
+							grid.Controls.OfType<TextBox>().Single(t => t.Visible).Text = text;
+						Invoke(grid, "ProcessDialogKey", Keys.Tab);
+					}
 					Get<Button>(create, "btnCreate").PerformClick();
 					Assert.Equal(new[] { "MessageBoxForm" }, host.Dialogs.Seen);
 				}
@@ -135,6 +140,23 @@ namespace Garrevex.Tests
 			{
 				conn.Close();
 			}
+		}
+
+		[Fact]
+		public void ExplainPlan_TakesTheClickThatLeavesItsEmptyPlanGrid()
+		{
+			OnUI(() =>
+			{
+				using (Host host = new Host())
+				{
+					Control explain = New("FrmExplainPlan");
+					host.Show(explain);
+					Get<DataGrid>(explain, "dgPlan").Focus();
+					TextBox sql = Get<TextBox>(explain, "txtSQL");
+					sql.Focus();
+					Assert.True(sql.Focused);
+				}
+			});
 		}
 
 		#region The windows, as the tests drive them
@@ -155,7 +177,7 @@ namespace Garrevex.Tests
 				{
 					string direction = parameters.GetGridValue(i, ParameterListGrid.DirectionIndex).ToString();
 					if (direction == "Input" || direction == "InputOutput")
-						parameters.SetGridValue(i, ParameterListGrid.ValueIndex, direction == "Input" ? "5" : "1");
+						EnterValue(parameters, i, direction == "Input" ? "5" : "1");
 				}
 				Get<Button>(executor, "btnExecute").PerformClick();
 				Assert.Equal(new[] { "MessageBoxForm" }, host.Dialogs.Seen);
@@ -163,6 +185,14 @@ namespace Garrevex.Tests
 				DataTable result = (DataTable)Get<DataGrid>(executor, "OutDataGrid").DataSource;
 				return string.Join(",", result.Rows[0].ItemArray);
 			}
+		}
+
+		/// <summary>Clicks the row's Value cell, types the text and presses Tab, as a user enters a value.</summary>
+		private static void EnterValue(ParameterListGrid grid, int row, string text)
+		{
+			grid.CurrentCell = new DataGridCell(row, ParameterListGrid.ValueIndex);
+			((DataGridTextBoxColumn)grid.TableStyles[0].GridColumnStyles[ParameterListGrid.ValueIndex]).TextBox.Text = text;
+			Invoke(grid, "ProcessDialogKey", Keys.Tab);
 		}
 
 		private static Control New(string form)

@@ -168,9 +168,16 @@ namespace Garrevex.Tests
 			{
 				Control panel = wizard.Controls[1];
 				panel.Controls[1].Text = "orders";
-				panel.Controls[3].Text = "total";
+				panel.Controls[3].Text = "bad col!";
 				panel.Controls[5].Text = "INT";
 				((CheckBox) panel.Controls[7]).Checked = true;
+				// OK checks the entries first: the bad name is refused and the wizard stays open.
+				WhenOpen("MessageBoxForm", delegate(System.Windows.Forms.Form box)
+				{
+					box.Close();
+					panel.Controls[3].Text = "total";
+					WhenOpen("FrmTemplateWizard", w => FirstOf<Button>(w).PerformClick());
+				});
 				FirstOf<Button>(wizard).PerformClick();
 			});
 			Click(addColumn);
@@ -285,7 +292,7 @@ namespace Garrevex.Tests
 			{
 				foreach (System.Windows.Forms.Form f in OpenForms())
 				{
-					if (f.GetType().Name == formType && f.Visible && (f.Owner == null || f.Owner == host))
+					if (f.GetType().Name == formType && f.Visible && (f.Owner == null || f.Owner == host || f.Owner.Owner == host))
 					{
 						timer.Dispose();
 						action(f);
