@@ -794,6 +794,7 @@ namespace Garrevex.Windows.UI.SQLEditor
                                String.Format(res.GetString(2), this.Document.TotalNumberOfLines),
                                ref value) && (value <= this.Document.TotalNumberOfLines))
                 this.ActiveTextAreaControl.TextArea.Caret.Line = (Int32) value - 1;
+            this.ActiveTextAreaControl.TextArea.Focus();
         }
 
         #endregion

@@ -2,6 +2,7 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
+using System.Reflection;
 using System.Text;
 using System.Windows.Forms;
 using ICSharpCode.TextEditor.Document;
@@ -155,9 +156,21 @@ namespace ICSharpCode.TextEditor
 					}
 					return true;
 				case Keys.Control | Keys.V:
-					IDataObject data = Clipboard.GetDataObject();
-					if (data != null && data.GetDataPresent(typeof(string)) && !Document.ReadOnly)
-						InsertString((string) data.GetData(typeof(string)));
+					string text;
+					try
+					{
+						text = Clipboard.GetText();
+					}
+					catch (System.Runtime.Serialization.SerializationException)
+					{
+						// Mono marks the "System.String" format as a serialized object once this program
+						// has copied text, then fails to read another program's text offered in it.
+						FieldInfo serializable = typeof(DataFormats.Format).GetField("is_serializable", BindingFlags.Instance | BindingFlags.NonPublic);
+						if (serializable != null) serializable.SetValue(DataFormats.GetFormat(typeof(string).FullName), false);
+						text = Clipboard.GetText();
+					}
+					if (!Document.ReadOnly)
+						InsertString(text);
 					return true;
 				case Keys.Control | Keys.A:
 					selectionManager.SetSelection(new DefaultSelection(Document, Point.Empty, Document.OffsetToPosition(Document.TextLength)));
@@ -520,6 +533,11 @@ namespace ICSharpCode.TextEditor
 		protected override bool IsInputKey(Keys keyData)
 		{
 			if ((keyData & Keys.Alt) == Keys.Alt) return base.IsInputKey(keyData);
+			return true;
+		}
+
+		protected override bool IsInputChar(char charCode)
+		{
 			return true;
 		}
 

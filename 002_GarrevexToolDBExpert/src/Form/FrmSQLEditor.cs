@@ -708,7 +708,7 @@ namespace Garrevex.Tool.DBExpert.Form
                                 DataGridThreading dgt = (DataGridThreading)this.tabControl1.TabPages[i + 1].Controls[0];
                                 dgt.NonQuery = this.btnExecuteNonQuery.Pushed;
                                 dgt.SQL = this.sqlList[i];
-                                dgt.Connection = this.Connection;
+                                dgt.Connection = new DBConnection(this.Connection.DBType, this.Connection.CSN);
                                 dgt.AfterRefreshResult = new Garrevex.Windows.UI.DataGridThreading.AfterGotResultHandler(this.dataGridThreading1_AfterRefreshResult);
                                 dgt.Query();
                             }
@@ -938,6 +938,7 @@ namespace Garrevex.Tool.DBExpert.Form
             this.btnOpen.ImageIndex = 2;
 
             this.MSQL.ActiveTextAreaControl.TextArea.TextModified += new EventHandler(TextArea_TextModified);
+            this.MSQL.ActiveTextAreaControl.TextArea.KeyDown += new KeyEventHandler(FrmSQLEditor_KeyDown);
 
             this.MSQL.InfoPanel = this.panel4Find;
 
@@ -1046,6 +1047,7 @@ namespace Garrevex.Tool.DBExpert.Form
             if (sender is DataGridThreading)
             {
                 DataGridThreading threading = (DataGridThreading)sender;
+                if (threading.Connection != this.Connection) threading.Connection.Close();
                 TabPage tabPage = (TabPage)threading.Parent;
                 TabTagData tmpData = (TabTagData)tabPage.Tag;
                 ResultGrid dgResult = tabControl1.TabPages[0].Controls[0] as ResultGrid;

@@ -51,7 +51,7 @@ namespace Garrevex.Tool.SQLBuilder.Form
 			DSN_FullName = info.DataSourceName;
 			MSQL.DSN_TYPE = DSN_TYPE.ToString();
 			MSQL.Connection = Connection;
-			DGResult.Connection = Connection;
+			DGResult.Connection = new DBConnection(Connection.DBType, Connection.CSN);
 			Text = GetFullCaption();
 		}
 

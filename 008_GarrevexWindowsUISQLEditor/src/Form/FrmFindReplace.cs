@@ -241,6 +241,7 @@ namespace Garrevex.Windows.UI.SQLEditor.Form
 		private void btnClose_Click(object sender, System.EventArgs e)
 		{
 			this.Close();
+			_editor.ActiveTextAreaControl.TextArea.Focus();
 		}
 	}
 }

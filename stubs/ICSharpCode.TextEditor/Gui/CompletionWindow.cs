@@ -159,6 +159,7 @@ namespace ICSharpCode.TextEditor.Gui.CompletionWindow
 		{
 			ICompletionData d = listBox.SelectedItem as ICompletionData;
 			Close();
+			control.ActiveTextAreaControl.TextArea.Focus();
 			if (d == null) return;
 			TextArea textArea = control.ActiveTextAreaControl.TextArea;
 			int offset = textArea.Caret.Offset;
