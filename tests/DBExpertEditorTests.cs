@@ -31,13 +31,13 @@ namespace Garrevex.Tests
 					ToolBarButton nonQuery = Get<ToolBarButton>(editor, "btnExecuteNonQuery");
 					Crownwood.Magic.Controls.TabControl results = Get<Crownwood.Magic.Controls.TabControl>(editor, "tabControl1");
 					nonQuery.Pushed = true;
-					Set(editor, "SQL", "update ed_run set id = id + 1");
-					Invoke(editor, "btnExecute_Click", null, EventArgs.Empty);
+					Get<ICSharpCode.TextEditor.TextEditorControl>(editor, "MSQL").ActiveTextAreaControl.TextArea.Focus();
+					Type(p.Main, "update ed_run set id = id + 1", Keys.F5);
 					p.WaitFor(() => Get<ToolBarButton>(editor, "btnExecute").Enabled);
 					Assert.Equal("3 rows affected.", Invoke(results.TabPages[0].Controls[0], "GetGridValue", 0, 1));
 
 					nonQuery.Pushed = false;
-					Set(editor, "SQL", "select id from ed_run;\nselect * from ed_nosuch;\nselect 1 as one;");
+					Set(editor, "SQL", "");
 					p.Dialogs.Answer = f =>
 					{
 						if (!(f is FrmSQLDialog)) return false;
@@ -45,7 +45,7 @@ namespace Garrevex.Tests
 						Get<Button>(f, "btnOK").PerformClick();
 						return true;
 					};
-					Invoke(editor, "btnExecute_Click", null, EventArgs.Empty);
+					Type(p.Main, "select id from ed_run; select * from ed_nosuch where 1; select 1 as one;", Keys.F5);
 					p.WaitFor(() => Get<ToolBarButton>(editor, "btnExecute").Enabled);
 					Assert.Contains("FrmSQLDialog", p.Dialogs.Seen);
 
@@ -54,6 +54,13 @@ namespace Garrevex.Tests
 					Assert.Equal(3, ((System.Data.DataTable)grid.Grid.DataSource).Rows.Count);
 					object messages = results.TabPages[0].Controls[0];
 					Assert.Contains("ed_nosuch", (string)Invoke(messages, "GetGridValue", 1, 1));
+
+					Control parallel = p.NewEditor();
+					Get<ICSharpCode.TextEditor.TextEditorControl>(parallel, "MSQL").ActiveTextAreaControl.TextArea.Focus();
+					p.Dialogs.Answer = f => f is FrmSQLDialog && (Get<RadioButton>(f, "rdoParallel").Checked = true) && ClickButton(f, "OK");
+					Type(p.Main, "select id + sleep(0.2) from ed_run; select id from ed_run;", Keys.F5);
+					p.WaitFor(() => Get<ToolBarButton>(parallel, "btnExecute").Enabled);
+					Assert.Equal(new[] { "Messages", "SQL-0", "SQL-1" }, Get<Crownwood.Magic.Controls.TabControl>(parallel, "tabControl1").TabPages.Cast<TabPage>().Select(t => t.Title));
 				}
 			});
 		}

@@ -60,6 +60,26 @@ namespace Garrevex.Tests
 			}
 		}
 
+		/// <summary>
+		/// Types the text, then presses the keys, as the keyboard does: each goes to the form's
+		/// focused control, through the message loop's pre-processing (mnemonics, dialog keys)
+		/// and then the control's own handling.
+		/// </summary>
+		public static void Type(Form form, string text, params Keys[] keys)
+		{
+			foreach (char c in text) Send(form, 0x0102, c);
+			foreach (Keys k in keys) Send(form, 0x0100, (int)k);
+		}
+
+		private static void Send(Form form, int msg, int wParam)
+		{
+			Control focused = All(form).FirstOrDefault(c => c.Focused);
+			Assert.True(focused != null, "nothing has the focus");
+			Message m = Message.Create(focused.Handle, msg, (IntPtr)wParam, IntPtr.Zero);
+			if (focused.PreProcessControlMessage(ref m) != PreProcessControlState.MessageProcessed)
+				Invoke(focused, "WndProc", m);
+		}
+
 		public static bool ClickButton(Form f, string text)
 		{
 			Button b = All(f).OfType<Button>().FirstOrDefault(c => c.Text.Replace("&", "") == text);

@@ -93,7 +93,9 @@ namespace Garrevex.Tests
 			Child(frm, "txtFind").Text = "A";
 			Child(frm, "txtReplace").Text = "b";
 			((Button) Child(frm, "btnReplaceAll")).PerformClick();
-			Assert.Equal("select b from t where b = 1", editor.Text);
+			((Button) Child(frm, "btnClose")).PerformClick();
+			ProgramHarness.Type(host, " b > 0 and");
+			Assert.Equal("select b from t where b > 0 and b = 1", editor.Text);
 		}
 
 		[Fact]
@@ -106,7 +108,8 @@ namespace Garrevex.Tests
 				dlg.AcceptButton.PerformClick();
 			});
 			KeyUp(Keys.Control | Keys.G);
-			Assert.Equal(2, Area.Caret.Line);
+			ProgramHarness.Type(host, "x");
+			Assert.Equal("l1\nl2\nxl3\nl4", editor.Text);
 		}
 
 		[Fact]
@@ -131,7 +134,8 @@ namespace Garrevex.Tests
 
 			list.SelectedIndex = Items(list).IndexOf("customer_name");
 			KeyDown(list, Keys.Enter);
-			Assert.Equal("select * from sqleditor_t t where t.customer_name", editor.Text);
+			ProgramHarness.Type(host, " = 1");
+			Assert.Equal("select * from sqleditor_t t where t.customer_name = 1", editor.Text);
 		}
 
 		[Fact]
@@ -143,7 +147,8 @@ namespace Garrevex.Tests
 			ListBox list = CompletionList();
 			Assert.Equal(new List<string> { "UPPER" }, Items(list));
 			KeyDown(list, Keys.Enter);
-			Assert.Equal("select UPPER", editor.Text);
+			ProgramHarness.Type(host, "(x)");
+			Assert.Equal("select UPPER(x)", editor.Text);
 
 			editor.Text = "sel";
 			Area.Caret.Position = new Point(3, 0);
@@ -151,7 +156,8 @@ namespace Garrevex.Tests
 			list = CompletionList();
 			Assert.Equal(new List<string> { "SELECT" }, Items(list));
 			KeyDown(list, Keys.Enter);
-			Assert.Equal("SELECT", editor.Text);
+			ProgramHarness.Type(host, " 1");
+			Assert.Equal("SELECT 1", editor.Text);
 		}
 
 		[Fact]
