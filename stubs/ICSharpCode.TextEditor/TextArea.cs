@@ -163,10 +163,12 @@ namespace ICSharpCode.TextEditor
 					}
 					catch (System.Runtime.Serialization.SerializationException)
 					{
-						// Mono marks the "System.String" format as a serialized object once this program
-						// has copied text, then fails to read another program's text offered in it.
+						// Mono marks the formats of what this program copied ("System.String"...) as serialized
+						// objects, then fails to read another program's text offered in them: read them as data.
 						FieldInfo serializable = typeof(DataFormats.Format).GetField("is_serializable", BindingFlags.Instance | BindingFlags.NonPublic);
-						if (serializable != null) serializable.SetValue(DataFormats.GetFormat(typeof(string).FullName), false);
+						PropertyInfo next = typeof(DataFormats.Format).GetProperty("Next", BindingFlags.Instance | BindingFlags.NonPublic);
+						for (object f = typeof(DataFormats.Format).GetProperty("List", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null); f != null; f = next.GetValue(f))
+							serializable.SetValue(f, false);
 						text = Clipboard.GetText();
 					}
 					if (!Document.ReadOnly)
