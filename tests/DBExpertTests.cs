@@ -346,7 +346,7 @@ namespace Garrevex.Tests
 		public void RebuildView_OpensItsSelectAndAltersTheViewWhenTheBuilderCloses()
 		{
 			CreateTestObjects();
-			Execute("CREATE OR REPLACE VIEW dbx_rv AS SELECT id FROM dbx_t");
+			Execute("CREATE OR REPLACE VIEW dbx_rv AS SELECT a.id FROM dbx_t a JOIN dbx_t b ON b.id = a.id");
 			OnUI(() =>
 			{
 				using (Program p = new Program(true))
@@ -356,7 +356,7 @@ namespace Garrevex.Tests
 					p.Click(Child(views, "dbx_rv"), "RebuildView");
 					FrmSQLBuilder builder = Assert.IsType<FrmSQLBuilder>(p.Main.CurrentTabControl.SelectedTab.Controls[0]);
 					Assert.Equal("dbx_rv", builder.ViewName);
-					Assert.Contains("dbx_t", builder.tsqlDialog1.SQL);
+					Assert.Contains("`dbx_t` `b`", builder.tsqlDialog1.SQL);
 					p.Design(builder, "select id, name from dbx_t");
 					p.Dialogs.Answer = f => ClickButton(f, "Yes");
 					p.CloseTab();

@@ -59,16 +59,13 @@ namespace Garrevex.Tests
 			TSQLTableA dept = PutOnArea(tables, "sb_dept");
 			TSQLTableA emp = PutOnArea(tables, "sb_emp");
 
-			dept.ColList.SetItemChecked(dept.ColList.Items.IndexOf("name"), true);
-			emp.ColList.SetItemChecked(emp.ColList.Items.IndexOf("salary"), true);
+			Tick(dept, "name");
+			Tick(emp, "salary");
 			DisplayListGrid display = (DisplayListGrid)Get(form, "DisplayList");
 			Assert.Equal(new[] { "sb_dept.name", "sb_emp.salary" }, new[] { display.GetExpr(0), display.GetExpr(1) });
 
 			DragColumn(dept, "id", emp, "dept_id");
-			ConditionListGrid where = (ConditionListGrid)Get(form, "ConditionList");
-			where.SetExpr1(0, "sb_emp.salary");
-			where.SetRelation(0, ">");
-			where.SetExpr2(0, "100");
+			EnterCondition("sb_emp.salary", ">", "100");
 			MoveItem("GroupList", "sb_dept.name");
 			MoveItem("GroupList", "sb_emp.salary");
 			MoveItem("OrderList", "sb_emp.salary");
@@ -76,9 +73,17 @@ namespace Garrevex.Tests
 			Assert.Equal("select sb_dept.name,sb_emp.salary\nfrom sb_dept\n     inner join\n     sb_emp\n     on sb_dept.id=sb_emp.dept_id"
 				+ "\nwhere sb_emp.salary > 100\ngroup by sb_dept.name,sb_emp.salary\norder by sb_emp.salary", dialog.SQL);
 
-			object tabs = Get(form, "TabToolBox");
-			tabs.GetType().GetProperty("SelectedTab").SetValue(tabs, Get(form, "TabResult"));
+			SelectTab("TabResult");
 			AssertResultRows(2);
+
+			// File > New, a fresh design with its own condition, and a second run.
+			WhenModal("MessageBoxForm", box => { }, DialogResult.Yes);
+			Call(form, "mInitWin_Click", form, EventArgs.Empty);
+			Design(form, "sb_emp", "salary");
+			EnterCondition("sb_emp.salary", "<", "100");
+			SelectTab("TabSQL");
+			SelectTab("TabResult");
+			AssertResultRows(1);
 		}
 
 		[Fact]
@@ -103,18 +108,25 @@ namespace Garrevex.Tests
 		public void SqlPopup_GeneratesDeleteUpdateAndInsert()
 		{
 			TSQLTableA emp = PutOnArea(OpenFolder(0), "sb_emp");
-			emp.ColList.SetItemChecked(emp.ColList.Items.IndexOf("salary"), true);
+			Tick(emp, "salary");
 			ConditionListGrid where = (ConditionListGrid)Get(form, "ConditionList");
 			where.SetExpr1(0, "sb_emp.id");
 			where.SetRelation(0, "=");
 			where.SetExpr2(0, "1");
 
+			SelectTab("TabSQL");
 			Crownwood.Magic.Menus.PopupMenu popup = new Crownwood.Magic.Menus.PopupMenu();
 			Call(form, "MSQL_BeforePopupMenu", Get(form, "MSQL"), popup);
 			Control editor = (Control)Get(form, "MSQL");
 			Assert.Equal("delete from sb_emp\nwhere sb_emp.id = 1", ClickAndRead(popup.MenuCommands[1], editor));
 			Assert.Equal("update sb_emp set \nsalary = \nwhere sb_emp.id = 1", ClickAndRead(popup.MenuCommands[2], editor));
 			Assert.Equal("insert into sb_emp(salary) values()", ClickAndRead(popup.MenuCommands[3], editor));
+
+			// File > Save writes the statement shown.
+			string file = Path.Combine(Path.GetTempPath(), "sqlbuilder_dml.sql");
+			form.GetType().GetField("FileName", Any).SetValue(form, file);
+			Call(form, "mSave_Click", form, EventArgs.Empty);
+			Assert.Equal("insert into sb_emp(salary) values()", File.ReadAllText(file));
 		}
 
 		[Fact]
@@ -182,7 +194,7 @@ namespace Garrevex.Tests
 			Assert.Equal("sb_dept.id", ((DisplayListGrid)Get(form, "DisplayList")).GetExpr(0));
 			Assert.Equal("select id\nfrom sb_dept\nwhere id = 2", editor.Text);
 
-			Table(form, "sb_dept").ColList.SetItemChecked(Table(form, "sb_dept").ColList.Items.IndexOf("name"), true);
+			Tick(Table(form, "sb_dept"), "name");
 			Call(form, "btnSQLRefresh_Click", form, EventArgs.Empty);
 			Assert.Equal("select id,name\nfrom sb_dept\nwhere id = 2", editor.Text);
 		}
@@ -226,6 +238,12 @@ namespace Garrevex.Tests
 			Assert.Equal(DragDropEffects.Copy, e.Effect);
 			Call(form, "tPArea_DragDrop", area, e);
 			Assert.Equal(new Point(120, 40), Table(form, "sb_emp").Location);
+
+			Control title = (Control)Get(Table(form, "sb_emp"), "TitlePanel");
+			Call(title, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0));
+			Call(title, "OnMouseMove", new MouseEventArgs(MouseButtons.Left, 0, 35, 25, 0));
+			Call(title, "OnMouseUp", new MouseEventArgs(MouseButtons.Left, 1, 35, 25, 0));
+			Assert.Equal(new Point(150, 60), Table(form, "sb_emp").Location);
 		}
 
 		[Fact]
@@ -245,10 +263,10 @@ namespace Garrevex.Tests
 			Call(emp, "AddComputeColumn", sum, EventArgs.Empty);
 			Assert.Equal("Sum(e.salary)", display.GetExpr(1));
 
-			emp.ColList.SetItemChecked(emp.ColList.Items.IndexOf("salary"), false);
+			Tick(emp, "salary");
 			Assert.Equal(1, display.RowCount);
 			Assert.Equal(0, groupList.Items.Count);
-			emp.ColList.SetItemChecked(emp.ColList.Items.IndexOf("id"), true);
+			Tick(emp, "id");
 			emp.Close();
 			Assert.Equal(0, display.RowCount);
 			Assert.Equal(0, groupList.Items.Count);
@@ -292,7 +310,7 @@ namespace Garrevex.Tests
 		{
 			TreeView tree = (TreeView)Get(builder, "ObjectList");
 			TreeNode folder = tree.Nodes[index];
-			Call(builder, "ObjectList_AfterExpand", tree, new TreeViewEventArgs(folder, TreeViewAction.Expand));
+			folder.Expand();
 			return folder;
 		}
 
@@ -323,8 +341,44 @@ namespace Garrevex.Tests
 		private static TSQLTableA Design(Form builder, string table, string column)
 		{
 			TSQLTableA t = PutOnArea(builder, OpenFolder(builder, 0), table);
-			t.ColList.SetItemChecked(t.ColList.Items.IndexOf(column), true);
+			Tick(t, column);
 			return t;
+		}
+
+		/// <summary>Clicks the check box of a column of a table box.</summary>
+		private static void Tick(TSQLTableA t, string column)
+		{
+			MouseEventArgs e = new MouseEventArgs(MouseButtons.Left, 1, 5, Row(t, column), 0);
+			Call(t.ColList, "OnMouseDown", e);
+			Call(t.ColList, "OnMouseUp", e);
+		}
+
+		/// <summary>The middle of a column's row in a table box's list.</summary>
+		private static int Row(TSQLTableA t, string column)
+		{
+			return (t.ColList.Items.IndexOf(column) - t.ColList.TopIndex) * t.ColList.ItemHeight + t.ColList.ItemHeight / 2;
+		}
+
+		/// <summary>Enters the first WHERE row: each cell is clicked and its drop-down list given the value.</summary>
+		private void EnterCondition(string expr1, string relation, string expr2)
+		{
+			DataGrid where = (DataGrid)Get(form, "ConditionList");
+			string[] values = { expr1, relation, expr2 };
+			for (int i = 0; i <= 3; i++)
+			{
+				Rectangle cell = where.GetCellBounds(i / 3, ConditionListGrid.Expr1Index + i % 3);
+				MouseEventArgs e = new MouseEventArgs(MouseButtons.Left, 1, cell.X + 5, cell.Y + 5, 0);
+				Call(where, "OnMouseDown", e);
+				Call(where, "OnMouseUp", e);
+				if (i < 3)
+					((Garrevex.Windows.UI.DataGridDropDownListColumn)where.TableStyles[0].GridColumnStyles[ConditionListGrid.Expr1Index + i]).Combo.Text = values[i];
+			}
+		}
+
+		private void SelectTab(string tab)
+		{
+			object tabs = Get(form, "TabToolBox");
+			tabs.GetType().GetProperty("SelectedTab").SetValue(tabs, Get(form, tab));
 		}
 
 		/// <summary>
@@ -352,7 +406,9 @@ namespace Garrevex.Tests
 		/// <summary>Drops a column of one table box on a column of another, as a mouse drag does.</summary>
 		private void DragColumn(TSQLTableA from, string fromColumn, TSQLTableA to, string toColumn)
 		{
-			from.ColList.SelectedIndex = from.ColList.Items.IndexOf(fromColumn);
+			Call(from.ColList, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 60, Row(from, fromColumn), 0));
+			// On Mono the list's selection is back at row 0 by the time the drop arrives.
+			from.ColList.SelectedIndex = 0;
 			int row = to.ColList.Items.IndexOf(toColumn) - to.ColList.TopIndex;
 			Point p = to.PointToScreen(new Point(10, to.ColList.Parent.Top + row * to.ColList.ItemHeight + to.ColList.ItemHeight / 2));
 			DragEventArgs e = new DragEventArgs(new DataObject(from), 0, p.X, p.Y, DragDropEffects.Link, DragDropEffects.Link);

@@ -484,6 +484,10 @@ namespace Garrevex.Windows.UI
 		/// </summary>
 		private void SetDataSource()
 		{
+			// Mono keeps the last run's style while its MappingName matches the new table's name,
+			// and the new style then gets no column styles; the old one is renamed to let go of it.
+			if (Grid.TableStyles.Count > 0)
+				Grid.TableStyles[0].MappingName = "";
 			Grid.DataSource = null;
 			Grid.TableStyles.Clear();
 			Grid.TableStyles.Add(new DataGridTableStyle(

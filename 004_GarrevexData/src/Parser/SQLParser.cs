@@ -2305,6 +2305,8 @@ namespace Garrevex.Data.Parser
 		{
 			int startPos=0;
 			fromClause = SQLParser.TrimSQLElement(fromClause);
+			// MariaDB writes a join's condition as on(...), without a space.
+			fromClause = Regex.Replace(fromClause, @"\bon\(", "on (", RegexOptions.IgnoreCase);
 			int len,i,j,sLen = sOuterJoin.Length;
 			int keyPos,lastClausePos,result;
 			CharStack sCharStack;

@@ -50,7 +50,6 @@ namespace Garrevex.Tool.SQLBuilder.Control
 		private MyResourceManager res;
 		public TSQLColList ColList;
 		private IntPtr ScreenDC;
-		private IntPtr ClipRgn;
 		private RECT rect;
 		#endregion
 		#region 属性
@@ -1540,16 +1539,13 @@ namespace Garrevex.Tool.SQLBuilder.Control
 				Moving=true;
 				OldLeft=e.X;
 				OldTop=e.Y;
-				// While moving, the cursor is kept inside the parent, and a screen DC is clipped
-				// to the parent's area. Both are released in TitlePanel_MouseUp and must stay
-				// paired with this press.
+				// While moving, the cursor is kept inside the parent, and a screen DC is taken for
+				// the frame. Both are released in TitlePanel_MouseUp and must stay paired with
+				// this press.
 				Common.ClipCursorIn(this.Parent);
 				ScreenDC=User32.GetDC(IntPtr.Zero);
 				Point pt=new Point(0,0);
 				
-				pt=this.Parent.PointToScreen(pt);
-				ClipRgn=WinAPI.CreateRectRgn(pt.X,pt.Y,pt.X+this.Parent.Width,pt.Y+this.Parent.Height);
-				WinAPI.SelectClipRgn(ScreenDC,ClipRgn);
 				rect.left=this.Left;
 				rect.top=this.Top;
 				rect.right=this.Left+Width;
@@ -1607,7 +1603,6 @@ namespace Garrevex.Tool.SQLBuilder.Control
 					this.Top=this.Top+e.Y-OldTop;
 				}
 				Common.RestoreCursor();
-				WinAPI.DeleteObject(this.ClipRgn);
 				User32.ReleaseDC(IntPtr.Zero,ScreenDC);
 				// The parent is refreshed because the links are drawn on it and must follow the
 				// moved table.
@@ -1725,16 +1720,15 @@ namespace Garrevex.Tool.SQLBuilder.Control
                     p = this.PointToScreen(p);
                     p = ColList.PointToClient(p);
                     Graphics g = ColList.CreateGraphics();
-                    // A click within the width of one space counts as a click on the checkbox and
-                    // toggles the check. A click further right selects the row and arms a column
-                    // drag.
+                    // A click within the width of one space counts as a click on the checkbox: it
+                    // selects the row and the list's CheckOnClick toggles the check. A click further
+                    // right selects the row and arms a column drag.
                     if (p.X <= g.MeasureString(" ", ColList.Font).Width)
                     {
                         ColList.SelectionMode = SelectionMode.One;
                         if (Index >= 0)
                         {
                             ColList.SelectedIndex = Index;
-                            ColList.SetItemChecked(Index, !ColList.GetItemChecked(Index));
                         }
                     }
                     else
@@ -1792,9 +1786,9 @@ namespace Garrevex.Tool.SQLBuilder.Control
 					at=0;
 				if (at>this.ColList.Items.Count-1)
 					at=this.ColList.Items.Count-1;
-				// The new link joins the column selected in the dragged table to the dropped row
+				// The new link joins the column pressed in the dragged table to the dropped row
 				// here, counting from the visible top. It defaults to an inner join.
-				TSQLLink newLineJoin=new TSQLLink(table1,this,EnumLinkType.InnerJoin,table1.ColList.SelectedIndex,ColList.TopIndex+at);
+				TSQLLink newLineJoin=new TSQLLink(table1,this,EnumLinkType.InnerJoin,table1._OldSelectIndex,ColList.TopIndex+at);
 				base.Parent.Controls.Add(newLineJoin);
 				newLineJoin.Refresh();
 			}else

@@ -200,7 +200,7 @@ namespace Garrevex.Tool.SQLBuilder.Form {
 					e.Node.SelectedImageIndex = 0;
 				}
 			}
-			if (e.Action == System.Windows.Forms.TreeViewAction.Expand
+			if (e.Node.IsExpanded
 				&& e.Node != null) {
 				// Children are loaded lazily. A node with at most one child may hold only the
 				// loading placeholder, which is cleared before real objects are added.

@@ -134,10 +134,15 @@ namespace Garrevex.Tool.SQLBuilder.Form
 				}
 			}
 			DisplayList.RowCount = 0;
-			ConditionList.RowCount = 0;
-			ConditionList.Add(10);
-			ConditionGroupList.RowCount = 0;
-			ConditionGroupList.Add(10);
+			// The condition grids keep their rows and are cleared in place: on Mono a grid that
+			// is emptied and filled again takes no more input.
+			ConditionList.RowCount = 10;
+			ConditionGroupList.RowCount = 10;
+			for (int i = 0; i < 10; i++)
+			{
+				ConditionList.Clear(i);
+				ConditionGroupList.Clear(i);
+			}
 			OrderList.Items.Clear();
 			OrderColumn.Items.Clear();
 			GroupList.Items.Clear();
@@ -375,7 +380,8 @@ namespace Garrevex.Tool.SQLBuilder.Form
 		#region -- File ---------------------------------------
 		private void SaveToFile(string fileName)
 		{
-			ChangeMSQLText(false);
+			if (TabToolBox.SelectedTab != TabSQL)
+				ChangeMSQLText(false);
 			File.WriteAllText(fileName, MSQL.Text, Encoding.Default);
 			FileName = fileName;
 			OldSQL = MSQL.Text;
