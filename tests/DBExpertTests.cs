@@ -357,6 +357,7 @@ namespace Garrevex.Tests
 					FrmSQLBuilder builder = Assert.IsType<FrmSQLBuilder>(p.Main.CurrentTabControl.SelectedTab.Controls[0]);
 					Assert.Equal("dbx_rv", builder.ViewName);
 					Assert.Contains("`dbx_t` `b`", builder.tsqlDialog1.SQL);
+					Assert.Contains("`b`.id=`a`.id", builder.tsqlDialog1.SQL);
 					p.Design(builder, "select id, name from dbx_t");
 					p.Dialogs.Answer = f => ClickButton(f, "Yes");
 					p.CloseTab();

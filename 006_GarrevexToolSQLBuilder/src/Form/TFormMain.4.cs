@@ -215,6 +215,9 @@ namespace Garrevex.Tool.SQLBuilder.Form
                 FirstExp = RelaExp[1];
                 SecondExp = RelaExp[3];
             }
+            // MariaDB quotes the column as well (`c`.`id`); the column is matched unquoted.
+            FirstExp = System.Text.RegularExpressions.Regex.Replace(FirstExp, "\\.`([^`]*)`$", ".$1");
+            SecondExp = System.Text.RegularExpressions.Regex.Replace(SecondExp, "\\.`([^`]*)`$", ".$1");
 
 
             SourceOrder = -1;
