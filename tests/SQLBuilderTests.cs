@@ -283,6 +283,12 @@ namespace Garrevex.Tests
 			WhenModal("FrmLink", frm => SetField(frm, "chkT1", "Checked", true), DialogResult.OK);
 			Call(link, "ChangeLinkProperty", link, EventArgs.Empty);
 			Assert.Equal(EnumLinkType.LeftJoin, link.LinkType);
+			// The line follows a table moved by its title
+			Rectangle before = link.Bounds;
+			Control title = (Control)Get(emp, "TitlePanel");
+			Call(title, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0));
+			Call(title, "OnMouseUp", new MouseEventArgs(MouseButtons.Left, 1, 5, 45, 0));
+			Assert.Contains(40, new[] { link.Top - before.Top, link.Bottom - before.Bottom });
 			Assert.Equal("select sb_dept.name\nfrom sb_dept\n     left join\n     sb_emp\n     on sb_dept.id=sb_emp.dept_id", dialog.SQL);
 		}
 

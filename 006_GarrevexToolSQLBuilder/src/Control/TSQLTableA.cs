@@ -1235,7 +1235,7 @@ namespace Garrevex.Tool.SQLBuilder.Control
 			else
 				aPoint.Y=this.flatControl1.Top+ColList.GetItemY(-1);
 
-			aPoint=this.Parent.PointToClient(this.PointToScreen(aPoint));
+			aPoint.Offset(this.Location);
 			return aPoint.Y;
 		}
 		#endregion 内部方法结束
