@@ -239,10 +239,7 @@ namespace Garrevex.Tests
 			Call(form, "tPArea_DragDrop", area, e);
 			Assert.Equal(new Point(120, 40), Table(form, "sb_emp").Location);
 
-			Control title = (Control)Get(Table(form, "sb_emp"), "TitlePanel");
-			Call(title, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0));
-			Call(title, "OnMouseMove", new MouseEventArgs(MouseButtons.Left, 0, 35, 25, 0));
-			Call(title, "OnMouseUp", new MouseEventArgs(MouseButtons.Left, 1, 35, 25, 0));
+			MoveByTitle(Table(form, "sb_emp"), 30, 20);
 			Assert.Equal(new Point(150, 60), Table(form, "sb_emp").Location);
 		}
 
@@ -285,9 +282,7 @@ namespace Garrevex.Tests
 			Assert.Equal(EnumLinkType.LeftJoin, link.LinkType);
 			// The line follows a table moved by its title
 			Rectangle before = link.Bounds;
-			Control title = (Control)Get(emp, "TitlePanel");
-			Call(title, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0));
-			Call(title, "OnMouseUp", new MouseEventArgs(MouseButtons.Left, 1, 5, 45, 0));
+			MoveByTitle(emp, 0, 40);
 			Assert.Contains(40, new[] { link.Top - before.Top, link.Bottom - before.Bottom });
 			Assert.Equal("select sb_dept.name\nfrom sb_dept\n     left join\n     sb_emp\n     on sb_dept.id=sb_emp.dept_id", dialog.SQL);
 		}
@@ -359,6 +354,15 @@ namespace Garrevex.Tests
 			Call(t.ColList, "OnMouseUp", e);
 		}
 
+		/// <summary>Drags a table box by its title by the given distance.</summary>
+		private static void MoveByTitle(TSQLTableA t, int dx, int dy)
+		{
+			Control title = (Control)Get(t, "TitlePanel");
+			Call(title, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0));
+			Call(title, "OnMouseMove", new MouseEventArgs(MouseButtons.Left, 0, 5 + dx, 5 + dy, 0));
+			Call(title, "OnMouseUp", new MouseEventArgs(MouseButtons.Left, 1, 5 + dx, 5 + dy, 0));
+		}
+
 		/// <summary>The middle of a column's row in a table box's list.</summary>
 		private static int Row(TSQLTableA t, string column)
 		{
@@ -415,8 +419,7 @@ namespace Garrevex.Tests
 			Call(from.ColList, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 60, Row(from, fromColumn), 0));
 			// On Mono the list's selection is back at row 0 by the time the drop arrives.
 			from.ColList.SelectedIndex = 0;
-			int row = to.ColList.Items.IndexOf(toColumn) - to.ColList.TopIndex;
-			Point p = to.PointToScreen(new Point(10, to.ColList.Parent.Top + row * to.ColList.ItemHeight + to.ColList.ItemHeight / 2));
+			Point p = to.PointToScreen(new Point(10, to.ColList.Parent.Top + Row(to, toColumn)));
 			DragEventArgs e = new DragEventArgs(new DataObject(from), 0, p.X, p.Y, DragDropEffects.Link, DragDropEffects.Link);
 			Call(to, "ColList_DragDrop", to.ColList, e);
 		}
