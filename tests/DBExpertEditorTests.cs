@@ -48,6 +48,8 @@ namespace Garrevex.Tests
 					Type(p.Main, "select id from ed_run; select * from ed_nosuch where 1; select 1 as one;", Keys.F5);
 					p.WaitFor(() => Get<ToolBarButton>(editor, "btnExecute").Enabled);
 					Assert.Contains("FrmSQLDialog", p.Dialogs.Seen);
+					Type(p.Main, "-- typed after the dialog");
+					Assert.Contains("-- typed after the dialog", Get<ICSharpCode.TextEditor.TextEditorControl>(editor, "MSQL").Text);
 
 					Assert.Equal(new[] { "Messages", "SQL-0", "SQL-2" }, results.TabPages.Cast<TabPage>().Select(t => t.Title));
 					Garrevex.Windows.UI.DataGridThreading grid = (Garrevex.Windows.UI.DataGridThreading)results.TabPages[1].Controls[0];

@@ -60,8 +60,11 @@ namespace Garrevex.Tests
 			TSQLTableA emp = PutOnArea(tables, "sb_emp");
 
 			Tick(dept, "name");
-			Tick(emp, "salary");
 			DisplayListGrid display = (DisplayListGrid)Get(form, "DisplayList");
+			SelectTab("TabDisplayList");
+			display.Focus();
+			Assert.Equal(1, display.VisibleRowCount);
+			Tick(emp, "salary");
 			Assert.Equal(new[] { "sb_dept.name", "sb_emp.salary" }, new[] { display.GetExpr(0), display.GetExpr(1) });
 
 			DragColumn(dept, "id", emp, "dept_id");
@@ -191,8 +194,11 @@ namespace Garrevex.Tests
 			Garrevex.Windows.UI.SQLEditor.TextEditorSQL editor = (Garrevex.Windows.UI.SQLEditor.TextEditorSQL)Get(form, "MSQL");
 			editor.Text = "select id from sb_dept where id = 2";
 			Call(form, "btnRebuildSQL_Click", form, EventArgs.Empty);
-			Assert.Equal("sb_dept.id", ((DisplayListGrid)Get(form, "DisplayList")).GetExpr(0));
+			DisplayListGrid display = (DisplayListGrid)Get(form, "DisplayList");
+			Assert.Equal("sb_dept.id", display.GetExpr(0));
 			Assert.Equal("select id\nfrom sb_dept\nwhere id = 2", editor.Text);
+			SelectTab("TabDisplayList");
+			Assert.Equal(1, display.VisibleRowCount);
 
 			Tick(Table(form, "sb_dept"), "name");
 			Call(form, "btnSQLRefresh_Click", form, EventArgs.Empty);

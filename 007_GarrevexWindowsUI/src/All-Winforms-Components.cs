@@ -597,6 +597,7 @@ namespace Garrevex.Windows.UI
 
         public void Add(int RowNum)
         {
+            bool unbound = Unbind();
             for (int i = 0; i < RowNum; i++)
             {
                 System.Data.DataRow r = DT.NewRow();
@@ -604,7 +605,27 @@ namespace Garrevex.Windows.UI
                     r["ID"] = RowCount + 1;
                 DT.Rows.Add(r);
             }
+            Rebind(unbound);
             Invalidate();
+        }
+
+        /// <summary>
+        /// Mono's DataGrid loses the first row that its bound, empty table gets: it moves the
+        /// current cell there before it has made the row, and a later Enter ends the program.
+        /// So an empty table takes its first rows unbound; Rebind binds it again.
+        /// </summary>
+        private bool Unbind()
+        {
+            if (DT.Rows.Count > 0)
+                return false;
+            DataSource = null;
+            return true;
+        }
+
+        private void Rebind(bool unbound)
+        {
+            if (unbound)
+                DataSource = DT;
         }
 
         public void Add()
@@ -614,6 +635,7 @@ namespace Garrevex.Windows.UI
 
         public void InsertAt(int Index, int RowNum)
         {
+            bool unbound = Unbind();
             for (int i = 0; i < RowNum; i++)
             {
                 System.Data.DataRow r = DT.NewRow();
@@ -626,6 +648,7 @@ namespace Garrevex.Windows.UI
                 for (int i = 0; i < DT.Rows.Count; i++)
                     DT.Rows[i]["ID"] = (i + 1);
 
+            Rebind(unbound);
             Invalidate();
         }
 
@@ -910,8 +933,10 @@ namespace Garrevex.Windows.UI
                 if (value > DT.Rows.Count)
                 {
                     // Rows added here get no ID value, unlike Add and InsertAt.
+                    bool unbound = Unbind();
                     while (value > DT.Rows.Count)
                         DT.Rows.Add(DT.NewRow());
+                    Rebind(unbound);
                 }
                 else if (value < DT.Rows.Count)
                 {

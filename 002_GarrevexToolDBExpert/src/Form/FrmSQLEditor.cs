@@ -697,7 +697,10 @@ namespace Garrevex.Tool.DBExpert.Form
                     // Execute stays disabled until the completion handler sees that every
                     // statement has finished, or a serial run stops on an error.
                     this.btnExecute.Enabled = false;
-                    if (frm.ShowDialog(this) == DialogResult.OK)
+                    DialogResult answer = frm.ShowDialog(this);
+                    // The text area takes the focus back, whichever button closed the dialog.
+                    this.MSQL.ActiveTextAreaControl.TextArea.Focus();
+                    if (answer == DialogResult.OK)
                     {
                         if (frm.IsParallel)
                         {
