@@ -101,8 +101,8 @@ namespace Garrevex.Tool.DBExpert.Form
 
 
 			int _RowCount=DT.Rows.Count;
-			this.DataSource=null;
 			DT.Rows.Clear();
+			bool unbound=Unbind();
 
 			this.RowHeaderWidth=20;
 
@@ -112,7 +112,7 @@ namespace Garrevex.Tool.DBExpert.Form
 				dr[0]=i+1;
 				DT.Rows.Add(dr);				
 			}
-			this.DataSource=DT;
+			Rebind(unbound);
 			
 			DT.DefaultView.AllowNew=false;
 			this.TableStyles.Clear();

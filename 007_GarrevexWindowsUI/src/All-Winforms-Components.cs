@@ -614,7 +614,7 @@ namespace Garrevex.Windows.UI
         /// current cell there before it has made the row, and a later Enter ends the program.
         /// So an empty table takes its first rows unbound; Rebind binds it again.
         /// </summary>
-        private bool Unbind()
+        protected bool Unbind()
         {
             if (DT.Rows.Count > 0)
                 return false;
@@ -622,7 +622,7 @@ namespace Garrevex.Windows.UI
             return true;
         }
 
-        private void Rebind(bool unbound)
+        protected void Rebind(bool unbound)
         {
             if (unbound)
                 DataSource = DT;
