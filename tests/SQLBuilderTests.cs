@@ -260,16 +260,31 @@ namespace Garrevex.Tests
 			Assert.Equal("e.salary", display.GetExpr(0));
 			Assert.Equal("e.salary", groupList.Items[0].ToString());
 
-			emp.ColList.SelectedIndex = emp.ColList.Items.IndexOf("salary");
-			Crownwood.Magic.Menus.MenuCommand sum = new Crownwood.Magic.Menus.MenuCommand();
-			sum.Tag = "Sum";
-			Call(emp, "AddComputeColumn", sum, EventArgs.Empty);
-			Assert.Equal("Sum(e.salary)", display.GetExpr(1));
+			// A left click on the column's name, then the right click that opens the popup, then Sum
+			Tick(emp, "id", 60);
+			Call(emp.ColList, "OnMouseDown", new MouseEventArgs(MouseButtons.Right, 1, 60, Row(emp, "id"), 0));
+			Crownwood.Magic.Collections.MenuCommandCollection popup = ((Crownwood.Magic.Menus.PopupMenu)Get(emp, "PopMenu")).MenuCommands;
+			for (int i = 0; i < popup.Count; i++)
+				for (int j = 0; j < popup[i].MenuCommands.Count; j++)
+					if ((string)popup[i].MenuCommands[j].Tag == "Sum")
+						Call(popup[i].MenuCommands[j], "OnClick", EventArgs.Empty);
+			Assert.Equal("Sum(e.id)", display.GetExpr(2));
+			// The selected name is drawn white on the highlight
+			Bitmap list = new Bitmap(emp.ColList.Width, emp.ColList.Height);
+			emp.ColList.DrawToBitmap(list, new Rectangle(Point.Empty, list.Size));
+			Assert.Equal(SystemColors.Highlight.ToArgb(), list.GetPixel(list.Width - 8, Row(emp, "id")).ToArgb());
+
+			// The open Columns grid is repainted with the table's own name
+			SelectTab("TabDisplayList");
+			bool repainted = false;
+			display.Invalidated += delegate { repainted = true; };
+			Call(emp, "RemoveAliasName", emp, EventArgs.Empty);
+			Assert.Equal("Sum(sb_emp.id)", display.GetExpr(2));
+			Assert.True(repainted);
 
 			Tick(emp, "salary");
-			Assert.Equal(1, display.RowCount);
-			Assert.Equal(0, groupList.Items.Count);
-			Tick(emp, "id");
+			Assert.Equal(2, display.RowCount);
+			Assert.Equal(1, groupList.Items.Count);
 			emp.Close();
 			Assert.Equal(0, display.RowCount);
 			Assert.Equal(0, groupList.Items.Count);
@@ -352,10 +367,10 @@ namespace Garrevex.Tests
 			return t;
 		}
 
-		/// <summary>Clicks the check box of a column of a table box.</summary>
-		private static void Tick(TSQLTableA t, string column)
+		/// <summary>Clicks the check box of a column of a table box, or its name further right.</summary>
+		private static void Tick(TSQLTableA t, string column, int x = 5)
 		{
-			MouseEventArgs e = new MouseEventArgs(MouseButtons.Left, 1, 5, Row(t, column), 0);
+			MouseEventArgs e = new MouseEventArgs(MouseButtons.Left, 1, x, Row(t, column), 0);
 			Call(t.ColList, "OnMouseDown", e);
 			Call(t.ColList, "OnMouseUp", e);
 		}

@@ -900,6 +900,8 @@ namespace Garrevex.Windows.UI
                 throw new System.Exception("");
 
             DT.Rows[row][col] = value;
+            // Mono's DataGrid repaints a row changed by code only while it edits, so the grid is repainted here.
+            Invalidate();
         }
 
         public object GetGridValue(int row, int col)

@@ -152,7 +152,9 @@ namespace Garrevex.Tool.SQLBuilder.Control
 			// After the base paints the check box, the text area to its right is cleared and
 			// redrawn so a key icon can be placed before the text.
 			e.Graphics.SetClip(new Rectangle(e.Bounds.X + 18, e.Bounds.Y, e.Bounds.Width - 16, e.Bounds.Height));
-			e.Graphics.Clear(e.BackColor);
+			// The selected row is cleared with the highlight for its white text (Mono's e.BackColor
+			// ignores the selection).
+			e.Graphics.Clear(this.SelectedIndex == e.Index ? SystemColors.Highlight : e.BackColor);
 
 			int ListBoxX = 16;
 			if(htKey.ContainsKey(e.Index))

@@ -1705,11 +1705,12 @@ namespace Garrevex.Tool.SQLBuilder.Control
             int TopIndex=ColList.TopIndex;
             try
             {
-                // While the click is being handled, selection is turned off so the list does not
-                // select on its own. The finally block always restores single selection.
-                ColList.SelectionMode = SelectionMode.None;
+                // While a left click is being handled, selection is turned off so the list does not
+                // select on its own; any other button keeps the selected row for the popup's column
+                // commands. The finally block always restores single selection.
                 if (e.Button == MouseButtons.Left)
                 {
+                    ColList.SelectionMode = SelectionMode.None;
                     Point p = new Point(e.X, e.Y);
                     int Index = GetIndexByPoint(p);
                     // The row under the mouse is relative to the visible top, so TopIndex is added
