@@ -258,7 +258,7 @@ namespace Garrevex.Tests
 			return command;
 		}
 
-		private static MenuCommand Find(Crownwood.Magic.Collections.MenuCommandCollection commands, string handler)
+		internal static MenuCommand Find(Crownwood.Magic.Collections.MenuCommandCollection commands, string handler)
 		{
 			for (int i = 0; i < commands.Count; i++)
 			{

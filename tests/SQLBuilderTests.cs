@@ -263,11 +263,8 @@ namespace Garrevex.Tests
 			// A left click on the column's name, then the right click that opens the popup, then Sum
 			Tick(emp, "id", 60);
 			Call(emp.ColList, "OnMouseDown", new MouseEventArgs(MouseButtons.Right, 1, 60, Row(emp, "id"), 0));
-			Crownwood.Magic.Collections.MenuCommandCollection popup = ((Crownwood.Magic.Menus.PopupMenu)Get(emp, "PopMenu")).MenuCommands;
-			for (int i = 0; i < popup.Count; i++)
-				for (int j = 0; j < popup[i].MenuCommands.Count; j++)
-					if ((string)popup[i].MenuCommands[j].Tag == "Sum")
-						Call(popup[i].MenuCommands[j], "OnClick", EventArgs.Empty);
+			// The first AddComputeColumn command of the box's popup is Sum
+			Call(Program.Find(((Crownwood.Magic.Menus.PopupMenu)Get(emp, "PopMenu")).MenuCommands, "AddComputeColumn"), "OnClick", EventArgs.Empty);
 			Assert.Equal("Sum(e.id)", display.GetExpr(2));
 			// The selected name is drawn white on the highlight
 			Bitmap list = new Bitmap(emp.ColList.Width, emp.ColList.Height);
