@@ -191,7 +191,7 @@ namespace Garrevex.Tool.DBExpert.Form
 			}
 			else if (_Level==4)
 			{
-				_Result=_NodeValue&256;
+				_Result=_NodeValue&(int)EnumNodeLevel.FourLevelMax;
 				return (EnumNodeType)((int)_NodeValue)-_Result;
 			}
 			else if (_Level==3)
@@ -201,12 +201,12 @@ namespace Garrevex.Tool.DBExpert.Form
 			}
 			else if (_Level==2)
 			{
-				_Result=_NodeValue&65536;
+				_Result=_NodeValue&(int)EnumNodeLevel.TwoLevelMax;
 				return (EnumNodeType)((int)_NodeValue)-_Result;
 			}
 			else if (_Level==1)
 			{
-				_Result=_NodeValue&16777216;
+				_Result=_NodeValue&(int)EnumNodeLevel.OneLevelMax;
 				return (EnumNodeType)((int)_NodeValue)-_Result;
 			}
 			else if (_Level==0)
