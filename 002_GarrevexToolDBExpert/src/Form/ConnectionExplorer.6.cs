@@ -136,6 +136,8 @@ namespace Garrevex.Tool.DBExpert.Form
 						MessageBoxDefaultButton.Button1
 						)==DialogResult.Yes)
 					{
+						try
+						{
 						switch(NDT.DSN_TYPE)
 						{
 							case TDSN_TYPE.DSN_ORACLE:
@@ -157,6 +159,11 @@ namespace Garrevex.Tool.DBExpert.Form
 						TreeNode selectTreeNode=tvConnection.SelectedNode.Parent;
 						tvConnection.SelectedNode.Remove();
 						tvConnection.SelectedNode=selectTreeNode;
+						}
+						catch(Exception ex)
+						{
+							ExceptionDialog.Show("Can't drop index","Error",ex);
+						}
 					}
 				}
 			}
