@@ -93,8 +93,14 @@ namespace Garrevex.Tool.DBExpert.Form
 		protected override void Dispose( bool disposing )
 		{
 			if( disposing )
+			{
 				if(components != null)
 					components.Dispose();
+				if(targetSession != null)
+					targetSession.Dispose();
+				if(debugSession != null)
+					debugSession.Dispose();
+			}
 			base.Dispose( disposing );
 		}
 		#endregion
@@ -1086,15 +1092,15 @@ namespace Garrevex.Tool.DBExpert.Form
             p.Direction=ParameterDirection.Output;
             p=debugCommand.Parameters.Add("StackDepth",OracleType.Int32);
             p.Direction=ParameterDirection.Output;
-            p=debugCommand.Parameters.Add("DBLink",OracleType.VarChar,20);
+            p=debugCommand.Parameters.Add("DBLink",OracleType.VarChar,128);
             p.Direction=ParameterDirection.Output;
-            p=debugCommand.Parameters.Add("EntrypointName",OracleType.VarChar,20);
+            p=debugCommand.Parameters.Add("EntrypointName",OracleType.VarChar,128);
             p.Direction=ParameterDirection.Output;
-            p=debugCommand.Parameters.Add("Name",OracleType.VarChar,20);
+            p=debugCommand.Parameters.Add("Name",OracleType.VarChar,128);
             p.Direction=ParameterDirection.Output;
             p=debugCommand.Parameters.Add("NameSpace",OracleType.Int32);
             p.Direction=ParameterDirection.Output;
-            p=debugCommand.Parameters.Add("Owner",OracleType.VarChar,20);
+            p=debugCommand.Parameters.Add("Owner",OracleType.VarChar,128);
             p.Direction=ParameterDirection.Output;
             p=debugCommand.Parameters.Add("UnitType",OracleType.Int32);
             p.Direction=ParameterDirection.Output;
@@ -1188,9 +1194,9 @@ namespace Garrevex.Tool.DBExpert.Form
 			debugCommand.CommandText=getValueCMD;
 			debugCommand.Parameters.Clear();
 
-			OracleParameter p=debugCommand.Parameters.Add("varName",OracleType.VarChar,20);
+			OracleParameter p=debugCommand.Parameters.Add("varName",OracleType.VarChar,128);
 			p.Value=varName;
-			OracleParameter vValue=debugCommand.Parameters.Add("varValue",OracleType.VarChar,200);
+			OracleParameter vValue=debugCommand.Parameters.Add("varValue",OracleType.VarChar,32767);
 			vValue.Direction=ParameterDirection.Output;
 			// The result is an int, so the size argument has no effect here.
 			OracleParameter vResult=debugCommand.Parameters.Add("varresult",OracleType.Int32,200);
@@ -1894,7 +1900,7 @@ namespace Garrevex.Tool.DBExpert.Form
 				+" end;";
 			debugCommand.CommandText=getBackTraceCMD;
 			debugCommand.Parameters.Clear();
-			OracleParameter p=debugCommand.Parameters.Add("listing",OracleType.VarChar,500);
+			OracleParameter p=debugCommand.Parameters.Add("listing",OracleType.VarChar,32767);
 			p.Direction=ParameterDirection.Output;
 			debugCommand.ExecuteNonQuery();
 
