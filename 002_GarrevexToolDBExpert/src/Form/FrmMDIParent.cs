@@ -483,11 +483,12 @@ namespace Garrevex.Tool.DBExpert.Form
 		//关闭TSQLDialog
 		public  void  RemoveAllChildWin(DBConnection connection)
 		{
-			for( int i=0;i<this.MdiChildren.Length ;i++ )
+			System.Windows.Forms.Form[] children=this.MdiChildren;
+			for( int i=0;i<children.Length ;i++ )
 			{
-				if(this.MdiChildren[i] is IMDIChild)
+				if(children[i] is IMDIChild)
 				{
-					IMDIChild c=(IMDIChild)this.MdiChildren[i];
+					IMDIChild c=(IMDIChild)children[i];
 					if(c.Connection==connection)
 					{
 						c.ForceClose() ; 
