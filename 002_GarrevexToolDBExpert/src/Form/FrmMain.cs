@@ -438,11 +438,13 @@ namespace Garrevex.Tool.DBExpert.Form
 		/// </summary>
 		public void RemoveAllChildWin(DBConnection connection)
 		{
-			for(int i=0;i<panel2.Controls.Count;i++)
+			Control[] groups = new Control[panel2.Controls.Count];
+			panel2.Controls.CopyTo(groups, 0);
+			for(int i=0;i<groups.Length;i++)
 			{
-				if(panel2.Controls[i] is TabControl)
+				if(groups[i] is TabControl)
 				{
-					TabControl c1 = panel2.Controls[i] as TabControl;
+					TabControl c1 = groups[i] as TabControl;
 					int j=0;
 					while(j < c1.TabPages.Count)
 					{
@@ -752,13 +754,14 @@ namespace Garrevex.Tool.DBExpert.Form
             int index = this.pageControlList.IndexOf(_currentTabControl);
             TabPage currentTabPage = _currentTabControl.SelectedTab;
             // Removing the only page closes the group through ControlRemoved, which clears
-            // _currentTabControl, so the font swap is skipped in that case.
+            // _currentTabControl and takes the group and the splitter after it out of
+            // pageControlList, so the next group moves down to index and the font swap is skipped.
             bool blRemove = (_currentTabControl.TabPages.Count == 1);
             
             _currentTabControl.TabPages.Remove(currentTabPage);
             TabControl orginalTabControl = _currentTabControl;
-            // Index plus or minus 2 skips the splitter to reach the neighbouring group.
-            _currentTabControl = (TabControl)pageControlList[index + 2];
+            // Index plus 2 skips the splitter to reach the next group, unless the group was removed.
+            _currentTabControl = (TabControl)pageControlList[blRemove ? index : index + 2];
             if (!blRemove)
                 currentTabControlChanged(orginalTabControl, _currentTabControl);
             _currentTabControl.TabPages.Add(currentTabPage);
