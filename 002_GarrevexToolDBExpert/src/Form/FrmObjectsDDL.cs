@@ -67,6 +67,7 @@ namespace Garrevex.Tool.DBExpert.Form {
 		/// </summary>
 		protected override void Dispose( bool disposing ) {
 			if( disposing ) {
+				FrmObjectsDDL_Closed(this, EventArgs.Empty);
 				if(components != null) {
 					components.Dispose();
 				}
