@@ -890,6 +890,21 @@ namespace Garrevex.Tool.DBExpert.Form
                     procOrFunc = bufBlock;
                 }
             }
+            // The member list is filled on the UI thread that owns the combo box. A window closed
+            // meanwhile has no handle any more, and its list is left alone.
+            try
+            {
+                this.BeginInvoke(new FillMembersHandler(this.FillMembers), new object[] { buf3, text });
+            }
+            catch (InvalidOperationException)
+            {
+            }
+        }
+
+        private delegate void FillMembersHandler(ArrayList buf3, string text);
+
+        private void FillMembers(ArrayList buf3, string text)
+        {
             System.Threading.Monitor.Enter(cmbMember);
             try
             {
