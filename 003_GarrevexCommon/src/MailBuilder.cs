@@ -67,27 +67,27 @@ namespace Garrevex.Common
             if(SendTo!="")
             {
                 url="Mailto:" + SendTo;
+                string sep="?";
 
                 if(Subject!=null && Subject!="")
                 {
-                    Subject=ToUrlString(Subject);
-                    url=url + "?Subject=" + Subject;
+                    url=url + sep + "Subject=" + ToUrlString(Subject);
+                    sep="&";
                 }
 
                 if(CC!=null && CC!="")
                 {
-                    CC=ToUrlString(CC);
-                    url=url + "&CC=" + CC;
+                    url=url + sep + "CC=" + ToUrlString(CC);
+                    sep="&";
                 }
 
                 if(BCC!=null && BCC!="")
                 {
-                    BCC=ToUrlString(BCC);
-                    url=url + "&BCC=" + BCC;
+                    url=url + sep + "BCC=" + ToUrlString(BCC);
+                    sep="&";
                 }
 
-                BodyText=ToUrlString(BodyText);
-                url=url + "&body=" + BodyText;
+                url=url + sep + "body=" + ToUrlString(BodyText);
                 return url;
             }
             else
