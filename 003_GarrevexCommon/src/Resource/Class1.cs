@@ -136,20 +136,23 @@ namespace Garrevex.Common
 		[System.Runtime.InteropServices.DllImport("kernel32.dll")]
 		public static extern Boolean GetProcessWorkingSetSize (IntPtr proc,out int min,out int max);
 
+		[System.Runtime.InteropServices.DllImport("kernel32.dll", EntryPoint="GetProcessWorkingSetSize")]
+		private static extern Boolean GetProcessWorkingSetSizeNative (IntPtr proc,out IntPtr min,out IntPtr max);
+
 		[System.Runtime.InteropServices.DllImport("kernel32.dll")]
 		public static extern Boolean SetProcessWorkingSetSize (IntPtr proc,int min,int max);
  
 		public static  void ReduceMemoryFootPrint()
 		{
-			int Min=0;
+			IntPtr Min=IntPtr.Zero;
 
 			Process CurProc=Process.GetCurrentProcess();
 			try
 			{
 				//Get Handle
 				IntPtr CurHandle=CurProc.Handle;
-				Int32 Flags=0;
-				if(Garrevex.Common.RevokeMemory.GetProcessWorkingSetSize(CurHandle,out Min,out Flags))
+				IntPtr Flags=IntPtr.Zero;
+				if(Garrevex.Common.RevokeMemory.GetProcessWorkingSetSizeNative(CurHandle,out Min,out Flags))
 				{
 					//set min working set to min value
 					CurProc.MinWorkingSet=(IntPtr)Min;
