@@ -70,11 +70,11 @@ namespace Garrevex.Common
 				{
 					if(MultiLine==true)
 					{
-						tempSQL=" ' || Char(13) || Char(10) || ";
+						tempSQL=" ' || CHR(13) || CHR(10) || ";
 					}
 					else
 					{
-						tempSQL=" ' || Char(13) || Char(10) || '";
+						tempSQL=" ' || CHR(13) || CHR(10) || '";
 					}
 				}
 				else
@@ -155,7 +155,7 @@ namespace Garrevex.Common
 				return SQL=("'"+SQL+"'");
 				//PowerBuilder版本
 				case Garrevex.Common.TProgLanguage.PowerBuilder:
-				SQL=SQL.Replace("\"","\\\"");
+				SQL=SQL.Replace("\"","~\"");
 				tempSQL=""; 
 				if (MultiLine==true)
 				{
@@ -168,7 +168,7 @@ namespace Garrevex.Common
                 return SQL=("\""+SQL+"\"");
 				//VB6版本
 				case Garrevex.Common.TProgLanguage.VisualBasic:
-                SQL=SQL.Replace("\"","\\\"");
+                SQL=SQL.Replace("\"","\"\"");
 				if (WithCR==true)
 				{
 					if (MultiLine==true)
