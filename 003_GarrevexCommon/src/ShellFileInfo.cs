@@ -185,7 +185,7 @@ namespace Garrevex.Common
 		public Icon GetIcon()
 		{
 			SHFILEINFO	info = new SHFILEINFO();
-			uint flags=SHGFI_ICON| SHGFI_USEFILEATTRIBUTES| SHGFI_SMALLICON	;
+			uint flags=SHGFI_ICON| SHGFI_SMALLICON	;
 			SHGetFileInfo(_fileName, 0, ref info, (uint)Marshal.SizeOf(info), flags);
 
 			if(info.hIcon!=IntPtr.Zero)
