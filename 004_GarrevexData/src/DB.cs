@@ -128,7 +128,7 @@ namespace Garrevex.Data
       _selectCommand.Parameters.Clear();
       if (_parameters != null)
         foreach(IDataParameter parameter in _parameters)
-          _selectCommand.Parameters.Add(parameter);
+          _selectCommand.Parameters.Add(((ICloneable)parameter).Clone());
       _connection.Open();
       return _selectCommand.ExecuteReader(behavior);
     }
@@ -140,7 +140,7 @@ namespace Garrevex.Data
       _selectCommand.Parameters.Clear();
       if (_parameters != null)
         foreach(IDataParameter parameter in _parameters)
-          _selectCommand.Parameters.Add(parameter);
+          _selectCommand.Parameters.Add(((ICloneable)parameter).Clone());
       _connection.Open();
       return _selectCommand.ExecuteScalar();
     }
@@ -179,13 +179,14 @@ namespace Garrevex.Data
       _connection.Open();
 
       // A fresh command is used here so the adapter's select command is not disturbed by later
-      // GetReader or GetValue calls.
+      // GetReader or GetValue calls. It gets copies of the parameters, since providers refuse a
+      // parameter that already sits in another command's collection.
       IDbCommand cmd = _connection.Connection.CreateCommand();
       cmd.CommandText=sQL;
 
       if (_parameters != null)
         foreach(System.Data.IDataParameter parameter in _parameters)
-          cmd.Parameters.Add(parameter);			
+          cmd.Parameters.Add(((ICloneable)parameter).Clone());			
 
       #region 切換各種DataAdapter
       // The command is cast to the concrete type of the current provider. DBType must match the
