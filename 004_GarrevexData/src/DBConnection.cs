@@ -435,10 +435,16 @@ namespace Garrevex.Data
           _DBAccess.AlwaysOpen=true;
           _connection=_DBAccess.Connection;
         }
+        else if (this._dBType != DbCatalog.OLEDB)
+        {
+          // As in the constructor, every kind but OleDb drops the Provider item, which native
+          // connections reject; an ODBC "DSN=...;UID=...;PWD=..." string is kept as it is.
+          _connectionString = new OleCSNInfo(_connectionString).CSNNoProvider;
+        }
         #endregion
         
         #region 最後更新date Connection String
-        // The connection is updated only when the raw value differs from its current string. An
+        // The connection is updated only when the stored string differs from its current string. An
         // open connection is closed first, since the string cannot change while it is open.
         if( _connection != null )
         {
@@ -449,7 +455,7 @@ namespace Garrevex.Data
               _connection.Close();
             }
 
-            _connection.ConnectionString = value;
+            _connection.ConnectionString = _connectionString;
           }          
         }
         #endregion
@@ -468,7 +474,8 @@ namespace Garrevex.Data
       set
       {
         // Changing the type closes the old connection, ignoring any failure, and builds a new
-        // access object from the current string.
+        // access object from the current string. The cached CEO, whose command belongs to the
+        // old connection, is dropped.
         if ( value != this._dBType )
         {
           this._dBType = value;
@@ -490,6 +497,7 @@ namespace Garrevex.Data
           _DBAccess=DbAccessFactory.CreateInstance(_connectionString,this.DBType);
           _DBAccess.AlwaysOpen=true;
           _connection=_DBAccess.Connection;
+          _innerCEO = null;
         }
       } 
 
