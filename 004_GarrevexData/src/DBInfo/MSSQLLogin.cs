@@ -10,7 +10,7 @@ namespace Garrevex.Data.DBInfo
             _conn = conn;
         }
         /// <summary>
-        /// Takes the first column of each syslogins row as the login name.
+        /// Takes the name column of each syslogins row as the login name.
         /// </summary>
         public TStringList GetAllLogins()
         {
@@ -21,7 +21,7 @@ namespace Garrevex.Data.DBInfo
                 DataTable dt= _conn.CEO.GetDataTable(sql);
                 foreach (DataRow row in dt.Rows)
                 {
-                    list.Add(row[0].ToString());
+                    list.Add(row["name"].ToString());
                 }
                 return list;
             }
