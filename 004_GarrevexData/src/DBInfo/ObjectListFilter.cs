@@ -252,9 +252,9 @@ namespace Garrevex.Data.DBInfo
 				&& list.Count == 1 
 				&& !_partName.EndsWith("."))
 			{
-				// Unlike the queries above, this prefix is not upper-cased and gets no "%", so it
-				// matches one user name exactly as typed.
-				sql = "select USERNAME from all_users where USERNAME like '" + QuoteLiteral(list[0]) + "' order by USERNAME";
+				// Like the queries above, this prefix is upper-cased and gets a "%", so it
+				// matches every user name that starts with it.
+				sql = "select USERNAME from all_users where USERNAME like '" + QuoteLiteral(list[0].ToUpper()) + "%' order by USERNAME";
 				
 				reader = Connection.CEO.GetDataTable(sql);
 
