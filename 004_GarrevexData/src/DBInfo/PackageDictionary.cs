@@ -117,7 +117,7 @@ namespace Garrevex.Data.DBInfo
 					resTable.Rows.Add(row);
 					count++;
 
-					Garrevex.Data.DDL.Parameter pm = new Parameter(_dbOrSchema+"."+s,this.Connection,EnumObjectType.Package);
+					Garrevex.Data.DDL.Parameter pm = new Parameter(objectName,this.Connection,EnumObjectType.Package);
 					pm.SetMember(mopd.Name,mopd.OverLoad);
 					pm.GetParameters();
 					System.Collections.ArrayList al = pm.GetParameters();
