@@ -58,7 +58,27 @@ namespace Garrevex.Data.DDL
 					""+ "\n STORAGE (INITIAL "+ dr["INITIAL_EXTENT"].ToString() +" NEXT "+ dr["NEXT_EXTENT"].ToString() +""+
 					" MINEXTENTS "+ dr["MIN_EXTENTS"].ToString() +" MAXEXTENTS "+ dr["MAX_EXTENTS"].ToString() +""+
 					" PCTINCREASE "+ dr["PCT_INCREASE"].ToString() +" FREELISTS "+ dr["FREELISTS"].ToString() +""+
-					" FREELIST GROUPS "+ dr["FREELIST_GROUPS"]+") INDEX";
+					" FREELIST GROUPS "+ dr["FREELIST_GROUPS"]+")";
+				if(dr["CLUSTER_TYPE"].ToString().Trim().ToUpper()=="HASH")
+				{
+					strDDL += " HASHKEYS "+ dr["HASHKEYS"].ToString();
+					if(dr["FUNCTION"].ToString().Trim().ToUpper()!="DEFAULT")
+					{
+						// Bind parameters go into the shared command's collection, as in TableDDL, and
+						// are cleared again so later queries on this connection start empty.
+						this.Connection.CEO.Parameters.Clear();
+						this.Connection.CEO.Parameters.Add(this.Connection.DBAccess.CreateParameter("owner",this.SchemaInfo.OwnerNotEmpty));
+						this.Connection.CEO.Parameters.Add(this.Connection.DBAccess.CreateParameter("cname",this.SchemaInfo.RealObjectName));
+						DataRow drHash = this.Connection.CEO.GetDataRow("select HASH_EXPRESSION from ALL_CLUSTER_HASH_EXPRESSIONS where OWNER=:owner and CLUSTER_NAME=:cname");
+						this.Connection.CEO.Parameters.Clear();
+						if(drHash!=null && drHash["HASH_EXPRESSION"].ToString().Trim()!="")
+							strDDL += " HASH IS "+ drHash["HASH_EXPRESSION"].ToString().Trim();
+					}
+				}
+				else
+				{
+					strDDL += " INDEX";
+				}
 				return strDDL; 
 			}
 			return "";
