@@ -101,7 +101,8 @@ namespace Garrevex.Data.DDL
 			}
 			OleCSNInfo csnInfo;
 			DB db;
-			DBConnection newconnection;
+			DBConnection newconnection = null;
+			IDataReader dr2 = null;
 			string csn = this.SchemaInfo.Connection.OleCSN;
 			csnInfo = this.SchemaInfo.Connection.GetOleCSNInfo();
 			try
@@ -118,7 +119,7 @@ namespace Garrevex.Data.DDL
 				{
 					db = new DB(this.SchemaInfo.Connection);
 				}
-				IDataReader dr2 = db.GetReader(sql);
+				dr2 = db.GetReader(sql);
 				TStringList list2 = new TStringList();
 				while(dr2.Read())
 				{
@@ -141,6 +142,11 @@ namespace Garrevex.Data.DDL
 				// tell apart from an empty list.
 				return null;
 			}
+			finally
+			{
+				if(dr2 != null && !dr2.IsClosed){dr2.Close();}
+				if(newconnection != null){newconnection.Connection.Close();}
+			}
 		}
 		#endregion
 		#region GetDependencyInSybase
@@ -162,7 +168,8 @@ namespace Garrevex.Data.DDL
 			}
 			OleCSNInfo csnInfo;
 			DB db;
-			DBConnection newconnection;
+			DBConnection newconnection = null;
+			IDataReader dr2 = null;
 
 			string csn = this.SchemaInfo.Connection.OleCSN;
 			csnInfo = this.SchemaInfo.Connection.GetOleCSNInfo();
@@ -178,7 +185,7 @@ namespace Garrevex.Data.DDL
 				{
 					db = new DB(this.SchemaInfo.Connection);
 				}
-				IDataReader dr2 = db.GetReader(sql);
+				dr2 = db.GetReader(sql);
 				TStringList list2 = new TStringList();
 				while(dr2.Read())
 				{
@@ -196,6 +203,11 @@ namespace Garrevex.Data.DDL
 			catch
 			{
 				return null;
+			}
+			finally
+			{
+				if(dr2 != null && !dr2.IsClosed){dr2.Close();}
+				if(newconnection != null){newconnection.Connection.Close();}
 			}
 		}
 		#endregion
