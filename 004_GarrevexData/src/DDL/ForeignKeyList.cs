@@ -267,7 +267,7 @@ namespace Garrevex.Data.DDL
         "        and ref.constid=fk.constid" +
         "        and o.xtype='F'" +
         "        and o.parent_obj=object_id('"+EscapeLiteral(SchemaInfo.ObjectName)+"') " +
-		"\t\tand p.id = fk.rkeyid ";
+		"\t\tand p.id = fk.rkeyid and fk.keyno = 1 ";
 
 			// No try here, so any query error reaches the caller.
 			DataTable tbl = Connection.CEO.GetDataTable(sql);
