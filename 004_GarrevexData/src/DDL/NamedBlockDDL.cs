@@ -190,14 +190,13 @@ namespace Garrevex.Data.DDL
 			string sql = "select def.text from " + SchemaInfo.DBNotEmply + ".dbo.sysobjects o,"
 				 + SchemaInfo.DBNotEmply + ".dbo.syscomments def where def.id=o.id and o.id=object_id('"
 				 + SchemaInfo.ObjectName.Replace("'", "''")
-				 +"') ";
+				 +"') order by def.colid";
 
 			DB db = new DB(SchemaInfo.Connection);
 
 			DataTable dataTable = db.GetDataTable(sql);
 			string result="";
-			// Chunks are concatenated in whatever order the rows are returned, since this query
-			// has no ORDER BY.
+			// Chunks are concatenated in colid order, which keeps them in sequence.
 			foreach (DataRow dataRow in dataTable.Rows)
 			{
 				result += dataRow[0].ToString();
