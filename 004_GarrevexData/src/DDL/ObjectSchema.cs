@@ -307,14 +307,16 @@ namespace Garrevex.Data.DDL
 				throw new Exception("Can't get DDL of a remote object");
 			string objectOwner;
 			// An unqualified name may resolve through a public synonym, so PUBLIC is searched
-			// together with the session user; the first row read decides the kind.
+			// together with the session user; rows of the session user are read first, and the
+			// first row read decides the kind.
 			if(Owner == "")
 				objectOwner = "'"+ EscapeLiteral(OwnerNotEmpty) +"','PUBLIC'";
 			else
 				objectOwner = "'"+ EscapeLiteral(Owner) +"'";
 			string sql = "select OBJECT_TYPE from ALL_OBJECTS where OWNER in ("+objectOwner+") "+
 					   "      and OBJECT_NAME = '"+EscapeLiteral(RealObjectName)+"' "+
-					   "\t   and SUBOBJECT_NAME is null ";
+					   "\t   and SUBOBJECT_NAME is null "+
+					   " order by decode(OWNER,'PUBLIC',1,0) ";
 			
 			DB dbobj = new DB(_connection);
 			IDataReader reader = dbobj.GetReader(sql);
