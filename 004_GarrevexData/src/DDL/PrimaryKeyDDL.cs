@@ -224,6 +224,7 @@ namespace Garrevex.Data.DDL
 					IsClustered=false;
 				}
 				int  keyCount=int.Parse(r[2].ToString());
+				if (!IsClustered) keyCount--;
 				SL.Add(r["col1"].ToString());
 
 				if (keyCount>1)
