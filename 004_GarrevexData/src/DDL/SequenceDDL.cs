@@ -30,10 +30,9 @@ namespace Garrevex.Data.DDL
 			System.Data.DataRow dr=Connection.CEO.GetDataRow(SQLString);
 			if (dr!=null)
 			{
-				int inc=int.Parse(dr["INCREMENT_BY"].ToString());
                 string ddlString = "CREATE SEQUENCE "+SchemaInfo.ObjectName+
                     "\n INCREMENT BY "+dr["INCREMENT_BY"].ToString()+" START WITH "+
-                    (inc>0?dr["MIN_VALUE"].ToString():dr["MAX_VALUE"].ToString())+
+                    dr["LAST_NUMBER"].ToString()+
                     " MAXVALUE "+dr["MAX_VALUE"].ToString()+" MINVALUE "+dr["MIN_VALUE"].ToString()+
                     " \n"+(dr["CYCLE_FLAG"].ToString()=="Y"?"CYCLE":"NOCYCLE")+
                     " "+(dr["CACHE_SIZE"].ToString()=="0"?"NOCACHE":"CACHE "+dr["CACHE_SIZE"].ToString())+
