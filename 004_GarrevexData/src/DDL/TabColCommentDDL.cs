@@ -52,7 +52,7 @@ namespace Garrevex.Data.DDL
 					DDLString=DDLString+@"DECLARE @v sql_variant 
 SET @v = N'"+QuoteString(dr[1].ToString())+@"'
 EXECUTE sp_addextendedproperty N'MS_Description', @v, N'user', N'"+SchemaInfo.OwnerNotEmpty+"', N'"+
-						SchemaInfo.ObjectType.ToString()+"', N'"+dr[0].ToString()+"', N'column', N'"+SchemaInfo.RealObjectName+"'";
+						SchemaInfo.ObjectType.ToString()+"', N'"+SchemaInfo.RealObjectName+"', N'column', N'"+dr[0].ToString()+"'";
 					DDLString=DDLString+"\n"+StatementSeperator.GetSeperator(TDSN_TYPE.DSN_MSSQL)+"\n";
 
 				}
