@@ -471,12 +471,11 @@ namespace Garrevex.Data.DDL
 					colDef.DataTypeCatalog == 2 
 					&& !reader.IsDBNull(6))
 					colDef.Prec = reader.GetInt32(6);
-				// When column 8 is not null, it overwrites the Prec that was just read from column
-				// 6.
+				// When column 8 is not null, it gives the Scale.
 				if(
 					colDef.DataTypeCatalog == 2 && 
 					!reader.IsDBNull(8))
-					colDef.Prec = reader.GetInt32(8);
+					colDef.Scale = reader.GetInt32(8);
 				
 				list.Add(colDef);
 			}
