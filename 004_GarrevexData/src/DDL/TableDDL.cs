@@ -233,9 +233,9 @@ namespace Garrevex.Data.DDL
 				{
 					pStorage="TableSpace "+row["TABLESPACE_NAME"].ToString()+"\nStorage(";
 					if (row["INITIAL_EXTENT"].ToString()!="")
-						pStorage=pStorage+"Initial "+row["INITIAL_EXTENT"].ToString()+"K ";
+						pStorage=pStorage+"Initial "+row["INITIAL_EXTENT"].ToString()+" ";
 					if (row["Next_EXTENT"].ToString()!="")
-						pStorage=pStorage+"Next "+row["NEXT_EXTENT"].ToString()+"K ";
+						pStorage=pStorage+"Next "+row["NEXT_EXTENT"].ToString()+" ";
 					if (row["MIN_EXTENT"].ToString()!="")
 						pStorage=pStorage+" MinExtents "+row["MIN_EXTENT"].ToString();
 					if (row["MAX_EXTENT"].ToString()!="")
@@ -336,7 +336,7 @@ namespace Garrevex.Data.DDL
 			DataRow myrow=Connection.CEO.GetDataRow(strsql);
 			isIOT=false;
 			// Column 1 is IOT_TYPE. The value "IOT" marks an index-organized table.
-			if (myrow[1].ToString()=="IOT")
+			if (myrow!=null && myrow[1].ToString()=="IOT")
 				isIOT=true;
 			else
 				isIOT=false;
@@ -799,7 +799,7 @@ namespace Garrevex.Data.DDL
 					{
 						// A partitioned table gets its partition clause in place of the
 						// table-level storage clause.
-						if (myrow["PARTITIONED"].ToString()=="YES")
+						if (myrow!=null && myrow["PARTITIONED"].ToString()=="YES")
 						{
 							ddl=ddl+GetPartitionDDL()+"\n";
 						}
@@ -1384,7 +1384,7 @@ namespace Garrevex.Data.DDL
 						"        and ref.constid=fk.constid"+
 						"        and o.xtype='F'"+
 						"        and o.parent_obj=object_id('"+EscapeSqlString(this.SchemaInfo.ObjectName)+"')"+
-						"		and p.id = fk.rkeyid ";
+						"		and p.id = fk.rkeyid and fk.keyno = 1 ";
 				
 				DataTable dt=db.GetDataTable(strsql);
 				string sub="";
@@ -1488,10 +1488,10 @@ namespace Garrevex.Data.DDL
 			{
 				ColDefinition def=(ColDefinition)defList[i];
 				ddl=ddl+def.ToStringWithDef();				
-				// Other equal to "1" marks an identity column, which gets the Identify keyword.
+				// Other equal to "1" marks an identity column, which gets the Identity keyword.
 				if (def.Other=="1")
 				{
-					ddl=ddl+" Identify";
+					ddl=ddl+" Identity";
 				}
 				ddl=ddl+",\n";
 			}
@@ -1537,13 +1537,11 @@ namespace Garrevex.Data.DDL
 				aIdxs=indx.GetIndexDDL();
 				foreach (IndexDefinition def in aIdxs)
 				{
-					// Uniqueness and clustering are always written explicitly, whether or not they
-					// apply.
+					// Uniqueness is written only when it applies. Clustering is always written
+					// explicitly, whether or not it applies.
 					string idx="Create";
 					if (def.IsUnique)
 						idx=idx+" Unique";
-					else
-						idx=idx+" Nonunique";
 					if (def.IsCluster)
 						idx=idx+" Clustered";
 					else
