@@ -100,7 +100,7 @@ namespace Garrevex.Data
 			int f);
 
 		[DllImport("odbc32.dll", EntryPoint = "SQLFetch")]
-		static extern int SQLFetch(  
+		static extern short SQLFetch(  
 			IntPtr lStmt);
 
 		[DllImport("odbc32.dll", EntryPoint = "SQLFreeStmt")]
@@ -653,9 +653,9 @@ namespace Garrevex.Data
 		}
 
 		/// <summary>
-		/// Returns a freshly created, writable key under ODBC.INI for the DSN, or null. It first
-		/// requires the FoxPro VFP driver to be registered in ODBCINST.INI, so every file type, not
-		/// only .dbf, fails with "-2" on a machine without that driver. Any registry exception,
+		/// Returns a freshly created, writable key under ODBC.INI for the DSN, or null. For the DBF
+		/// DSN it first requires the FoxPro VFP driver to be registered in ODBCINST.INI; other file
+		/// types rely on their own driver check. Any registry exception,
 		/// such as no write access to HKEY_LOCAL_MACHINE, also yields null.
 		/// </summary>
 		private Microsoft.Win32.RegistryKey GetODBCKey(string ODBCName)
@@ -670,7 +670,7 @@ namespace Garrevex.Data
 				{
 					string driver=retKey.GetValue("Driver").ToString();
 				}
-				else
+				else if (ODBCName == GenerateTempDSN("DBF"))
 				{
 					return null;
 				}
