@@ -526,7 +526,7 @@ namespace Garrevex.Data
 					provider=provider.Substring(1,provider.Length-2);
 					return "ODBC-"+DSNTypeToString(ODBCCSNBuilder.GetDSNType(provider));				
 				}
-				else
+				else if(provider!="")
 				{
 					return "";
 				}
@@ -557,8 +557,9 @@ namespace Garrevex.Data
 			}
 			
 			
-			// A provider not listed above falls through to a lookup of the DSN name among the
-			// registered ODBC data sources.
+			// A provider not listed above, or a string with neither Provider nor Driver (such as
+			// "DSN=x;UID=u"), falls through to a lookup of the DSN name among the registered ODBC
+			// data sources.
 			try
 			{
 				temRegKey=Registry.LocalMachine.OpenSubKey("Software\\ODBC\\odbc.ini\\ODBC Data Sources");
@@ -793,16 +794,20 @@ namespace Garrevex.Data
 		public bool IsVerySame(string AnotherCSN)
 		{
 			// Different strings still match when kind and display name agree, so two strings that
-			// differ only in options such as the password count as the same database.
+			// differ only in options such as the password count as the same database. The user is
+			// blanked on both copies first, so a different User ID matches too.
 			if( this._ConnecttionString == AnotherCSN )
 			{
 				return true;
 			}
 			OleCSNInfo otherDBCSN= new OleCSNInfo(AnotherCSN);
+			OleCSNInfo thisDBCSN= new OleCSNInfo(this._ConnecttionString);
 			
 			if (DBType == otherDBCSN.DBType)
 			{
-				if (DataSourceName == otherDBCSN.DataSourceName)
+				thisDBCSN.UserID="";
+				otherDBCSN.UserID="";
+				if (thisDBCSN.DataSourceName == otherDBCSN.DataSourceName)
 					return true;
 				else
 					return false;
