@@ -160,6 +160,11 @@ namespace Garrevex.Data
 			}
 			catch
 			{
+				// "numeric" is not a SqlDbType name, so it is mapped to Decimal here.
+				if(datatype.ToLower()=="numeric")
+				{
+					pm.SqlDbType=System.Data.SqlDbType.Decimal;
+				}
 			}
 			// An empty size string splits into one empty item, which fails to parse and leaves the
 			// size unset.
