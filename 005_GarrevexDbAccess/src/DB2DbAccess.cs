@@ -83,6 +83,8 @@ namespace Garrevex.DbAccess
 			if (this._transaction != null)
 			{
 				this._transaction.Commit();
+				this._transaction = null;
+				this._command.Transaction = null;
 				if (!this._alwaysOpen)
 				{
 					this.Close();
@@ -95,6 +97,8 @@ namespace Garrevex.DbAccess
 			if (this._transaction != null)
 			{
 				this._transaction.Rollback();
+				this._transaction = null;
+				this._command.Transaction = null;
 				if(!this._alwaysOpen)
 				{
 					this.Close();
@@ -224,8 +228,8 @@ namespace Garrevex.DbAccess
 		public System.Data.DataTable Fill(string sql, System.Data.IDataParameter[] paramsArray, CommandType commandType)
 		{
 			System.Data.DataTable dataTable;
-			// The inner Fill already closes on failure; this close also runs when a transaction is
-			// active, unlike the inner one.
+			// The inner Fill already closes on failure; this close, like the inner one, is skipped
+			// when a transaction is active.
 			try
 			{
                 this._command.CommandText = sql;
@@ -243,7 +247,7 @@ namespace Garrevex.DbAccess
 			}
 			catch
 			{
-				if(!this._alwaysOpen)
+				if(this._transaction == null && !this._alwaysOpen)
 				{
 					this.Close();
 				}
@@ -330,12 +334,14 @@ namespace Garrevex.DbAccess
 				{
 					dataSet = new System.Data.DataSet();
 				}
-				// This overload reuses the shared command but does not clear its parameters first
-				// and does not attach the transaction.
+				// This overload reuses the shared command, clearing its parameters first and
+				// attaching the current transaction.
 				DB2DataAdapter dataAdapter = new DB2DataAdapter();
 				dataAdapter.SelectCommand = this._command;
 				dataAdapter.SelectCommand.CommandText = sql;
 				dataAdapter.SelectCommand.CommandType = commandType;
+				dataAdapter.SelectCommand.Parameters.Clear();
+				dataAdapter.SelectCommand.Transaction = this._transaction;
 
 				if(paramsArray != null)
 				{					
