@@ -78,6 +78,8 @@ namespace Garrevex.DbAccess
 			if (this._transaction != null)
 			{
 				this._transaction.Commit();
+				this._transaction = null;
+				this._command.Transaction = null;
 				if (!this._alwaysOpen)
 				{
 					this.Close();
@@ -90,6 +92,8 @@ namespace Garrevex.DbAccess
 			if (this._transaction != null)
 			{
 				this._transaction.Rollback();
+				this._transaction = null;
+				this._command.Transaction = null;
 				if(!this._alwaysOpen)
 				{
 					this.Close();
@@ -229,7 +233,7 @@ namespace Garrevex.DbAccess
 			}
 			catch
 			{
-				if(!this._alwaysOpen)
+				if(this._transaction == null && !this._alwaysOpen)
 				{
 					this.Close();
 				}
@@ -315,6 +319,7 @@ namespace Garrevex.DbAccess
 				dataAdapter.SelectCommand = this._command;
 				dataAdapter.SelectCommand.CommandText = sql;
 				dataAdapter.SelectCommand.CommandType = commandType;
+				dataAdapter.SelectCommand.Parameters.Clear();
 
 				if(paramsArray != null)
 				{					
@@ -326,7 +331,7 @@ namespace Garrevex.DbAccess
 				// Placeholders are rewritten before the transaction is attached or the connection
 				// is opened, so a failure here leaves the connection state unchanged.
 				this.BuildParamName(dataAdapter.SelectCommand);
-				// Unlike the DB2 version, this overload joins an active transaction instead of
+				// Like the other versions, this overload joins an active transaction instead of
 				// running outside it.
 				if(this._transaction != null)
 				{
