@@ -74,6 +74,7 @@ namespace Garrevex.DbAccess
 			if (this._transaction != null)
 			{
 				this._transaction.Commit();
+				this._transaction = null;
 				if (!this._alwaysOpen)
 				{
 					this.Close();
@@ -86,6 +87,7 @@ namespace Garrevex.DbAccess
 			if (this._transaction != null)
 			{
 				this._transaction.Rollback();
+				this._transaction = null;
 				if(!this._alwaysOpen)
 				{
 					this.Close();
@@ -151,7 +153,7 @@ namespace Garrevex.DbAccess
 		{
 			try
 			{
-				// Any open connection the command already holds is closed before it is switched to
+				// Any other open connection the command already holds is closed before it is switched to
 				// this instance's connection, so a command taken from elsewhere does not leave its
 				// old connection open.
 				this.CloseCommandConnection(dbCommand);
@@ -323,6 +325,7 @@ namespace Garrevex.DbAccess
 				dataAdapter.SelectCommand = this._command;
 				dataAdapter.SelectCommand.CommandText = sql;
 				dataAdapter.SelectCommand.CommandType = commandType;
+				dataAdapter.SelectCommand.Parameters.Clear();
 
 				if(paramsArray != null)
 				{					
@@ -331,8 +334,8 @@ namespace Garrevex.DbAccess
 						dataAdapter.SelectCommand.Parameters.Add(dataParameter);
 					}					
 				}
-				// The shared command keeps parameters from earlier calls, because this overload
-				// adds to them without clearing.
+				// The shared command's parameters from earlier calls are cleared before this
+				// call's parameters are added.
 				this.BuildParamName(this._command );
 				if(this._transaction != null)
 				{
@@ -407,7 +410,7 @@ namespace Garrevex.DbAccess
 		private void CloseCommandConnection(System.Data.IDbCommand dbCommand)
 		{
 			//关闭command原有链接			
-			if(dbCommand.Connection != null && dbCommand.Connection.State != ConnectionState.Closed)
+			if(dbCommand.Connection != null && dbCommand.Connection != this._connection && dbCommand.Connection.State != ConnectionState.Closed)
 			{
 				dbCommand.Connection.Close();
 			}
