@@ -116,8 +116,9 @@ namespace Garrevex.DbAccess
 			if (_transaction != null)
 			{
 				_transaction.Commit();
-				// The transaction object stays set after commit, so later calls still see it as
-				// non-null.
+				// The transaction object is cleared after commit, so later calls run outside a
+				// transaction.
+				_transaction = null;
 				if (!_alwaysOpen)
 					Close();
 			}
@@ -131,6 +132,7 @@ namespace Garrevex.DbAccess
 			if (_transaction != null)
 			{
 				_transaction.Rollback();
+				_transaction = null;
 				if (!_alwaysOpen)
 					Close();
 			}
@@ -201,7 +203,7 @@ namespace Garrevex.DbAccess
 		{
 			try
 			{
-				// Any connection the command was last bound to is closed before it is rebound, so
+				// Any other connection the command was last bound to is closed before it is rebound, so
 				// a caller's own command does not keep another connection open.
 				CloseCommandConnection(dbCommand);
 				dbCommand.Connection = _connection;
@@ -319,9 +321,8 @@ namespace Garrevex.DbAccess
 			}
 			catch
 			{
-				// This only closes when AlwaysOpen is off, without checking for a transaction, so
-				// an exception here can close the connection under an open transaction.
-				if(!_alwaysOpen)
+				// This closes when AlwaysOpen is off and no transaction is active.
+				if(_transaction==null && !_alwaysOpen)
 					Close();
 				throw;
 			}
@@ -365,11 +366,12 @@ namespace Garrevex.DbAccess
 				if(dataSet==null)
 					dataSet=new DataSet();
 				OleDbDataAdapter adapter=new OleDbDataAdapter();
-				// This uses the shared command without clearing it first, so any parameters left
-				// on it are added to along with the new ones.
+				// This uses the shared command and clears any parameters left on it before the
+				// new ones are added.
 				adapter.SelectCommand = _command;
 				adapter.SelectCommand.CommandText = sql;
 				adapter.SelectCommand.CommandType = commandType;
+				adapter.SelectCommand.Parameters.Clear();
 				if(paramsArray!=null)
 				{
 					foreach(IDataParameter dataParameter in paramsArray)
@@ -456,8 +458,8 @@ namespace Garrevex.DbAccess
 
 		private void CloseCommandConnection(IDbCommand dbCommand)
 		{
-			// A null connection is skipped; only non-closed connections are closed.
-			if(dbCommand.Connection!=null && dbCommand.Connection.State != ConnectionState.Closed)
+			// A null connection and this instance's own connection are skipped; only other non-closed connections are closed.
+			if(dbCommand.Connection!=null && dbCommand.Connection != _connection && dbCommand.Connection.State != ConnectionState.Closed)
 				dbCommand.Connection.Close();
 		}
 
