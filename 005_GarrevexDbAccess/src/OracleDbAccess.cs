@@ -49,6 +49,7 @@ namespace Garrevex.DbAccess
 		private OracleConnection _connection;
 		private OracleTransaction _transaction;
 		private OracleCommand _command;
+		private IDbCommand _runningCommand;
 
 		/// <summary>
 		/// 令各行参数标识符一致，方便统一处理
@@ -136,6 +137,7 @@ namespace Garrevex.DbAccess
 			if (_transaction != null)
 			{
 				_transaction.Commit();
+				_transaction = null;
 				if (!_alwaysOpen)
 					this.Close();
 			}
@@ -149,6 +151,7 @@ namespace Garrevex.DbAccess
 			if (_transaction != null)
 			{
 				_transaction.Rollback();
+				_transaction = null;
 				if (!_alwaysOpen)
 					this.Close();
 			}
@@ -228,6 +231,7 @@ namespace Garrevex.DbAccess
 				// The rewrite runs after Open and before execution, so the text sent always uses
 				// ':' markers.
 				BuildParamName(dbCommand);
+				_runningCommand = dbCommand;
 				int RowsNumber = dbCommand.ExecuteNonQuery();
 				if(_transaction==null && !_alwaysOpen)
 					this.Close();
@@ -238,6 +242,10 @@ namespace Garrevex.DbAccess
 				if(_transaction==null && !_alwaysOpen)
 					this.Close();
 				throw;
+			}
+			finally
+			{
+				_runningCommand = null;
 			}
 		}
 
@@ -288,8 +296,8 @@ namespace Garrevex.DbAccess
 			}
 			catch
 			{
-				// This closes when AlwaysOpen is off, without checking for a transaction.
-				if(!_alwaysOpen)
+				// This closes when AlwaysOpen is off and no transaction is active.
+				if(_transaction==null && !_alwaysOpen)
 					Close();
 				throw;
 			}
@@ -313,6 +321,7 @@ namespace Garrevex.DbAccess
 				// goes to the catch.
 				adapter.SelectCommand = (OracleCommand)dbCommand;
 				BuildParamName(dbCommand);
+				_runningCommand = dbCommand;
 				adapter.Fill(dt);
 				if(_transaction==null && !_alwaysOpen)
 					Close();
@@ -324,6 +333,10 @@ namespace Garrevex.DbAccess
 				if(_transaction==null && !_alwaysOpen)
 					Close();
 				throw;
+			}
+			finally
+			{
+				_runningCommand = null;
 			}
 		}
 
@@ -365,9 +378,11 @@ namespace Garrevex.DbAccess
 				if(dataSet==null)
 					dataSet=new DataSet();
 				OracleDataAdapter adapter = new OracleDataAdapter();
-				// The shared command is reused and its parameters are not cleared first, so new
-				// ones are appended to any left from earlier.
+				// The shared command is reused: its parameters are cleared first, so none are left from
+				// earlier, and it joins the current transaction.
 				adapter.SelectCommand = _command;
+				adapter.SelectCommand.Parameters.Clear();
+				adapter.SelectCommand.Transaction = _transaction;
 				adapter.SelectCommand.CommandText = sql;
 				adapter.SelectCommand.CommandType = commandType;
 				if(paramsArray!=null)
@@ -380,6 +395,7 @@ namespace Garrevex.DbAccess
 				BuildParamName(adapter.SelectCommand);
 				if(_transaction==null)
 					Open();
+				_runningCommand = adapter.SelectCommand;
 				int rowsNumber = adapter.Fill(dataSet);
 				if(_transaction==null && !_alwaysOpen)
 					Close();
@@ -391,6 +407,10 @@ namespace Garrevex.DbAccess
 				if(_transaction==null && !_alwaysOpen)
 					Close();
 				throw;
+			}
+			finally
+			{
+				_runningCommand = null;
 			}
 		}
 
@@ -510,11 +530,11 @@ namespace Garrevex.DbAccess
 			code = eventArgs.Code;
 			message = eventArgs.Message;
 			
-			// Only code 24344 raised by a text command is checked for a CREATE PROCEDURE or
-			// PACKAGE statement, so the error can name the object.
-			if(code == 24344 && sender is OracleCommand)
+			// Only code 24344, raised while a text command runs through this instance, is checked
+			// for a CREATE PROCEDURE or PACKAGE statement, so the error can name the object.
+			if(code == 24344 && _runningCommand != null)
 			{
-				OracleCommand cmd = sender as OracleCommand;
+				IDbCommand cmd = _runningCommand;
 				if(cmd.CommandType == CommandType.Text)
 				{
 					// Leading whitespace is required before Create, so a match also needs the
