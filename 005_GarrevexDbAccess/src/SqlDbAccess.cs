@@ -98,6 +98,7 @@ namespace Garrevex.DbAccess
 			if (_transaction != null)
 			{
 				_transaction.Commit();
+				_transaction = null;
 				if (!_alwaysOpen)
 					this.Close();
 			}
@@ -111,6 +112,7 @@ namespace Garrevex.DbAccess
 			if (_transaction != null)
 			{
 				_transaction.Rollback();
+				_transaction = null;
 				if (!_alwaysOpen)
 					this.Close();
 			}
@@ -254,8 +256,8 @@ namespace Garrevex.DbAccess
 			}
 			catch
 			{
-				// This closes when AlwaysOpen is off, without checking for a transaction.
-				if(!_alwaysOpen)
+				// This closes when AlwaysOpen is off and no transaction is active.
+				if(_transaction==null && !_alwaysOpen)
 					Close();
 				throw;
 			}
@@ -337,11 +339,13 @@ namespace Garrevex.DbAccess
 				if(dataSet==null)
 					dataSet=new DataSet();
 				SqlDataAdapter adapter=new SqlDataAdapter();
-				// The shared command is reused without being cleared, so the new parameters are
-				// appended to whatever it already holds.
+				// The shared command is reused; its parameters are cleared before the new ones
+				// are added.
 				adapter.SelectCommand = _command;
+				adapter.SelectCommand.Transaction = _transaction;
 				adapter.SelectCommand.CommandText = sql;
 				adapter.SelectCommand.CommandType = commandType;
+				adapter.SelectCommand.Parameters.Clear();
 				if(paramsArray!=null)
 				{
 					foreach(IDataParameter dataParameter in paramsArray)
