@@ -264,10 +264,9 @@ namespace Garrevex.DbAccess
             catch
             {
 
-                // Closes even when a transaction is open, unlike the other failure paths, so an
-                // exception while binding here can drop the connection under an active
-                // transaction.
-                if (_alwaysOpen == false)
+                // Closes only when no transaction is active and AlwaysOpen is false, like the
+                // other failure paths, so an active transaction keeps its connection.
+                if (_transaction == null && _alwaysOpen == false)
                     this.Close();
                 throw;
             }
@@ -355,6 +354,7 @@ namespace Garrevex.DbAccess
 
                 AseDataAdapter dataAdapter = new AseDataAdapter();
                 dataAdapter.SelectCommand = _command;
+                dataAdapter.SelectCommand.Transaction = _transaction;
                 dataAdapter.SelectCommand.CommandText = sql;
                 dataAdapter.SelectCommand.CommandType = commandType;
                 dataAdapter.SelectCommand.Parameters.Clear();
