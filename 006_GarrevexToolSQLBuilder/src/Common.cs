@@ -24,7 +24,7 @@ namespace Garrevex.Tool.SQLBuilder
 		public static void ClipCursorIn(System.Windows.Forms.Control c)
 		{
 			WinAPI.RECT Con;
-			Point formTopLeftPoint = c.PointToScreen (c.Location);
+			Point formTopLeftPoint = c.PointToScreen (Point.Empty);
 			Con.left = formTopLeftPoint.X;
 			Con.top = formTopLeftPoint.Y;
 			Con.right = Con.left + c.Width;
