@@ -175,6 +175,7 @@ namespace Garrevex.Tool.SQLBuilder.Control
 				else
 				{
 					dgts.GridColumnStyles[ExprIndex].ReadOnly = false;
+					this.ReadOnly = false;
 				}
 
 		}
