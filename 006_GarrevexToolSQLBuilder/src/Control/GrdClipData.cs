@@ -96,7 +96,7 @@ namespace Garrevex.Tool.SQLBuilder.Control
 			al.Add(System.Data.ParameterDirection.Input.ToString());
 			al.Add(System.Data.ParameterDirection.Output.ToString());
 			al.Add(System.Data.ParameterDirection.InputOutput.ToString());
-			((ArrayList)al).Add(System.Data.ParameterDirection.ReturnValue);
+			al.Add(System.Data.ParameterDirection.ReturnValue.ToString());
 
 			DataGridColumnStyle gc3 = new DataGridDropDownListColumn(al);
 			gc3.MappingName = "Direction";
