@@ -194,10 +194,11 @@ namespace Garrevex.Tool.SQLBuilder.Control
 
 					DataRowCollection xDRC =  ((System.Data.DataTable)xAL[1]).Rows ;
 					int j = this.CurrentRowIndex;
+					if(j < 0) j = 0;
 
 					// Blank rows are inserted first at the current row and then filled in order,
 					// so pasted rows keep their clipboard order.
-					this.InsertAt(this.CurrentRowIndex, xDRC.Count);
+					this.InsertAt(j, xDRC.Count);
 					foreach (DataRow xDR in xDRC) 
 					{
 						foreach(DataColumn xDC in this.DT.Columns) 
@@ -824,7 +825,7 @@ namespace Garrevex.Tool.SQLBuilder.Control
 				throw new System.Exception("");
 			}
 			// False for a column that is not a bool column, even when the cell holds true.
-			return (this.dgts.GridColumnStyles[col].GetType() == typeof(DataGridBoolColumn) && (bool)this.DT.Rows[row][col] == true);
+			return (this.dgts.GridColumnStyles[col].GetType() == typeof(DataGridBoolColumn) && this.DT.Rows[row][col] is bool && (bool)this.DT.Rows[row][col] == true);
 		}
 
 		/// <summary>
