@@ -105,6 +105,7 @@ namespace Garrevex.Tool.SQLBuilder.Control
 
 		protected override void OnSelectedIndexChanged(EventArgs e)
 		{
+			base.OnSelectedIndexChanged(e);
 			this.Refresh();
 		}
 
@@ -149,6 +150,10 @@ namespace Garrevex.Tool.SQLBuilder.Control
 			}
 			
 			base.OnDrawItem(e);
+			if(e.Index < 0)
+			{
+				return;
+			}
 			// After the base paints the check box, the text area to its right is cleared and
 			// redrawn so a key icon can be placed before the text.
 			e.Graphics.SetClip(new Rectangle(e.Bounds.X + 18, e.Bounds.Y, e.Bounds.Width - 16, e.Bounds.Height));
