@@ -31,6 +31,7 @@ namespace Garrevex.Tool.SQLBuilder.Form
 			// stripping, so the history entry added at the end matches what the user opened.
 			string OldSQL = _SQL;
 			int cmbGroup_SelectIndex = 0;
+			int LimitCount = 0;
 
 			_SQL = SQLParser.TrimSQLElement(_SQL);
 
@@ -56,6 +57,7 @@ namespace Garrevex.Tool.SQLBuilder.Form
 						int TopCount = short.Parse(SQLParser.TrimSQLElement(S));
 						OwnerDialog.ScriptOption.Percent = false;
 						OwnerDialog.ScriptOption.TopCount = TopCount;
+						LimitCount = TopCount;
 						// Cutting at i - 1 drops the space before "limit" as well, so the
 						// remaining statement no longer ends with a separator.
 						_SQL = _SQL.Substring(0, i - 1);
@@ -327,7 +329,7 @@ namespace Garrevex.Tool.SQLBuilder.Form
 				tsTmp.AddRange(selectList);
 
 				OwnerDialog.ScriptOption.Distinct = false;
-				OwnerDialog.ScriptOption.TopCount = 0;
+				OwnerDialog.ScriptOption.TopCount = LimitCount;
 				for (int i = 0; i < selectList.Count; i++)
 				{
 					selectList[i] = SQLParser.LTrimSQLElement(selectList[i]);

@@ -438,8 +438,8 @@ namespace Garrevex.Tool.SQLBuilder.Form
 				SQL=SQL +"distinct ";						
 			}
 			
-			// TOP and PERCENT are emitted only for SQL Server; for other providers TopCount is
-			// ignored here.
+			// TOP and PERCENT are emitted only for SQL Server; MySQL gets the count as LIMIT after
+			// ORDER BY below; other providers ignore TopCount.
 			if (OwnerDialog.ScriptOption.TopCount>0 && DSN_TYPE==TDSN_TYPE.DSN_MSSQL)
 			{
 				SQL=SQL +"top "+OwnerDialog.ScriptOption.TopCount.ToString()+" ";
@@ -730,6 +730,11 @@ namespace Garrevex.Tool.SQLBuilder.Form
 			if (OrderClause!="")
 			{
 				SQL=SQL + "\norder by " + OrderClause;
+			}
+			// MySQL has no TOP: the row count is written last as LIMIT, where ReBuildSQL reads it back.
+			if (OwnerDialog.ScriptOption.TopCount>0 && !OwnerDialog.ScriptOption.Percent && DSN_TYPE==TDSN_TYPE.DSN_MYSQL)
+			{
+				SQL=SQL + "\nlimit " + OwnerDialog.ScriptOption.TopCount.ToString();
 			}
 			#endregion
 												
