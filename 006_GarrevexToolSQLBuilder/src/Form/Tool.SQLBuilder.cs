@@ -625,11 +625,10 @@ namespace Garrevex.Tool.SQLBuilder.Form
 			string HavingClasue="";
 			for (int i=0 ; i<ConditionGroupList.RowCount;i++)
 			{
-				// Stops at the first invalid HAVING row, so any valid rows after it are dropped;
-				// the WHERE loop above skips invalid rows and keeps going instead.
+				// Skips invalid HAVING rows and keeps going, like the WHERE loop above.
 				if (!ConditionGroupList.IsValidRow(i))
 				{
-					break;
+					continue;
 				}
 				if (HavingClasue!="")
 				{
