@@ -417,11 +417,13 @@ namespace Garrevex.Windows.UI
 
                     //插入拷贝的记录
                     i = this.CurrentRowIndex;
+                    if (i < 0)
+                        i = RowCount;
                     System.Data.DataRowCollection drc = ((System.Data.DataTable)al[1]).Rows;
                     // Every blank row is inserted at the same index, so the n pasted rows occupy
                     // CurrentRowIndex to CurrentRowIndex + n - 1. They are filled in order from
                     // there.
-                    InsertAt(this.CurrentRowIndex, drc.Count);
+                    InsertAt(i, drc.Count);
                     foreach (System.Data.DataRow dr in drc)
                     {
                         // Values are matched by column name. AutoIncrement columns are skipped, so
@@ -921,7 +923,7 @@ namespace Garrevex.Windows.UI
         {
             if (row >= DT.Rows.Count || col >= DT.Columns.Count)
                 throw new System.Exception("");
-            return dgts.GridColumnStyles[col].GetType() == typeof(System.Windows.Forms.DataGridBoolColumn) && (bool)DT.Rows[row][col];
+            return dgts.GridColumnStyles[col].GetType() == typeof(System.Windows.Forms.DataGridBoolColumn) && DT.Rows[row][col] is bool && (bool)DT.Rows[row][col];
         }
 
         public int RowCount
