@@ -613,6 +613,9 @@ namespace Garrevex.Windows.UI
 				thread.Abort();
 				lblStatus.Text = res.GetString("Query.M4");
 				btnAbort.Visible =false;
+				btnRefresh.Enabled = true;
+				btnSave.Enabled = true;
+				btnExport.Enabled = true;
 				if(AfterRefreshResult != null)
 					AfterRefreshResult(this,null);
 
