@@ -112,14 +112,14 @@ namespace Garrevex.Windows.UI
                 // selection without unchecking any button.
                 if (value != _SelectedIndex && value < this.Controls.Count)
                 {
-                    if (value >= 0)
-                    {
-                        ((RadioButton)Controls[value]).Checked = true;
-                    }
                     // The old index is captured before the field changes so handlers receive both
                     // the previous and the new selection.
                     int oldIndex = _SelectedIndex;
                     _SelectedIndex = value;
+                    if (value >= 0)
+                    {
+                        ((RadioButton)Controls[value]).Checked = true;
+                    }
                     if (_itemCheckedChanged != null) _itemCheckedChanged(this, oldIndex, _SelectedIndex);
                 }
             }
@@ -169,6 +169,7 @@ namespace Garrevex.Windows.UI
             }
             else
             {
+                this.Controls.Remove(e.Control);
                 throw new Exception("只允许添加RadioButton控件");
             }
         }
@@ -181,7 +182,8 @@ namespace Garrevex.Windows.UI
         {
             // An empty group has nothing to place, and Controls[0] below would fail.
             if (this.Controls.Count <= 0) return;
-            Graphics g = this.CreateGraphics();
+            using (Graphics g = this.CreateGraphics())
+            {
             if (_align == enumAlign.HAlign)
             {
                 //调整上距离 
@@ -261,6 +263,7 @@ namespace Garrevex.Windows.UI
                     }
                 }
             }
+            }
         }
 
         /// <summary>
@@ -304,7 +307,7 @@ namespace Garrevex.Windows.UI
             /// </summary>
             /// <param name="value"></param>
             /// <returns></returns>
-            public int Add(object value)
+            public override int Add(object value)
             {
                 RadioButton rb = new RadioButton();
                 rb.Text = value.ToString();
@@ -324,7 +327,7 @@ namespace Garrevex.Windows.UI
             /// 添加一列Radio按钮
             /// </summary>
             /// <param name="c"></param>
-            public void AddRange(ICollection c)
+            public override void AddRange(ICollection c)
             {
                 IEnumerator enumerator = c.GetEnumerator();
                 while (enumerator.MoveNext())
@@ -375,7 +378,7 @@ namespace Garrevex.Windows.UI
             /// 移除特定的选框对象
             /// </summary>
             /// <param name="value"></param>
-            public void Remove(object value)
+            public override void Remove(object value)
             {
                 int i = base.IndexOf(value);
                 if (i >= 0)
@@ -421,7 +424,7 @@ namespace Garrevex.Windows.UI
             /// </summary>
             /// <param name="index"></param>
             /// <param name="count"></param>
-            public new void RemoveRange(int index, int count)
+            public override void RemoveRange(int index, int count)
             {
                 // The range is checked by ArrayList first, so a bad range throws before any
                 // control is removed.
@@ -432,6 +435,14 @@ namespace Garrevex.Windows.UI
                     // the later ones shift down.
                     _owner.Controls.RemoveAt(index);
                 }
+                if (_owner.SelectedIndex >= index + count)
+                {
+                    _owner.SelectedIndex -= count;
+                }
+                else if (_owner.SelectedIndex >= index)
+                {
+                    _owner.SelectedIndex = -1;
+                }
                 _owner.ReArrangeRadioButton();
             }
 
@@ -439,7 +450,7 @@ namespace Garrevex.Windows.UI
             /// 按指定的索引修改特定的选框对象
             /// </summary>
             /// <param name="index"></param>
-            public new object this[int index]
+            public override object this[int index]
             {
                 get { return base[index]; }
                 set
@@ -456,7 +467,7 @@ namespace Garrevex.Windows.UI
             /// <summary>
             /// 清除列表以及容器中的所有控件
             /// </summary>
-            public new void Clear()
+            public override void Clear()
             {
                 // Controls are cleared first; the selection is then reset so handlers see -1.
                 _owner.Controls.Clear();
