@@ -340,7 +340,7 @@ this.KeyDown+=new KeyEventHandler(OnKeyEventHandler);
                 DoWithPaste();
                 _NeedReDrawColor = true;
                 _pressKey = true;
-                base.Paste();
+                base.SelectedText = (string)Clipboard.GetDataObject().GetData(DataFormats.StringFormat);
             }
         }
 
@@ -377,9 +377,18 @@ this.KeyDown+=new KeyEventHandler(OnKeyEventHandler);
             _pressKey = true;
             // Enter: a new state entry copied from the current row is inserted after it. Only a
             // split in the middle of a line asks for a recolour, covering the two rows that
-            // result.
+            // result. Rows inside a selection that Enter replaces lose their entries first.
             if (e.KeyValue == 13)
             {
+                if (this.SelectionLength > 0)
+                {
+                    int CR = GetNewLineNum(this.Text.Substring(this.SelectionStart, this.SelectionLength));
+                    int currentRowIndex = this.GetLineFromCharIndex(this.SelectionStart);
+                    for (int i = 1; i < CR; i++)
+                    {
+                        _lineSelfClose.RemoveAt(currentRowIndex + 1);
+                    }
+                }
                 //åéå¾å°æ­¤æ¬¡è¾å¥çåè¯ç
                 if (Text.Length > SelectionStart && this.Text[this.SelectionStart] == '\n')
                 {
@@ -432,6 +441,7 @@ this.KeyDown+=new KeyEventHandler(OnKeyEventHandler);
                     _NeedReDrawColor = true;
                     _needRedrawColorRow.startPos = GetRowBeginPos(this.SelectionStart - 1);
                     _needRedrawColorRow.RowNums = 1;
+                    _lineSelfClose.RemoveAt(this.GetLineFromCharIndex(this.SelectionStart));
                 }
                 else
                 {
@@ -463,6 +473,10 @@ this.KeyDown+=new KeyEventHandler(OnKeyEventHandler);
                     {
                         _lineSelfClose.RemoveAt(currentRowIndex + 1);
                     }
+                }
+                else if (this.SelectionStart < this.Text.Length && this.Text[this.SelectionStart] == '\n')
+                {
+                    _lineSelfClose.RemoveAt(this.GetLineFromCharIndex(this.SelectionStart) + 1);
                 }
             }
             else
@@ -568,6 +582,8 @@ this.KeyDown+=new KeyEventHandler(OnKeyEventHandler);
             {
                 // Setting Text recolours everything. The flag is then cleared, because
                 // OnTextChanged has already run for this change with nothing pending.
+                _needRedrawColorRow.startPos = -1;
+                _pressKey = false;
                 base.Text = value;
                 MakeColorSyntaxForAllText();
                 _NeedReDrawColor = false;
@@ -811,6 +827,11 @@ this.KeyDown+=new KeyEventHandler(OnKeyEventHandler);
                         int oldSelectionStart = this.SelectionStart;
                         int oldSelectionLength = this.SelectionLength;
                         int selectRow = this.GetLineFromCharIndex(_needRedrawColorRow.startPos);
+                        // Rows removed by an edit over a multi-row selection drop their state entries.
+                        while (this.Lines.Length > 0 && _lineSelfClose.Count > this.Lines.Length && selectRow + 1 < _lineSelfClose.Count)
+                        {
+                            _lineSelfClose.RemoveAt(selectRow + 1);
+                        }
 
                         //é¦å éæ°ç»åå°çè¡
 
@@ -1127,7 +1148,6 @@ this.KeyDown+=new KeyEventHandler(OnKeyEventHandler);
             new Regex("\\w+|[^A-Za-z0-9_ \\f\\t\\v]", RegexOptions.IgnoreCase | RegexOptions.ExplicitCapture);
             Match theMatch;
             bool quotaMdl = false;
-            bool nextMdl = false;
             int quotaStart = -1;
             TSynQuota quota = new TSynQuota(' ', ' ', "");
 
@@ -1157,13 +1177,12 @@ this.KeyDown+=new KeyEventHandler(OnKeyEventHandler);
                         _theBuffer.Add(wordAndPosition);
                     }
                 }//å é¦å¤å¤åæ­, æ¯å¦åæ¯å¼å·ä¸­çé¶æ®µ
-                else if (!nextMdl && quota.ShiftStr.Length > 0 && s.Length >= theMatch.Index + quota.ShiftStr.Length && s.Substring(theMatch.Index, quota.ShiftStr.Length) == quota.ShiftStr)
+                else if (quota.ShiftStr.Length > 0 && s.Length >= theMatch.Index + quota.ShiftStr.Length && s.Substring(theMatch.Index, quota.ShiftStr.Length) == quota.ShiftStr)
                 {
                     if (theMatch.Value != quota.ShiftStr)
                     {
                         theMatch = theMatch.NextMatch();
                     }
-                    nextMdl = true;
                 }
                 else if (theMatch.Value == quota.QuotaTail.ToString())
                 {
