@@ -63,8 +63,10 @@ namespace Garrevex.Windows.UI.SQLEditor
 		{
 			Assembly asm = typeof(FunctionHelp).Assembly;
 			// The resource name follows the UI culture with '-' turned into '_', so "zh-CN" reads
-			// FunCatalog.zh_CN.xml.
+			// FunCatalog.zh_CN.xml; a culture with no catalog of its own reads the invariant FunCatalog..xml.
 			Stream stream = asm.GetManifestResourceStream("Garrevex.Windows.UI.SQLEditor.FunCatalog."+Thread.CurrentThread.CurrentUICulture.Name.Replace('-','_')+".xml");
+			if(stream==null)
+				stream = asm.GetManifestResourceStream("Garrevex.Windows.UI.SQLEditor.FunCatalog..xml");
 			XmlDocument document =new XmlDocument();
 			document.Load(stream);
 
@@ -114,6 +116,8 @@ namespace Garrevex.Windows.UI.SQLEditor
 		{
 			Assembly asm = typeof(FunctionHelp).Assembly;
 			Stream stream = asm.GetManifestResourceStream("Garrevex.Windows.UI.SQLEditor.FunCatalog."+Thread.CurrentThread.CurrentUICulture.Name.Replace('-','_')+".xml");
+			if(stream==null)
+				stream = asm.GetManifestResourceStream("Garrevex.Windows.UI.SQLEditor.FunCatalog..xml");
 			XmlDocument document =new XmlDocument();
 			document.Load(stream);
 
