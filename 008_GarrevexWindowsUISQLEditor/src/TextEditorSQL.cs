@@ -193,8 +193,9 @@ namespace Garrevex.Windows.UI.SQLEditor
                 if (menuItem.Tag is TProgLanguage)
                 {
                     FrmSQLToString frmSQLToString = new FrmSQLToString();
-                    frmSQLToString.DSN_TYPE =
-                        (TDSN_TYPE) Enum.Parse(typeof (TDSN_TYPE), this.DSN_TYPE);
+                    frmSQLToString.DSN_TYPE = this.DSN_TYPE == ""
+                        ? TDSN_TYPE.DSN_OTHER
+                        : (TDSN_TYPE) Enum.Parse(typeof (TDSN_TYPE), this.DSN_TYPE, true);
                     frmSQLToString.Language = (TProgLanguage) menuItem.Tag;
                     // Converts the selection if there is one, otherwise the whole text.
                     frmSQLToString.SQL =
@@ -426,7 +427,7 @@ namespace Garrevex.Windows.UI.SQLEditor
             // opening.
             item.MenuCommands.Clear();
             TplReader tpl =
-                new TplReader((TDSN_TYPE) Enum.Parse(typeof (TDSN_TYPE), DSN_TYPE, true));
+                new TplReader(DSN_TYPE == "" ? TDSN_TYPE.DSN_OTHER : (TDSN_TYPE) Enum.Parse(typeof (TDSN_TYPE), DSN_TYPE, true));
             TStringList catalogs = tpl.GetCataLogs();
             if (catalogs != null)
             {
@@ -449,7 +450,7 @@ namespace Garrevex.Windows.UI.SQLEditor
         {
             item.MenuCommands.Clear();
             TplReader tpl =
-                new TplReader((TDSN_TYPE) Enum.Parse(typeof (TDSN_TYPE), DSN_TYPE, true));
+                new TplReader(DSN_TYPE == "" ? TDSN_TYPE.DSN_OTHER : (TDSN_TYPE) Enum.Parse(typeof (TDSN_TYPE), DSN_TYPE, true));
             TStringList statements = tpl.GetStatements(item.Text);
             if (statements != null)
             {
@@ -471,10 +472,10 @@ namespace Garrevex.Windows.UI.SQLEditor
         {
             MenuCommand menuItem = (MenuCommand) sender;
             TplReader tpl =
-                new TplReader((TDSN_TYPE) Enum.Parse(typeof (TDSN_TYPE), DSN_TYPE, true));
+                new TplReader(DSN_TYPE == "" ? TDSN_TYPE.DSN_OTHER : (TDSN_TYPE) Enum.Parse(typeof (TDSN_TYPE), DSN_TYPE, true));
             TplReader.TemplateSQL tsql = tpl.GetStatement((String) menuItem.Tag, menuItem.Text);
             FrmTemplateWizard frm = new FrmTemplateWizard();
-            frm.DSN_TYPE = (TDSN_TYPE) Enum.Parse(typeof (TDSN_TYPE), DSN_TYPE, true);
+            frm.DSN_TYPE = DSN_TYPE == "" ? TDSN_TYPE.DSN_OTHER : (TDSN_TYPE) Enum.Parse(typeof (TDSN_TYPE), DSN_TYPE, true);
             frm.TplSQL = tsql;
             // The wizard reads these two named parameters; the connection may be null when none
             // was assigned.
@@ -631,7 +632,7 @@ namespace Garrevex.Windows.UI.SQLEditor
             if ((this.ActiveTextAreaControl.TextArea.Caret.Offset <= this.Text.Length) &&
                 (this.ActiveTextAreaControl.TextArea.Caret.Offset >= 1))
             {
-                TDSN_TYPE tdt = (TDSN_TYPE) Enum.Parse(typeof (TDSN_TYPE), DSN_TYPE);
+                TDSN_TYPE tdt = DSN_TYPE == "" ? TDSN_TYPE.DSN_OTHER : (TDSN_TYPE) Enum.Parse(typeof (TDSN_TYPE), DSN_TYPE, true);
                 NameConvention nc = new NameConvention(tdt);
                 String mCondition = nc.GetPattern();
                 // The name pattern is widened into an optional dotted chain, so "schema.table.col"
