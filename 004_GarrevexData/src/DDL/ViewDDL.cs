@@ -210,7 +210,7 @@ namespace Garrevex.Data.DDL
 
 		private string GetDDLInMSSQL()
 		{
-			string sql="select def.text from "+this.SchemaInfo.DBNotEmply+".dbo.sysobjects o,"+this.SchemaInfo.DBNotEmply+".dbo.syscomments def where def.id=o.id and o.xtype='V' and o.id=object_id('"+EscapeLiteral(this.SchemaInfo.ObjectName)+"') ";
+			string sql="select def.text from "+this.SchemaInfo.DBNotEmply+".dbo.sysobjects o,"+this.SchemaInfo.DBNotEmply+".dbo.syscomments def where def.id=o.id and o.xtype='V' and o.id=object_id('"+EscapeLiteral(this.SchemaInfo.ObjectName)+"') order by def.colid";
 			DataTable dt=this.Connection.CEO.GetDataTable(sql);
 			if((dt==null)||(dt.Rows.Count==0))
 			{
@@ -254,7 +254,7 @@ namespace Garrevex.Data.DDL
 
 		private string GetDDLInSybase()
 		{
-			string sql="select def.text from "+this.SchemaInfo.DBNotEmply+".dbo.sysobjects o,"+this.SchemaInfo.DBNotEmply+".dbo.syscomments def where def.id=o.id and o.type='V' and o.id=object_id('"+EscapeLiteral(this.SchemaInfo.ObjectName)+"') ";
+			string sql="select def.text from "+this.SchemaInfo.DBNotEmply+".dbo.sysobjects o,"+this.SchemaInfo.DBNotEmply+".dbo.syscomments def where def.id=o.id and o.type='V' and o.id=object_id('"+EscapeLiteral(this.SchemaInfo.ObjectName)+"') order by def.colid";
 			DataTable dt=this.Connection.CEO.GetDataTable(sql);
 			if((dt==null)||(dt.Rows.Count==0))
 			{
