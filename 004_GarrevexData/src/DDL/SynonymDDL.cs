@@ -41,7 +41,8 @@ namespace Garrevex.Data.DDL
 			}
 			string cmdText="select OWNER,SYNONYM_NAME,TABLE_OWNER,TABLE_NAME,DB_LINK from ALL_SYNONYMS where OWNER in ("+
 				ownerString+
-				")       and SYNONYM_NAME = '"+QuoteString(SchemaInfo.RealObjectName)+"'";
+				")       and SYNONYM_NAME = '"+QuoteString(SchemaInfo.RealObjectName)+"'"+
+				" order by decode(OWNER,'PUBLIC',1,0)";
 			DataRow dr=Connection.CEO.GetDataRow(cmdText);
 			if (dr!=null)
 			{
