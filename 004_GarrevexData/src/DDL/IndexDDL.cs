@@ -317,7 +317,7 @@ namespace Garrevex.Data.DDL
 					// so Columns can end up shorter than keycnt.
 					sql = "select index_col('"+EscapeLiteral(SchemaInfo.ObjectName)+"', indid, "+i.ToString()+") col from sysindexes where indid = "+llIndex["indid"]+" and id = object_id('"+EscapeLiteral(SchemaInfo.ObjectName)+"')";
 					object o = m_DB.GetValue(sql);
-					if(o != null)
+					if(o != null && !(o is DBNull))
 						index.Columns.Add(o.ToString());
 				}
 				list.Add(index);
