@@ -161,12 +161,10 @@ namespace Garrevex.Data.DDL
 		{
 			string str = "Create ";
 			
-			// Uniqueness and clustering are always written explicitly for this engine, in both the
-			// set and unset cases.
+			// Uniqueness is written only when it applies; clustering is always written explicitly
+			// for this engine, in both the set and unset cases.
 			if (IsUnique)
 				str += "Unique ";
-			else
-				str += "Nonunique ";
 			
 			if (IsCluster)
 				str += "Clustered ";
