@@ -161,6 +161,36 @@ namespace Garrevex.Tests
 		}
 
 		[Fact]
+		public void PasteFunction_UnderAUiCultureWithNoCatalogOfItsOwn()
+		{
+			System.Globalization.CultureInfo old = System.Threading.Thread.CurrentThread.CurrentUICulture;
+			System.Threading.Thread.CurrentThread.CurrentUICulture = new System.Globalization.CultureInfo("zh-CN");
+			try
+			{
+				editor.Text = "select upp";
+				Area.Caret.Position = new Point(10, 0);
+				KeyUp(Keys.Control | Keys.Shift | Keys.F);
+				Assert.Equal(new List<string> { "UPPER" }, Items(CompletionList()));
+			}
+			finally
+			{
+				System.Threading.Thread.CurrentThread.CurrentUICulture = old;
+			}
+		}
+
+		[Fact]
+		public void EditorWithNoDatabaseTypeYet_OffersTemplatesAndCopyAsString()
+		{
+			// The editing screens start with DSN_TYPE "" until a connection is set.
+			editor.DSN_TYPE = "";
+			editor.Text = "select a";
+			MenuCommand templates = Find(RightClick(), "Templates");
+			PopupStart(templates);
+			Assert.True(templates.MenuCommands.Count > 0);
+			Assert.StartsWith("'select a", ConvertedBy(Find(RightClick(), "Copy As String"), "T-SQL"));
+		}
+
+		[Fact]
 		public void Template_InsertsTheStatementWithItsVariablesFilled()
 		{
 			editor.Text = "";
