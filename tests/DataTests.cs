@@ -292,6 +292,9 @@ namespace Garrevex.Tests
 			conn.CEO.Execute("delete from dx_pg_item");
 			conn.CEO.Execute("insert into dx_pg_item values (1, 'one'), (2, 'two')");
 			Assert.Equal(2, conn.CEO.GetDataTable("select id from dx_pg_item").Rows.Count);
+			// One session serves every statement of the connection
+			conn.CEO.Execute("create temp table dx_pg_tmp (id integer)");
+			Assert.Equal(0, conn.CEO.GetDataTable("select id from dx_pg_tmp").Rows.Count);
 			Assert.Equal("5", conn.CEO.GetValue("select @ -5").ToString());
 
 			ObjectList list = new ObjectList(conn);

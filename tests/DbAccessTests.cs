@@ -25,9 +25,19 @@ namespace Garrevex.Tests
 				db.Rollback();
 				db.BeginTrans();
 				db.ExecuteNonQuery("insert into dbaccess_t values (3, 'three')");
+				// A failed query inside the transaction leaves it open
+				Assert.ThrowsAny<System.Exception>(() => db.Fill("select * from dbaccess_no_such_table"));
 				db.Commit();
+				// After Commit a statement runs outside the finished transaction
+				Assert.Equal(1, db.ExecuteNonQuery("insert into dbaccess_t values (4, 'four')"));
 
-				Assert.Equal(new object[] { 1, 3 }, Ids(db.Fill("select id from dbaccess_t order by id")));
+				Assert.Equal(new object[] { 1, 3, 4 }, Ids(db.Fill("select id from dbaccess_t order by id")));
+
+				// The procedure runner fills a DataSet with its own parameters on every run
+				db.Fill(new DataSet(), "select @id as v", new IDataParameter[] { db.CreateParameter("@id", 1) });
+				DataSet second = new DataSet();
+				db.Fill(second, "select @id as v", new IDataParameter[] { db.CreateParameter("@id", 2) });
+				Assert.Equal(2L, System.Convert.ToInt64(second.Tables[0].Rows[0][0]));
 			}
 		}
 
