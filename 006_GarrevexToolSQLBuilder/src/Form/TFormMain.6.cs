@@ -336,20 +336,21 @@ namespace Garrevex.Tool.SQLBuilder.Form
             }
 
             bool needQuoto = false;
+            bool first = true;
             for (i = 0; i < ConditionList.RowCount; i++) {
-                // Condition rows are read only up to the first invalid row. Valid rows after a gap
-                // are dropped.
+                // Invalid condition rows are skipped, so valid rows after a gap are kept.
                 if (ConditionList.IsValidRow(i) == false)
-                    break;
+                    continue;
                 // Row i is joined to the row before it by the logical operator stored on row i -
                 // 1. When link terms already exist, the user conditions are grouped as "and ( ...
                 // )" so an OR among them cannot bind across the join terms.
-                if (i > 0) {
+                if (!first) {
                     whereSyntax += ConditionList.GetLogical(i - 1) + " ";
                 } else if (whereSyntax != "where ") {
                     needQuoto = true;
                     whereSyntax += " and (";
                 }
+                first = false;
 
                 string groupinfo = ConditionList.GetExpr1(i);
                 whereSyntax += groupinfo + " " + ConditionList.GetRelation(i) + " ";
@@ -457,15 +458,17 @@ namespace Garrevex.Tool.SQLBuilder.Form
             }
 
             bool needQuoto = false;
+            bool first = true;
             for (i = 0; i < ConditionList.RowCount; i++) {
                 if (ConditionList.IsValidRow(i) == false)
-                    break;
-                if (i > 0) {
+                    continue;
+                if (!first) {
                     whereSyntax += ConditionList.GetLogical(i - 1) + " ";
                 } else if (whereSyntax != "where ") {
                     needQuoto = true;
                     whereSyntax += " and (";
                 }
+                first = false;
 
                 string groupinfo = ConditionList.GetExpr1(i);
                 whereSyntax += groupinfo + " " + ConditionList.GetRelation(i) + " ";
