@@ -61,7 +61,7 @@ namespace Garrevex.Tool.DBExpert.Form
 			peList.Add(ParameterDirection.Input.ToString());
 			peList.Add(ParameterDirection.Output.ToString());
 			peList.Add(ParameterDirection.InputOutput.ToString());
-			((ArrayList)peList).Add(ParameterDirection.ReturnValue);			
+			peList.Add(ParameterDirection.ReturnValue.ToString());			
 			dtts=new DataGridDropDownListColumn(peList);
 			dtts.MappingName="Direction";
 			dtts.HeaderText=res.GetString(dtc.ColumnName+".Text");
