@@ -23,8 +23,8 @@ namespace Garrevex.Tool.SQLBuilder.Form {
 			TStringList Cols = new TStringList();
 			for (int i = 0; i < DisplayList.RowCount; i++) {
 				if (!DisplayList.GetMask(i)) {
-					// Only rows with the mask off are checked. A table-expression row must have an
-					// alias.
+					// Only rows with the mask off are checked. A computed row (no table) must have an
+					// alias; a table column without one is named from its column below.
 					if (!DisplayList.IsTableExpr(i) && DisplayList.GetAlias(i).Trim() == "") {
 						MessageBox.Show(string.Format(res.GetString("MSGG0001"), i + 1),
 									   Garrevex.Common.Resource.MessageboxTitle.Title.Information,
