@@ -130,6 +130,29 @@ namespace Garrevex.Tests
 			form.GetType().GetField("FileName", Any).SetValue(form, file);
 			Call(form, "mSave_Click", form, EventArgs.Empty);
 			Assert.Equal("insert into sb_emp(salary) values()", File.ReadAllText(file));
+
+			// A disabled condition row before a valid one: the valid row is kept.
+			where.SetMask(0, true);
+			where.SetExpr1(1, "sb_emp.id");
+			where.SetRelation(1, ">");
+			where.SetExpr2(1, "2");
+			Assert.Equal("delete from sb_emp\nwhere sb_emp.id > 2", ClickAndRead(popup.MenuCommands[1], editor));
+		}
+
+		[Fact]
+		public void Having_SkipsADisabledRowAndKeepsTheNext()
+		{
+			Design(form, "sb_emp", "salary");
+			MoveItem("GroupList", "sb_emp.salary");
+			ConditionListGrid having = (ConditionListGrid)Get(form, "ConditionGroupList");
+			having.SetExpr1(0, "count(*)");
+			having.SetRelation(0, ">");
+			having.SetExpr2(0, "0");
+			having.SetMask(0, true);
+			having.SetExpr1(1, "sum(sb_emp.salary)");
+			having.SetRelation(1, ">");
+			having.SetExpr2(1, "10");
+			Assert.Equal("select salary\nfrom sb_emp\ngroup by salary\nhaving sum(salary) > 10", dialog.SQL);
 		}
 
 		[Fact]
@@ -203,6 +226,11 @@ namespace Garrevex.Tests
 			Tick(Table(form, "sb_dept"), "name");
 			Call(form, "btnSQLRefresh_Click", form, EventArgs.Empty);
 			Assert.Equal("select id,name\nfrom sb_dept\nwhere id = 2", editor.Text);
+
+			// A MariaDB statement keeps its row limit
+			editor.Text = "select id from sb_dept order by id limit 1";
+			Call(form, "btnRebuildSQL_Click", form, EventArgs.Empty);
+			Assert.Equal("select id\nfrom sb_dept\norder by id\nlimit 1", editor.Text);
 		}
 
 		[Fact]

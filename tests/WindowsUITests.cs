@@ -87,6 +87,22 @@ namespace Garrevex.Tests
 		}
 
 		[Fact]
+		public void AbortGivesTheToolButtonsBack()
+		{
+			DataGridThreading grid = new DataGridThreading();
+			form.Controls.Add(grid);
+			form.Show();
+			grid.Connection = new DBConnection(DbCatalog.MySQL, TestDb.MySql);
+			grid.SQL = "select sleep(3)";
+			grid.Query();
+			Application.DoEvents();
+			Assert.False(grid.Controls.Find("btnRefresh", true)[0].Enabled);
+			((Button)typeof(DataGridThreading).GetField("btnAbort", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(grid)).PerformClick();
+			foreach (string name in new[] { "btnRefresh", "btnSave", "btnExport" })
+				Assert.True(grid.Controls.Find(name, true)[0].Enabled, name);
+		}
+
+		[Fact]
 		public void NonQueryReportsRowsAffected()
 		{
 			ResetCities();
@@ -181,7 +197,7 @@ namespace Garrevex.Tests
 			group.SelectedIndex = 1;
 			Assert.Equal("Comma", group.SelectedItem);
 			Assert.True(((RadioButton)group.Controls[1]).Checked);
-			Assert.Equal("-1>1", changes[0]);
+			Assert.Equal(new object[] { "-1>1" }, changes.ToArray());
 
 			changes.Clear();
 			((RadioButton)group.Controls[2]).PerformClick();
