@@ -145,6 +145,11 @@ namespace Garrevex.Tests
 					p.Click(conn, "CreateSQLEditor");
 					Control editor = p.Main.CurrentTabControl.SelectedTab.Controls[0];
 					Get<ICSharpCode.TextEditor.TextEditorControl>(editor, "MSQL").Document.Insert(0, "select 1");
+					// A second editor in a group of its own
+					p.Click(conn, "CreateSQLEditor");
+					Control second = p.Main.CurrentTabControl.SelectedTab.Controls[0];
+					Invoke(Get<MenuCommand>(p.Main, "mWin"), "OnPopupStart");
+					Invoke(Get<MenuCommand>(p.Main, "mHorizontal"), "OnClick", EventArgs.Empty);
 
 					DialogResult answer = DialogResult.No;
 					p.Dialogs.Answer = f =>
@@ -163,6 +168,7 @@ namespace Garrevex.Tests
 					Assert.Null(Conn(conn));
 					Assert.NotEqual(System.Data.ConnectionState.Open, connection.State);
 					Assert.Null(editor.Parent.Parent);
+					Assert.Null(second.Parent.Parent);
 				}
 			});
 		}
@@ -283,6 +289,16 @@ namespace Garrevex.Tests
 					MenuCommand mMoveToPrevious = Get<MenuCommand>(p.Main, "mMoveToPrevious");
 					Assert.True(mMoveToPrevious.Visible);
 					Invoke(mMoveToPrevious, "OnClick", EventArgs.Empty);
+					p.Pump();
+					Assert.Equal(1, groups.Count);
+					Assert.Equal(2, p.Main.CurrentTabControl.TabPages.Count);
+
+					// Moving on from a group of one page closes that group
+					Invoke(mWin, "OnPopupStart");
+					Invoke(mHorizontal, "OnClick", EventArgs.Empty);
+					Invoke(p.Main, "newTabControl_Enter", groups[0], EventArgs.Empty);
+					Invoke(mWin, "OnPopupStart");
+					Invoke(Get<MenuCommand>(p.Main, "mMoveToNext"), "OnClick", EventArgs.Empty);
 					p.Pump();
 					Assert.Equal(1, groups.Count);
 					Assert.Equal(2, p.Main.CurrentTabControl.TabPages.Count);
