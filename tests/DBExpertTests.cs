@@ -87,6 +87,11 @@ namespace Garrevex.Tests
 					Assert.Contains("FormDbLogin", p.Dialogs.Seen);
 					Assert.Equal(8, node.ImageIndex);
 					Assert.NotNull(Conn(node));
+
+					// Saved without a password: the login asks for it first
+					TreeNode bare = p.NewMySqlConnection(string.Format("server={0};database={1};user id={2};port={3}", db.Server, db.Database, db.UserID, db.Port));
+					p.Click(bare, "ConnectToDB");
+					Assert.Equal(8, bare.ImageIndex);
 				}
 			});
 		}
