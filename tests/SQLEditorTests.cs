@@ -62,6 +62,11 @@ namespace Garrevex.Tests
 				frm.Dispose();
 			}
 			Assert.StartsWith("'select * from t ' + ", ConvertedBy(copyAsString, "T-SQL"));
+
+			// Each language escapes a double quote its own way
+			editor.Text = "select \"a\"";
+			Assert.Contains("\"\"a\"\"", ConvertedBy(copyAsString, "Basic"));
+			Assert.Contains("~\"a~\"", ConvertedBy(copyAsString, "PowerBuilder"));
 		}
 
 		[Fact]
