@@ -79,7 +79,8 @@ namespace Garrevex.Windows.UI.SQLEditor
                     else
                         this.Document.HighlightingStrategy = ihs;
 
-                    // The type string must name a TDSN_TYPE member; matching ignores case here.
+                    // The type string must name a TDSN_TYPE member; matching ignores case here. The
+                    // provider's type is the one the editor's menus and completion use.
                     if (_DSN_TYPE == "")
                         _dataProvider.DSN_TYPE = TDSN_TYPE.DSN_OTHER;
                     else
@@ -193,9 +194,7 @@ namespace Garrevex.Windows.UI.SQLEditor
                 if (menuItem.Tag is TProgLanguage)
                 {
                     FrmSQLToString frmSQLToString = new FrmSQLToString();
-                    frmSQLToString.DSN_TYPE = this.DSN_TYPE == ""
-                        ? TDSN_TYPE.DSN_OTHER
-                        : (TDSN_TYPE) Enum.Parse(typeof (TDSN_TYPE), this.DSN_TYPE, true);
+                    frmSQLToString.DSN_TYPE = _dataProvider.DSN_TYPE;
                     frmSQLToString.Language = (TProgLanguage) menuItem.Tag;
                     // Converts the selection if there is one, otherwise the whole text.
                     frmSQLToString.SQL =
@@ -427,7 +426,7 @@ namespace Garrevex.Windows.UI.SQLEditor
             // opening.
             item.MenuCommands.Clear();
             TplReader tpl =
-                new TplReader(DSN_TYPE == "" ? TDSN_TYPE.DSN_OTHER : (TDSN_TYPE) Enum.Parse(typeof (TDSN_TYPE), DSN_TYPE, true));
+                new TplReader(_dataProvider.DSN_TYPE);
             TStringList catalogs = tpl.GetCataLogs();
             if (catalogs != null)
             {
@@ -450,7 +449,7 @@ namespace Garrevex.Windows.UI.SQLEditor
         {
             item.MenuCommands.Clear();
             TplReader tpl =
-                new TplReader(DSN_TYPE == "" ? TDSN_TYPE.DSN_OTHER : (TDSN_TYPE) Enum.Parse(typeof (TDSN_TYPE), DSN_TYPE, true));
+                new TplReader(_dataProvider.DSN_TYPE);
             TStringList statements = tpl.GetStatements(item.Text);
             if (statements != null)
             {
@@ -472,10 +471,10 @@ namespace Garrevex.Windows.UI.SQLEditor
         {
             MenuCommand menuItem = (MenuCommand) sender;
             TplReader tpl =
-                new TplReader(DSN_TYPE == "" ? TDSN_TYPE.DSN_OTHER : (TDSN_TYPE) Enum.Parse(typeof (TDSN_TYPE), DSN_TYPE, true));
+                new TplReader(_dataProvider.DSN_TYPE);
             TplReader.TemplateSQL tsql = tpl.GetStatement((String) menuItem.Tag, menuItem.Text);
             FrmTemplateWizard frm = new FrmTemplateWizard();
-            frm.DSN_TYPE = DSN_TYPE == "" ? TDSN_TYPE.DSN_OTHER : (TDSN_TYPE) Enum.Parse(typeof (TDSN_TYPE), DSN_TYPE, true);
+            frm.DSN_TYPE = _dataProvider.DSN_TYPE;
             frm.TplSQL = tsql;
             // The wizard reads these two named parameters; the connection may be null when none
             // was assigned.
@@ -632,7 +631,7 @@ namespace Garrevex.Windows.UI.SQLEditor
             if ((this.ActiveTextAreaControl.TextArea.Caret.Offset <= this.Text.Length) &&
                 (this.ActiveTextAreaControl.TextArea.Caret.Offset >= 1))
             {
-                TDSN_TYPE tdt = DSN_TYPE == "" ? TDSN_TYPE.DSN_OTHER : (TDSN_TYPE) Enum.Parse(typeof (TDSN_TYPE), DSN_TYPE, true);
+                TDSN_TYPE tdt = _dataProvider.DSN_TYPE;
                 NameConvention nc = new NameConvention(tdt);
                 String mCondition = nc.GetPattern();
                 // The name pattern is widened into an optional dotted chain, so "schema.table.col"
