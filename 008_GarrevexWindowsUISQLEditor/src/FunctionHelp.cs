@@ -54,6 +54,20 @@ namespace Garrevex.Windows.UI.SQLEditor
 		}
 		#endregion
 
+		/// <summary>
+		/// The function catalog of the UI culture. The resource name follows the UI culture with
+		/// '-' turned into '_', so "zh-CN" reads FunCatalog.zh_CN.xml; a culture with no catalog of
+		/// its own reads the invariant FunCatalog..xml.
+		/// </summary>
+		private static Stream OpenCatalog()
+		{
+			Assembly asm = typeof(FunctionHelp).Assembly;
+			Stream stream = asm.GetManifestResourceStream("Garrevex.Windows.UI.SQLEditor.FunCatalog."+Thread.CurrentThread.CurrentUICulture.Name.Replace('-','_')+".xml");
+			if(stream==null)
+				stream = asm.GetManifestResourceStream("Garrevex.Windows.UI.SQLEditor.FunCatalog..xml");
+			return stream;
+		}
+
 		#region 所有的函数目录列表
 		/// <summary>
 		/// 返回当前数据库类型的所有函数目录列表
@@ -61,12 +75,7 @@ namespace Garrevex.Windows.UI.SQLEditor
 		/// <returns></returns>
 		public TStringList GetCatalogList()
 		{
-			Assembly asm = typeof(FunctionHelp).Assembly;
-			// The resource name follows the UI culture with '-' turned into '_', so "zh-CN" reads
-			// FunCatalog.zh_CN.xml; a culture with no catalog of its own reads the invariant FunCatalog..xml.
-			Stream stream = asm.GetManifestResourceStream("Garrevex.Windows.UI.SQLEditor.FunCatalog."+Thread.CurrentThread.CurrentUICulture.Name.Replace('-','_')+".xml");
-			if(stream==null)
-				stream = asm.GetManifestResourceStream("Garrevex.Windows.UI.SQLEditor.FunCatalog..xml");
+			Stream stream = OpenCatalog();
 			XmlDocument document =new XmlDocument();
 			document.Load(stream);
 
@@ -114,10 +123,7 @@ namespace Garrevex.Windows.UI.SQLEditor
 		#region  获取指定目录的函数，为什么需要结构类型？因为不同的函数库类型决定了其函数的类型。
 		public ArrayList GetFunctionList(string catalog)
 		{
-			Assembly asm = typeof(FunctionHelp).Assembly;
-			Stream stream = asm.GetManifestResourceStream("Garrevex.Windows.UI.SQLEditor.FunCatalog."+Thread.CurrentThread.CurrentUICulture.Name.Replace('-','_')+".xml");
-			if(stream==null)
-				stream = asm.GetManifestResourceStream("Garrevex.Windows.UI.SQLEditor.FunCatalog..xml");
+			Stream stream = OpenCatalog();
 			XmlDocument document =new XmlDocument();
 			document.Load(stream);
 
