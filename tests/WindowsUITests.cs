@@ -97,7 +97,7 @@ namespace Garrevex.Tests
 			grid.Query();
 			Application.DoEvents();
 			Assert.False(grid.Controls.Find("btnRefresh", true)[0].Enabled);
-			((Button)typeof(DataGridThreading).GetField("btnAbort", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(grid)).PerformClick();
+			ProgramHarness.Get<Button>(grid, "btnAbort").PerformClick();
 			foreach (string name in new[] { "btnRefresh", "btnSave", "btnExport" })
 				Assert.True(grid.Controls.Find(name, true)[0].Enabled, name);
 		}
