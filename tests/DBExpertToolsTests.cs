@@ -172,6 +172,9 @@ namespace Garrevex.Tests
 				Set(executor, "Connection", Open());
 				Set(executor, "MainTitle", "test");
 				host.Show(executor);
+				// A colour change runs nothing
+				executor.BackColor = System.Drawing.SystemColors.Window;
+				Assert.Equal("", Get<Control>(executor, "txtSQL").Text);
 				ParameterListGrid parameters = Get<ParameterListGrid>(executor, "parameterList");
 				for (int i = 0; i < parameters.RowCount; i++)
 				{

@@ -393,7 +393,6 @@ namespace Garrevex.Tool.DBExpert.Form
 			this.Size = ((System.Drawing.Size)(resources.GetObject("$this.Size")));
 			this.Resize += new System.EventHandler(this.FrmExecuteProcedure_Resize);
 			this.Load += new System.EventHandler(this.FrmExecuteProcedure_Load);
-			this.BackColorChanged += new System.EventHandler(this.btnExecute_Click);
 			this.tabControl1.ResumeLayout(false);
 			this.tabPage3.ResumeLayout(false);
 			((System.ComponentModel.ISupportInitialize)(this.OutParameterGrid)).EndInit();
@@ -488,7 +487,7 @@ namespace Garrevex.Tool.DBExpert.Form
 							outparam += " output";
 							ParameterGenerator ogen = new ParameterGenerator(TDSN_TYPE.DSN_MSSQL);
 							string outvar = "out" + var.TrimStart('@');
-							chkparam +=  "set @" + outvar + " = " + var;
+							chkparam +=  "set @" + outvar + " = " + var + "\r\n";
 							IDbDataParameter op = ogen.GetParameter(outvar,parameterList[i,3].ToString());
 							OutParameters.Add(op);
 						}
@@ -550,6 +549,7 @@ namespace Garrevex.Tool.DBExpert.Form
 			
 
 			SQL += "exec " + body + "\r\n";
+			SQL += chkparam;
 			
 			return SQL;
 		}
