@@ -63,6 +63,9 @@ namespace Garrevex.Tests
 					Type(p.Main, "select id + sleep(0.2) from ed_run; select id from ed_run;", Keys.F5);
 					p.WaitFor(() => Get<ToolBarButton>(parallel, "btnExecute").Enabled);
 					Assert.Equal(new[] { "Messages", "SQL-0", "SQL-1" }, Get<Crownwood.Magic.Controls.TabControl>(parallel, "tabControl1").TabPages.Cast<TabPage>().Select(t => t.Title));
+					// The fast second statement ends first; its RecordSet cell still leads to its own tab
+					object parallelMessages = Get<Crownwood.Magic.Controls.TabControl>(parallel, "tabControl1").TabPages[0].Controls[0];
+					Assert.Equal(new[] { "1", "2" }, new[] { Invoke(parallelMessages, "GetGridValue", 0, 4), Invoke(parallelMessages, "GetGridValue", 1, 4) });
 				}
 			});
 		}
@@ -93,6 +96,18 @@ namespace Garrevex.Tests
 					Invoke(editor, "btnOpen_Click", null, EventArgs.Empty);
 					Assert.Equal("select 1", (string)Prop(editor, "SQL"));
 					Assert.Contains(first, editor.Text);
+
+					// A file that can't be read leaves the text and the file name as they were
+					using (new FileStream(second, FileMode.Open, FileAccess.ReadWrite, FileShare.None))
+					{
+						p.Dialogs.Answer = f => FileDialog(f, second);
+						Invoke(editor, "btnOpen_Click", null, EventArgs.Empty);
+					}
+					Assert.Contains("ExceptionDialog", p.Dialogs.Seen);
+					Set(editor, "SQL", "select 3");
+					Invoke(editor, "btnSave_Click", null, EventArgs.Empty);
+					Assert.Equal("select 3", File.ReadAllText(first));
+					Assert.Equal("select 2", File.ReadAllText(second));
 				}
 			});
 		}
@@ -122,6 +137,23 @@ namespace Garrevex.Tests
 					p.WaitFor(() => Get<ToolBarButton>(editor, "btnExecute").Enabled);
 					object messages = Get<Crownwood.Magic.Controls.TabControl>(editor, "tabControl1").TabPages[0].Controls[0];
 					Assert.Equal(2, Get<System.Data.DataTable>(messages, "DT").Rows.Count);
+
+					// A delimiter made of regex characters splits where it is written
+					Control dollars = p.NewEditor();
+					p.Dialogs.Answer = f =>
+					{
+						if (!(f is Garrevex.Windows.UI.InputDialog)) return false;
+						Get<TextBox>(f, "txtValue").Text = "$$";
+						f.DialogResult = DialogResult.OK;
+						return true;
+					};
+					Invoke(dollars, "btnDelimiter_Click", null, EventArgs.Empty);
+					Set(dollars, "SQL", "select 1$$\nselect 2$$\nselect 3");
+					p.Dialogs.Answer = f => ClickButton(f, "OK");
+					Invoke(dollars, "btnExecute_Click", null, EventArgs.Empty);
+					p.WaitFor(() => Get<ToolBarButton>(dollars, "btnExecute").Enabled);
+					messages = Get<Crownwood.Magic.Controls.TabControl>(dollars, "tabControl1").TabPages[0].Controls[0];
+					Assert.All(Enumerable.Range(0, 3), i => Assert.StartsWith("1 rows", (string)Invoke(messages, "GetGridValue", i, 1)));
 				}
 			});
 			Assert.Equal(1, Scalar("SELECT COUNT(*) FROM information_schema.routines WHERE routine_schema = DATABASE() AND routine_name = 'ed_delim'"));

@@ -592,9 +592,8 @@ namespace Garrevex.Tool.DBExpert.Form
             if (this.DSN_TYPE == TDSN_TYPE.DSN_MYSQL)
             {
                 // For MySQL the semicolon in the separator pattern is swapped for the user-chosen
-                // delimiter. The delimiter goes into the regex as written, so any regex
-                // metacharacters in it act as pattern syntax.
-                pattern = pattern.Replace(";", delimiterForMySQL);
+                // delimiter, escaped so that characters such as "$" or "|" match as written.
+                pattern = pattern.Replace(";", Regex.Escape(delimiterForMySQL));
             }
             if (pattern != "")
             {
@@ -914,14 +913,21 @@ namespace Garrevex.Tool.DBExpert.Form
 			sdlg.FilterIndex = 0;
 			if(sdlg.ShowDialog() == DialogResult.OK)
 			{
+				// The file is read before the file name changes, so a file that can't be read
+				// leaves the text and the file name as they were.
+				try
+				{
+					StreamReader sr = new StreamReader(sdlg.FileName, System.Text.Encoding.Default);
+					this.MSQL.Text = sr.ReadToEnd();
+					sr.Close();
+				}
+				catch(Exception ex)
+				{
+					ExceptionDialog.Show(res.GetString(2), MessageboxTitle.Title.Error, ex);
+					return;
+				}
 				this.FileName = sdlg.FileName;
 				this.btnSaveAs.Enabled = true;
-				
-				// Only the file name is updated before reading. If reading fails, FileName already
-				// points at the new file while the old text is still shown.
-				StreamReader sr = new StreamReader(this.FileName, System.Text.Encoding.Default);
-				this.MSQL.Text = sr.ReadToEnd();
-				sr.Close();
 				this._modified = false;
 				SetFormTitle();
 			}
@@ -1060,9 +1066,9 @@ namespace Garrevex.Tool.DBExpert.Form
                 // resultGrid_CurrentCellChanged reads it to select the statement text.
                 dgResult.SetGridValue(tmpData.ResultRowIndex, 2, threading.Parent.Tag);
                 dgResult.SetGridValue(tmpData.ResultRowIndex, 3, threading.HasRecordSet);
-                // Column 4 stores the tab index later used to jump to this result. It is recorded
-                // before the tab may be removed below.
-                dgResult.SetGridValue(tmpData.ResultRowIndex, 4, this.currentTabIndex);
+                // Column 4 stores the index of this statement's own tab, later used to jump to its
+                // result. It is recorded before the tab may be removed below.
+                dgResult.SetGridValue(tmpData.ResultRowIndex, 4, tabControl1.TabPages.IndexOf(tabPage));
 
                 if (!threading.HasRecordSet)
                 {
