@@ -11,6 +11,9 @@ namespace Garrevex.Tests
 			string sql = "select 'a'\r\nfrom t";
 			Assert.Equal("'select ''a'' ' + \n'from t'", SQLConvertToString.ShiftSQLToStr(sql, TProgLanguage.TSQL, false, true));
 			Assert.Equal("\"select 'a' \" +\n\"from t\"", SQLConvertToString.ShiftSQLToStr(sql, TProgLanguage.Java, false, true));
+			// C++ joins adjacent literals; a '+' between them would not compile
+			Assert.Equal("\"select 'a' \"\n\"from t\"", SQLConvertToString.ShiftSQLToStr(sql, TProgLanguage.CC2Plus, false, true));
+			Assert.Equal("\"select 'a'\\r\\n\"\r\n\"from t\"", Garrevex.Data.Parser.SQLParser.ShiftSQLToStr(sql, TProgLanguage.CC2Plus));
 		}
 
 		[Fact]

@@ -99,6 +99,7 @@ namespace Garrevex.Common
                 return SQL=("'"+SQL+"'");
                 //C/Java版本
                 case Garrevex.Common.TProgLanguage.C4Plus: 
+				case Garrevex.Common.TProgLanguage.CC2Plus:
 				case Garrevex.Common.TProgLanguage.Java:
                 SQL=SQL.Replace("\"","\\\"");
 				if (WithCR==true)
@@ -111,7 +112,8 @@ namespace Garrevex.Common
 				}
                 if (MultiLine==true)
 				{
-					SQL=SQL.Replace("\n",tempSQL+" \" +\n\"");
+					// C++ joins adjacent literals, so its lines take no '+' between them.
+					SQL=SQL.Replace("\n",tempSQL+(Language==Garrevex.Common.TProgLanguage.CC2Plus?" \"\n\"":" \" +\n\""));
 				}
 				else
 				{

@@ -432,6 +432,9 @@ namespace Garrevex.Data.Parser
 							break;
 					}
 				}
+				// Brackets or quotes that do not pair leave nothing to strip.
+				if(!stripped)
+					break;
 			}
 
 			return element;
@@ -480,6 +483,8 @@ namespace Garrevex.Data.Parser
 							if(exp[j]=='*' && exp[j+1]=='/')
 								break;
 						}
+						// A comment that is never closed runs to the end of the text.
+						j = Math.Min(j, len-2);
 						sRemark = sRemark + exp.Substring(i,j+2-i);
 						exp = exp.Remove(i,j+2-i);
 						len = exp.Length;
@@ -912,6 +917,8 @@ namespace Garrevex.Data.Parser
 							if(exp[j]=='*' && exp[j+1]=='/')
 								break;
 						}
+						// A comment that is never closed runs to the end of the text.
+						j = Math.Min(j, len-2);
 						exp = exp.Remove(i,j+2-i);
 						len = exp.Length;
 						i--;
@@ -1308,7 +1315,7 @@ namespace Garrevex.Data.Parser
 				case TProgLanguage.CC2Plus:
 					SQL = SQL.Replace("\"","\\\"");
 					result = "\"";
-					result += SQL.Replace("\r\n","\\r\\n+\r\n");
+					result += SQL.Replace("\r\n","\\r\\n\"\r\n\"");
 					result+= "\"";
 					break;
 
@@ -1612,6 +1619,7 @@ namespace Garrevex.Data.Parser
 							break;
 						if(sCharStack.Count==0)
 						{
+							NextClausePos = -1;
 							return -1;
 						}
 						ch2 = sCharStack.Peek();
@@ -1809,7 +1817,7 @@ namespace Garrevex.Data.Parser
 													fromClause = exp.Substring(startPos,endPos-startPos+1);
 													return true;
 												}
-												M2=M2.NextMatch();
+												M2=m3.NextMatch();
 											}
 										}
 										if(!found)
@@ -2906,7 +2914,7 @@ namespace Garrevex.Data.Parser
 		
 		public static ArrayList GetParameters(string DDL)
 		{
-			Regex regEx = new Regex(@"[ \t\r\n]+((procedure)|(function))[ \t\r\n]+((`[^`]+`)|([a-zA-Z][a-zA-Z]*))[ \t\r\n]*\(",RegexOptions.IgnoreCase|RegexOptions.Multiline);
+			Regex regEx = new Regex(@"[ \t\r\n]+((procedure)|(function))[ \t\r\n]+((`[^`]+`)|([a-zA-Z_][a-zA-Z0-9_$]*))[ \t\r\n]*\(",RegexOptions.IgnoreCase|RegexOptions.Multiline);
 			Match M = regEx.Match(DDL);
 			if(M.Success)
 			{
