@@ -160,7 +160,13 @@ namespace Garrevex.Tests
 				int header = System.Linq.Enumerable.First(System.Linq.Enumerable.Range(0, sheet.LastRowNum + 1), r => sheet.GetRow(r)?.GetCell(0)?.StringCellValue == "Column");
 				Assert.True(sheet.GetRow(header).GetCell(2).CellStyle.GetFont(book).IsBold);
 				Assert.False(sheet.GetRow(header + 1).GetCell(0).CellStyle.GetFont(book).IsBold);
+				// Thin lines between the cells, none across them
+				NPOI.SS.UserModel.ICellStyle cell = sheet.GetRow(header + 1).GetCell(1).CellStyle;
+				Assert.Equal(NPOI.SS.UserModel.BorderStyle.Thin, cell.BorderRight);
+				Assert.Equal(NPOI.SS.UserModel.BorderDiagonal.None, cell.BorderDiagonal);
 			}
+			// A file that can't be written is reported
+			Assert.ThrowsAny<Exception>(() => dictionary.ExportToFile(Path.Combine(xls, "dx_dictionary.xls")));
 		}
 
 		[Fact]
@@ -177,6 +183,9 @@ namespace Garrevex.Tests
 			dictionary.ExportToFile(xls);
 			Assert.Contains("p_total", File.ReadAllText(html));
 			Assert.Contains("p_total", SheetText(xls));
+			using (FileStream stream = File.OpenRead(xls))
+				Assert.Equal(NPOI.SS.UserModel.BorderDiagonal.None, new HSSFWorkbook(stream).GetSheetAt(0).GetRow(2).GetCell(1).CellStyle.BorderDiagonal);
+			Assert.ThrowsAny<Exception>(() => dictionary.ExportToFile(Path.Combine(xls, "dx_procedures.xls")));
 		}
 
 		private static string SheetText(string file)
@@ -214,6 +223,28 @@ namespace Garrevex.Tests
 			Assert.Equal("PROCEDURE", type);
 			Assert.Equal("pk", SQLParser.GetObjectName("CREATE PACKAGE BODY pk IS", out type));
 			Assert.Equal("PACKAGE BODY", type);
+
+			// The routine header of an unquoted name with a digit and an underscore
+			Assert.Equal("x", ((ParameterDefinition)SQLParser.GetParameters("create procedure p_2(x int) begin end")[0]).Name);
+			// A quoted value inside the FROM clause is passed over whole
+			string from;
+			Assert.True(SQLParser.FindSQLNearlyPosNew("select a. from t a join u on a.k = 'x' where 1", 8, TDSN_TYPE.DSN_MYSQL, out from));
+			Assert.Equal("from t a join u on a.k = 'x'", from.Trim());
+		}
+
+		[Fact]
+		public void SQLParserEndsOnUnpairedBracketsAndUnclosedComments()
+		{
+			string trimmed = null;
+			System.Threading.Thread trim = new System.Threading.Thread(() => trimmed = SQLParser.TrimSQLElement("((a = 1)")) { IsBackground = true };
+			trim.Start();
+			Assert.True(trim.Join(5000), "TrimSQLElement did not end");
+			Assert.Equal("((a = 1)", trimmed);
+			Assert.Equal(SQLParser.TrimExp("select 1 /* open */", TDSN_TYPE.DSN_MYSQL), SQLParser.TrimExp("select 1 /* open", TDSN_TYPE.DSN_MYSQL));
+			string remark;
+			Assert.Equal("select 1", SQLParser.LTrimExp("/* open */ select 1", TDSN_TYPE.DSN_MYSQL, out remark));
+			Assert.Equal("", SQLParser.LTrimExp("/* open", TDSN_TYPE.DSN_MYSQL, out remark));
+			Assert.Equal(-1, SQLParser.FindKeyWord("a) and b", "and"));
 		}
 
 		[Fact]

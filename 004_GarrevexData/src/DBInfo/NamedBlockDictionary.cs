@@ -318,8 +318,8 @@ namespace Garrevex.Data.DBInfo
 					currentFormat.WordWrap = true;
 					currentFormat.AlignVertical = TTF160.F1VAlignConstants.F1VAlignTop;
 
-					currentFormat.set_BorderStyle(TTF160.F1BorderConstants.F1DiagonalUpBorder, TTF160.F1BorderStyleConstants.F1BorderThin);
-					currentFormat.set_BorderStyle(TTF160.F1BorderConstants.F1DiagonalDownBorder, TTF160.F1BorderStyleConstants.F1BorderThin);
+					currentFormat.set_BorderStyle(TTF160.F1BorderConstants.F1HInsideBorder, TTF160.F1BorderStyleConstants.F1BorderThin);
+					currentFormat.set_BorderStyle(TTF160.F1BorderConstants.F1VInsideBorder, TTF160.F1BorderStyleConstants.F1BorderThin);
 					currentFormat.set_BorderStyle(TTF160.F1BorderConstants.F1TopBorder, TTF160.F1BorderStyleConstants.F1BorderThin);
 					currentFormat.set_BorderStyle(TTF160.F1BorderConstants.F1BottomBorder, TTF160.F1BorderStyleConstants.F1BorderThin);
 					currentFormat.set_BorderStyle(TTF160.F1BorderConstants.F1LeftBorder, TTF160.F1BorderStyleConstants.F1BorderThin);
@@ -399,12 +399,12 @@ namespace Garrevex.Data.DBInfo
 							worksheet.set_TextRC(rowIndex, 4, sourceRow["DefaultValue"].ToString());
 						}
 					}
-					// Any exception, including a failure to write the file, is swallowed, so
-					// callers get no sign that the export failed.
+					// A failure, such as a file that can't be written, goes on to the caller.
 					worksheet.Write(fileName, 11);
 				}
 				catch
 				{
+					throw;
 				}
 			}
 		}

@@ -608,10 +608,10 @@ union select TABLE_NAME,'列名','注释','数据类型',null,'是否允许空',
 					cf.set_BorderStyle(F1BorderConstants.F1RightBorder, F1BorderStyleConstants.F1BorderThin);
 					//上边框
 					cf.set_BorderStyle(F1BorderConstants.F1TopBorder, F1BorderStyleConstants.F1BorderThin);
-					//反斜杆
-					cf.set_BorderStyle(F1BorderConstants.F1DiagonalDownBorder, F1BorderStyleConstants.F1BorderThin);
-					//反斜杠  /
-					cf.set_BorderStyle(F1BorderConstants.F1DiagonalUpBorder, F1BorderStyleConstants.F1BorderThin);
+					//内部横线
+					cf.set_BorderStyle(F1BorderConstants.F1HInsideBorder, F1BorderStyleConstants.F1BorderThin);
+					//内部竖线
+					cf.set_BorderStyle(F1BorderConstants.F1VInsideBorder, F1BorderStyleConstants.F1BorderThin);
 					b.SetCellFormat(cf);
 					// The six title cells are merged into one centred cell.
 					b.SetSelection(1, 1, 1, 6);
@@ -700,7 +700,8 @@ union select TABLE_NAME,'列名','注释','数据类型',null,'是否允许空',
 				}
 				catch
 				{
-					//不能输出到Excel，将忽略之
+					//不能输出到Excel，告知调用者
+					throw;
 				}
 			}
 		}
