@@ -1,6 +1,7 @@
 using System;
 using System.Drawing;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using Garrevex.Data;
@@ -173,6 +174,19 @@ namespace Garrevex.Tests
 				SetField(frm, "cmbSourceDataBase", "Text", "");
 				Assert.False(WithDialogsClosed(() => (bool)Call(frm, "TestConnection")));
 			}
+			// DB2 names its server and port, in the form the dialog reads back
+			using (FrmConnection frm = new FrmConnection())
+			{
+				frm.Show();
+				SetField(frm, "rdgDBType", "SelectedIndex", 3);
+				SetField(frm, "cmbSourceDataBase", "Text", "db01");
+				SetField(frm, "txtPort", "Text", "50001");
+				SetField(frm, "txtSourceDataBase", "Text", "sample");
+				SetField(frm, "txtSourceUser", "Text", "u");
+				SetField(frm, "txtSourcePassword", "Text", "p");
+				Assert.True((bool)Call(frm, "GetSourceConnectionString"));
+				Assert.Equal("Server=db01:50001;Database=sample;UID=u;PWD=p", frm.ConnectionString);
+			}
 		}
 
 		[Fact]
@@ -208,6 +222,12 @@ namespace Garrevex.Tests
 			TSQLTableA sub = Table(form, "q");
 			Assert.Equal(EnumObjectType.SubQuery, sub.ObjectType);
 			Assert.Equal("select dept_id\nfrom sb_emp", sub.SQL);
+
+			// A dialog that was never shown runs modal through Execute
+			TSQLDialog fresh = new TSQLDialog();
+			fresh.Connection = new DBConnection(DbCatalog.MySQL, TestDb.MySql);
+			WhenModal("TFormMain", nested => { }, DialogResult.Cancel);
+			Assert.Equal(DialogResult.Cancel, fresh.Execute());
 		}
 
 		[Fact]
@@ -331,6 +351,27 @@ namespace Garrevex.Tests
 			MoveByTitle(emp, 0, 40);
 			Assert.Contains(40, new[] { link.Top - before.Top, link.Bottom - before.Bottom });
 			Assert.Equal("select sb_dept.name\nfrom sb_dept\n     left join\n     sb_emp\n     on sb_dept.id=sb_emp.dept_id", dialog.SQL);
+
+			// A link drawn the other way between the same tables mirrors each new join kind
+			DragColumn(emp, "id", dept, "id");
+			TSQLLink back = ((Control)Get(form, "tPArea")).Controls.OfType<TSQLLink>().Single(l => l != link);
+			Assert.Equal(EnumLinkType.RightJoin, back.LinkType);
+			WhenModal("FrmLink", frm => { SetField(frm, "chkT1", "Checked", false); SetField(frm, "chkT2", "Checked", true); }, DialogResult.OK);
+			Call(link, "ChangeLinkProperty", link, EventArgs.Empty);
+			Assert.Equal(EnumLinkType.LeftJoin, back.LinkType);
+			WhenModal("FrmLink", frm => SetField(frm, "chkT1", "Checked", true), DialogResult.OK);
+			Call(link, "ChangeLinkProperty", link, EventArgs.Empty);
+			Assert.Equal(EnumLinkType.FullJoin, back.LinkType);
+			WhenModal("FrmLink", frm => { SetField(frm, "chkT1", "Checked", false); SetField(frm, "chkT2", "Checked", false); }, DialogResult.OK);
+			Call(link, "ChangeLinkProperty", link, EventArgs.Empty);
+			Assert.Equal(EnumLinkType.InnerJoin, back.LinkType);
+
+			// Linked rows level with each other give a hit region of finite points
+			using (System.Drawing.Drawing2D.GraphicsPath path = new System.Drawing.Drawing2D.GraphicsPath())
+			{
+				Call(link, "ComputeRegionP", 0f, 10f, 60f, 70f, 7f, 7f, path);
+				Assert.All(path.PathPoints, p => Assert.False(float.IsInfinity(p.X) || float.IsNaN(p.X)));
+			}
 		}
 
 		[Fact]

@@ -423,6 +423,7 @@ namespace Garrevex.Tool.SQLBuilder
 		#endregion
 		public System.Windows.Forms.DialogResult Execute()
 		{
+			init();
 			return FormMain.ShowDialog();
 		}
 

@@ -304,9 +304,9 @@ namespace Garrevex.Tool.SQLBuilder.Control {
             pp.Y = y0 + System.Math.Abs(x0 - x1) / distance * (y1 - y0);
             pp.X = (x0 + pp.X) / 2;
             pp.Y = (y0 + pp.Y) / 2;
-            // The outline is a band about 2 pixels tall around each horizontal stub. pp.Y equal to
-            // y0 makes this divide by zero.
-            PX[0].X = x1 - 1 * (pp.X - x1) / (pp.Y - y0);
+            // The outline is a band about 2 pixels tall around each horizontal stub. With pp.Y
+            // equal to y0 the line runs level, and the band's end is not slanted.
+            PX[0].X = pp.Y == y0 ? x1 : x1 - 1 * (pp.X - x1) / (pp.Y - y0);
             PX[0].Y = y0 - 1;
             PX[1].X = x0;
             PX[1].Y = y0 - 1;
@@ -331,13 +331,13 @@ namespace Garrevex.Tool.SQLBuilder.Control {
                 pp.Y = y1 + System.Math.Abs(x2 - x3) / distance * (y0 - y1);
                 pp.X = (x3 + pp.X) / 2;
                 pp.Y = (y1 + pp.Y) / 2;
-                PX[4].X = x2 - 1 * (x2 - pp.X) / (y1 - pp.Y);
+                PX[4].X = y1 == pp.Y ? x2 : x2 - 1 * (x2 - pp.X) / (y1 - pp.Y);
                 PX[4].Y = y1 - 1;
                 PX[5].X = x3;
                 PX[5].Y = y1 - 1;
                 PX[6].X = x3;
                 PX[6].Y = y1 + 1;
-                PX[7].X = x2 + 1 * (x2 - pp.X) / (y1 - pp.Y);
+                PX[7].X = y1 == pp.Y ? x2 : x2 + 1 * (x2 - pp.X) / (y1 - pp.Y);
                 PX[7].Y = y1 + 1;
             }
             // The polygon joins the paint path, which becomes the control's Region, so clicks only
@@ -604,7 +604,7 @@ namespace Garrevex.Tool.SQLBuilder.Control {
                     }
                     else if(t.TB1 == this.m_TB2 &&
                         t.TB2 == this.m_TB1) {
-                        if(t.LinkType == EnumLinkType.InnerJoin && newLinkType != EnumLinkType.InnerJoin) {
+                        if((t.LinkType == EnumLinkType.InnerJoin || t.LinkType == EnumLinkType.FullJoin) && newLinkType != t.LinkType) {
                             if(newLinkType == EnumLinkType.LeftJoin) {
                                 t.LinkType = EnumLinkType.RightJoin;
                             }
@@ -612,27 +612,33 @@ namespace Garrevex.Tool.SQLBuilder.Control {
                                 t.LinkType = EnumLinkType.LeftJoin;
                             }
                             else {
-                                t.LinkType = EnumLinkType.FullJoin;
+                                t.LinkType = newLinkType;
                             }
                         }
 
                         // These checks run one after another, so an earlier step can change
                         // t.LinkType and a later check then sees the new value.
-                        if(t.LinkType == EnumLinkType.LeftJoin && newLinkType != EnumLinkType.LeftJoin) {
+                        if(t.LinkType == EnumLinkType.LeftJoin) {
                             if(newLinkType == EnumLinkType.InnerJoin || newLinkType == EnumLinkType.FullJoin) {
                                 t.LinkType = newLinkType;
                             }
                             else if(newLinkType == EnumLinkType.RightJoin) {
                                 t.LinkType = EnumLinkType.LeftJoin;
                             }
+                            else {
+                                t.LinkType = EnumLinkType.RightJoin;
+                            }
                         }
 
-                        if(t.LinkType == EnumLinkType.RightJoin && newLinkType != EnumLinkType.RightJoin) {
+                        if(t.LinkType == EnumLinkType.RightJoin) {
                             if(newLinkType == EnumLinkType.InnerJoin || newLinkType == EnumLinkType.FullJoin) {
                                 t.LinkType = newLinkType;
                             }
                             else if(newLinkType == EnumLinkType.LeftJoin) {
                                 t.LinkType = EnumLinkType.RightJoin;
+                            }
+                            else {
+                                t.LinkType = EnumLinkType.LeftJoin;
                             }
                         }
                     }

@@ -738,7 +738,8 @@ namespace Garrevex.Tool.SQLBuilder.Form
 					blnResult = true;
 					break;
 				case DbCatalog.IBMDB2:
-					_sourceCONNString = ";Database=" + txtSourceDataBase.Text;
+					// The server and port go together as "db01:50000", the form the load code splits.
+					_sourceCONNString = "Server=" + cmbSourceDataBase.Text.Trim() + (txtPort.Text.Trim()!="" ? ":" + txtPort.Text.Trim() : "") + ";Database=" + txtSourceDataBase.Text;
 					if(chkSourceVerifyType.Checked)
 					{
 						_sourceCONNString += ";Integrated Security=SSPI";
