@@ -120,39 +120,32 @@ namespace Garrevex.Tests
 			{
 				using (Program p = new Program())
 				{
-					Control editor = p.NewEditor();
-					p.Dialogs.Answer = f =>
+					// Chooses the delimiter in a new editor, runs the script and returns its Messages grid
+					object Run(string delimiter, string sql)
 					{
-						if (!(f is Garrevex.Windows.UI.InputDialog)) return false;
-						Get<TextBox>(f, "txtValue").Text = "//";
-						f.DialogResult = DialogResult.OK;
-						return true;
-					};
-					Invoke(editor, "btnDelimiter_Click", null, EventArgs.Empty);
-					Assert.Equal("//", (string)Prop(editor, "DelimiterForMySQL"));
+						Control editor = p.NewEditor();
+						p.Dialogs.Answer = f =>
+						{
+							if (!(f is Garrevex.Windows.UI.InputDialog)) return false;
+							Get<TextBox>(f, "txtValue").Text = delimiter;
+							f.DialogResult = DialogResult.OK;
+							return true;
+						};
+						Invoke(editor, "btnDelimiter_Click", null, EventArgs.Empty);
+						Assert.Equal(delimiter, (string)Prop(editor, "DelimiterForMySQL"));
 
-					Set(editor, "SQL", "create procedure ed_delim(a int) begin select 1; select 2; end\n//\nselect 3\n//");
-					p.Dialogs.Answer = f => ClickButton(f, "OK");
-					Invoke(editor, "btnExecute_Click", null, EventArgs.Empty);
-					p.WaitFor(() => Get<ToolBarButton>(editor, "btnExecute").Enabled);
-					object messages = Get<Crownwood.Magic.Controls.TabControl>(editor, "tabControl1").TabPages[0].Controls[0];
+						Set(editor, "SQL", sql);
+						p.Dialogs.Answer = f => ClickButton(f, "OK");
+						Invoke(editor, "btnExecute_Click", null, EventArgs.Empty);
+						p.WaitFor(() => Get<ToolBarButton>(editor, "btnExecute").Enabled);
+						return Get<Crownwood.Magic.Controls.TabControl>(editor, "tabControl1").TabPages[0].Controls[0];
+					}
+
+					object messages = Run("//", "create procedure ed_delim(a int) begin select 1; select 2; end\n//\nselect 3\n//");
 					Assert.Equal(2, Get<System.Data.DataTable>(messages, "DT").Rows.Count);
 
 					// A delimiter made of regex characters splits where it is written
-					Control dollars = p.NewEditor();
-					p.Dialogs.Answer = f =>
-					{
-						if (!(f is Garrevex.Windows.UI.InputDialog)) return false;
-						Get<TextBox>(f, "txtValue").Text = "$$";
-						f.DialogResult = DialogResult.OK;
-						return true;
-					};
-					Invoke(dollars, "btnDelimiter_Click", null, EventArgs.Empty);
-					Set(dollars, "SQL", "select 1$$\nselect 2$$\nselect 3");
-					p.Dialogs.Answer = f => ClickButton(f, "OK");
-					Invoke(dollars, "btnExecute_Click", null, EventArgs.Empty);
-					p.WaitFor(() => Get<ToolBarButton>(dollars, "btnExecute").Enabled);
-					messages = Get<Crownwood.Magic.Controls.TabControl>(dollars, "tabControl1").TabPages[0].Controls[0];
+					messages = Run("$$", "select 1$$\nselect 2$$\nselect 3");
 					Assert.All(Enumerable.Range(0, 3), i => Assert.StartsWith("1 rows", (string)Invoke(messages, "GetGridValue", i, 1)));
 				}
 			});
